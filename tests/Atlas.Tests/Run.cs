@@ -1,0 +1,30 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>A run of the player as a user makes it: typed commands in, printed lines out, in a data folder of its own.</summary>
+public class Run
+{
+	public readonly List<string> lines = new List<string>();
+	public readonly Player player;
+	public readonly string data = Path.Combine(Path.GetTempPath(), "atlas-test-" + Guid.NewGuid().ToString("N"));
+
+	public Run(params string[] args)
+	{
+		player = new Player(args.Concat(new[] { "--data", data }).ToArray(), lines.Add);
+	}
+
+	public Run Do(params string[] commands)
+	{
+		foreach (string c in commands) player.Execute(c);
+		return this;
+	}
+
+	public int Count(string line) { return lines.Count(l => l == line); }
+	public static T Script<T>(string objectName) where T : Component { return GameObject.Find(objectName)?.GetComponent<T>(); }
+}
