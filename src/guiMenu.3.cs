@@ -534,9 +534,9 @@ public partial class guiMenu : MonoBehaviour
                         if (breadcrumbWasDisplayed && selectionFunctionsReference.lastSelectedObject == null)
                         {
                             breadcrumbWasDisplayed = (bool)false;
-                            lastBreadcrumbObj = (string)null;
+                            lastBreadcrumbObj = null;
                             bcRect = null;
-                            bcText = (string)null;
+                            bcText = null;
                             UnityEngine.Resources.UnloadUnusedAssets();
                             System.GC.Collect();
                         }

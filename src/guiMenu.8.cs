@@ -7,7 +7,7 @@ using UnityEngine;
 public partial class guiMenu : MonoBehaviour
 {
 	
-	 	public override void displayBottomBar (Rect drawRegion)
+	 	public virtual void displayBottomBar (Rect drawRegion)
 		{
 		bool backTrue = true;
 
@@ -339,7 +339,7 @@ public partial class guiMenu : MonoBehaviour
 		
 		
 		// Display breadcrumb frame with a button for each ancestor of the selected object
-	public override void displayBreadcrumb(GameObject obj)
+	public virtual void displayBreadcrumb(GameObject obj)
 	{
 		bool backTrue = true;
 		
@@ -446,7 +446,7 @@ public partial class guiMenu : MonoBehaviour
 		
 		
 		// Switch between quickview themes or turn this off by setting system to an empty string
-	public override void switchQuickviews(string system)
+	public virtual void switchQuickviews(string system)
 		{
 			// Quickviews cannot be switched while edit-screens mode is on.
 			if(!editScreensMode)
@@ -471,7 +471,7 @@ public partial class guiMenu : MonoBehaviour
 		}
 	
 		// This is where the breadcrumb buttons are parsed and their sizes are determined
-	public override void establishBreadcrumbTrail(GameObject obj, bool soundExists)
+	public virtual void establishBreadcrumbTrail(GameObject obj, bool soundExists)
 		{
 			bool backTrue = true;
 			
@@ -589,7 +589,7 @@ public partial class guiMenu : MonoBehaviour
 			 }
 		 }
 		
-	public override void unloadThumbTextures()
+	public virtual void unloadThumbTextures()
 		{
 			//if this, mem is consumed
 			thumbTexArray = null;
@@ -600,7 +600,7 @@ public partial class guiMenu : MonoBehaviour
 		}
 		
 		
-	public override void establishGUITextures()
+	public virtual void establishGUITextures()
 		{
 		int i;
 		bool backTrue = true;

@@ -108,14 +108,12 @@ namespace UnityEngine
 	{
 		public bool enabled = true;
 		public Vector3 center, size = Vector3.one;
-		public Vector3 Min { get { return transform.position + center - Half; } }
-		public Vector3 Max { get { return transform.position + center + Half; } }
-		Vector3 Half { get { Vector3 s = transform.localScale; return new Vector3(size.x * s.x, size.y * s.y, size.z * s.z) / 2; } }
+		public Bounds bounds { get { Vector3 s = transform.localScale; return new Bounds(transform.position + center, new Vector3(size.x * s.x, size.y * s.y, size.z * s.z)); } }
 
 		internal bool Hit(Ray ray, out float distance)
 		{
 			float near = float.NegativeInfinity, far = float.PositiveInfinity;
-			Vector3 min = Min, max = Max;
+			Vector3 min = bounds.min, max = bounds.max;
 			float[] o = { ray.origin.x, ray.origin.y, ray.origin.z }, d = { ray.direction.x, ray.direction.y, ray.direction.z };
 			float[] lo = { min.x, min.y, min.z }, hi = { max.x, max.y, max.z };
 			distance = 0;
@@ -131,6 +129,21 @@ namespace UnityEngine
 		}
 	}
 	public class BoxCollider : Collider { }
+
+	public struct Bounds
+	{
+		public Vector3 center, size;
+		public Bounds(Vector3 center, Vector3 size) { this.center = center; this.size = size; }
+		public Vector3 extents { get { return size / 2; } }
+		public Vector3 min { get { return center - extents; } }
+		public Vector3 max { get { return center + extents; } }
+		public void Encapsulate(Bounds b)
+		{
+			Vector3 lo = new Vector3(Math.Min(min.x, b.min.x), Math.Min(min.y, b.min.y), Math.Min(min.z, b.min.z));
+			Vector3 hi = new Vector3(Math.Max(max.x, b.max.x), Math.Max(max.y, b.max.y), Math.Max(max.z, b.max.z));
+			center = (lo + hi) / 2; size = hi - lo;
+		}
+	}
 
 	public struct RaycastHit
 	{

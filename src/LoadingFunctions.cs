@@ -1,0 +1,79 @@
+using UnityEngine;
+using System.Collections;
+
+/// <summary>
+/// Prepares the body model once its scene has joined the main one: indexes it, gives each part its
+/// colour, reads the structure list into the search, and then marks the timeline manager
+/// initialized, which opens the main screen.
+/// </summary>
+[System.Serializable]
+public class LoadingFunctions : MonoBehaviour {
+
+	// Material of each part (by id) that is transparent from the start.
+	public Hashtable transparentHash = new Hashtable();
+	// The model's vein and artery groups; search results under them are marked as such.
+	public Transform veinsA;
+	public Transform veinsB;
+	public Transform arteriesA;
+	public Transform arteriesB;
+	public string structureListFile = "structures/structure_list";
+
+	private Main_VB mainScriptReference;
+	private XMLFunctions xmlFunctionsReference;
+	private UtilityFunctions utilityFunctionsReference;
+	private SearchFunctions searchFunctionsReference;
+	private TimelineManagerFunctions timelineManagerFunctionsReference;
+	private systemLoadingBar systemLoadingBarReference;
+
+	public virtual void Awake() {
+		mainScriptReference = (Main_VB) GetComponent("Main_VB");
+		xmlFunctionsReference = (XMLFunctions) GetComponent("XMLFunctions");
+		utilityFunctionsReference = (UtilityFunctions) GetComponent("UtilityFunctions");
+		searchFunctionsReference = (SearchFunctions) GetComponent("SearchFunctions");
+		timelineManagerFunctionsReference = (TimelineManagerFunctions) GetComponent("TimelineManagerFunctions");
+		systemLoadingBarReference = (systemLoadingBar) GameObject.Find("systemLoadBarFill").GetComponent("systemLoadingBar");
+		// The loading bar may start the body's scene as soon as a body is asked for.
+		systemLoadingBarReference.initialized = true;
+	}
+
+	/// <summary>
+	/// Runs when the body's scene has loaded into this one.
+	/// </summary>
+	public virtual void OnLevelWasLoaded(int level) {
+		if (GameObject.Find("component") == null) return;
+		xmlFunctionsReference.xmlGen(gameObject);
+		veinsA = findGroup("Veins", 0);
+		veinsB = findGroup("Veins", 1);
+		arteriesA = findGroup("Arteries", 0);
+		arteriesB = findGroup("Arteries", 1);
+		systemLoadingBarReference.readStructureList(structureListFile);
+		searchFunctionsReference.initialize();
+		mainScriptReference.readyForGUI = true;
+		timelineManagerFunctionsReference.initialized = true;
+	}
+
+	/// <summary>
+	/// The n-th group of the model whose name starts with the given word, or null.
+	/// </summary>
+	Transform findGroup(string word, int n) {
+		foreach (Transform t in GetComponentsInChildren(typeof(Transform))) {
+			if (t.name.StartsWith(word) && t.childCount > 0 && n-- == 0) return t;
+		}
+		return null;
+	}
+
+	/// <summary>
+	/// Keeps the colour each material of a part starts with as "_OrigColor"; a part whose material
+	/// starts translucent is drawn with the transparent shader and remembered in transparentHash.
+	/// </summary>
+	public virtual void initIndividualColor(GameObject leaf) {
+		if (leaf.renderer == null) return;
+		foreach (Material mat in leaf.renderer.materials) {
+			mat.SetColor("_OrigColor", mat.color);
+			if (mat.color.a < 1.0f) {
+				mat.shader = mainScriptReference.transSecretShader;
+				transparentHash[utilityFunctionsReference.getID(leaf)] = mat;
+			}
+		}
+	}
+}
