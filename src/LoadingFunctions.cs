@@ -3,8 +3,8 @@ using System.Collections;
 
 /// <summary>
 /// Prepares the body model once its scene has joined the main one: indexes it, gives each part its
-/// colour, reads the structure list into the search, and then marks the timeline manager
-/// initialized, which opens the main screen.
+/// colour, reads the structure list into the search, shows the controls and then marks the
+/// timeline manager initialized, which opens the main screen.
 /// </summary>
 [System.Serializable]
 public class LoadingFunctions : MonoBehaviour {
@@ -16,7 +16,8 @@ public class LoadingFunctions : MonoBehaviour {
 	public Transform veinsB;
 	public Transform arteriesA;
 	public Transform arteriesB;
-	public string structureListFile = "structures/structure_list";
+	// The structure names are read from this file plus the language, e.g. "structures/structures_en".
+	public string structureListFile = "structures/structures_";
 
 	private Main_VB mainScriptReference;
 	private XMLFunctions xmlFunctionsReference;
@@ -24,6 +25,7 @@ public class LoadingFunctions : MonoBehaviour {
 	private SearchFunctions searchFunctionsReference;
 	private TimelineManagerFunctions timelineManagerFunctionsReference;
 	private systemLoadingBar systemLoadingBarReference;
+	private guiMenu guiMenuReference;
 
 	public virtual void Awake() {
 		mainScriptReference = (Main_VB) GetComponent("Main_VB");
@@ -31,6 +33,7 @@ public class LoadingFunctions : MonoBehaviour {
 		utilityFunctionsReference = (UtilityFunctions) GetComponent("UtilityFunctions");
 		searchFunctionsReference = (SearchFunctions) GetComponent("SearchFunctions");
 		timelineManagerFunctionsReference = (TimelineManagerFunctions) GetComponent("TimelineManagerFunctions");
+		guiMenuReference = (guiMenu) GetComponent("guiMenu");
 		systemLoadingBarReference = (systemLoadingBar) GameObject.Find("systemLoadBarFill").GetComponent("systemLoadingBar");
 		// The loading bar may start the body's scene as soon as a body is asked for.
 		systemLoadingBarReference.initialized = true;
@@ -46,9 +49,14 @@ public class LoadingFunctions : MonoBehaviour {
 		veinsB = findGroup("Veins", 1);
 		arteriesA = findGroup("Arteries", 0);
 		arteriesB = findGroup("Arteries", 1);
-		systemLoadingBarReference.readStructureList(structureListFile);
+		systemLoadingBarReference.readStructureList(structureListFile + systemLoadingBarReference.currentLanguage);
+		// The cameras show the loaded body's layer: 11 for female-only parts, 10 for male-only.
+		int mask = mainScriptReference.gender == "male" ? 1025 : 2049;
+		mainScriptReference.mainCamera.camera.cullingMask = mask;
+		mainScriptReference.mainLight.light.cullingMask = mask;
 		searchFunctionsReference.initialize();
 		mainScriptReference.readyForGUI = true;
+		guiMenuReference.toggleControls(true);
 		timelineManagerFunctionsReference.initialized = true;
 	}
 

@@ -44,3 +44,24 @@ public class RuleTests
 		return names;
 	}
 }
+
+public class CameraRuleTests
+{
+	[Fact]
+	public void OrbitCameraKeepsItsDistanceAndTiltWithinTheLimits()
+	{
+		new Run().Home();
+		var orbit = Run.Script<ObjectInspectionCamera>("Main Camera");
+		orbit.pivotPosition = new Vector3(0, 100, 0);
+		orbit.x = 90;
+		orbit.y = 200;
+		orbit.distance = orbit.distanceMax + 50;
+		orbit.updateCamera();
+		Assert.Equal(orbit.distanceMax, orbit.distance);
+		Assert.Equal(orbit.yMaxLimit, orbit.y);
+		Assert.Equal(orbit.distanceMax, Vector3.Distance(orbit.transform.position, orbit.pivotPosition), 2);
+		orbit.distance = 0;
+		orbit.updateCamera();
+		Assert.Equal(orbit.distanceMin, orbit.distance);
+	}
+}

@@ -28,3 +28,15 @@ public class Run
 	public int Count(string line) { return lines.Count(l => l == line); }
 	public static T Script<T>(string objectName) where T : Component { return GameObject.Find(objectName)?.GetComponent<T>(); }
 }
+
+public static class RunExtensions
+{
+	/// <summary>From the start to the home screen.</summary>
+	public static Run Home(this Run run) { return run.Do("frames 3"); }
+
+	/// <summary>From the start to the main screen with the body chosen on the home screen.</summary>
+	public static Run Body(this Run run, string gender = "female") { return run.Home().Do("click " + gender, "wait 4"); }
+
+	public static GUI.Control Drawn(this Run run, string text) { return GUI.drawn.Find(c => c.text == text || c.text == "" && (c.style == text || c.image == text)); }
+	public static T Body<T>(this Run run) where T : Component { return Run.Script<T>("Body"); }
+}
