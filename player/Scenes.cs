@@ -47,7 +47,7 @@ public static class Scenes
 		wheel.AddComponent<GUITexture>();
 		var joystick = new GameObject("Joystick");
 		joystick.AddComponent<Renderer>();
-		joystick.AddComponent<BoxCollider>().size = new Vector3(3.4f, 3.4f, 1);
+		joystick.AddComponent<BoxCollider>().size = new Vector3(2, 2, 1);
 		// The wheel is drawn at 16, 204 (from the top), 120 pixels square: its disc lies there, 5 units before the GUI camera.
 		var disc = new GameObject("Disc");
 		disc.transform.parent = wheel.transform;

@@ -95,7 +95,7 @@ public partial class guiMenu : UnityEngine.MonoBehaviour
             {
                 if (this.mainScriptReference.gender == "male")
                 {
-                    UnityEngine.GUI.Label(new UnityEngine.Rect((float) 5, (float) 0, (float) 300, (float) this.topBarHeight), this.systemLoadingBarReference.uiTextHash["respiratory_views_male"] as string, "topBarText");
+                    UnityEngine.GUI.Label(new UnityEngine.Rect((float) 5, (float) 0, (float) 300, (float) this.topBarHeight), this.systemLoadingBarReference.uiTextHash["reproductive_views_male"] as string, "topBarText");
                 }
                 else
                 {

@@ -1,0 +1,76 @@
+using UnityEngine;
+using Xunit;
+
+public class NavigationTests
+{
+	static bool Shown(string part) { return GameObject.Find(part).renderer.enabled; }
+	static ObjectInspectionCamera Orbit { get { return Run.Script<ObjectInspectionCamera>("Main Camera"); } }
+
+	[Fact]
+	public void OpeningAViewPlaysItsTimeline()
+	{
+		var run = new Run().Body().Do("click circulatoryTextWhite");
+		Assert.NotNull(run.Drawn("Circulatory Views"));
+		run.Do("click Heart", "wait 2");
+		Assert.Equal(new Vector3(3, 130, 4), Orbit.pivotPosition);
+		Assert.Equal(50, Orbit.distance, 3);
+		Assert.False(Shown("Stomach#~001250"));
+		Assert.True(Shown("Aorta#~000021"));
+		Assert.Equal(run.Body<Main_VB>().transSecretShader, GameObject.Find("Lung, L#~001364").renderer.material.shader);
+		Assert.Same(GameObject.Find("Heart#~000010"), run.Body<SelectionFunctions>().lastSelectedObject);
+		Assert.Equal(2049, Camera.main.cullingMask);
+		Assert.Null(run.Drawn("Circulatory Views"));
+	}
+
+	[Fact]
+	public void TheTitleButtonReplaysTheView()
+	{
+		var run = new Run().Body().Do("click circulatoryTextWhite", "click Heart", "wait 2", "hold arrowLeft 1");
+		Assert.NotEqual(new Vector3(3, 130, 4), Orbit.pivotPosition);
+		run.Do("click Heart, anterior", "wait 2");
+		Assert.Equal(new Vector3(3, 130, 4), Orbit.pivotPosition);
+	}
+
+	[Fact]
+	public void ACameraMoveRunsOnRailsForItsDuration()
+	{
+		var run = new Run().Body().Do("click circulatoryTextWhite", "click Heart\\nslow", "wait 1");
+		var timeline = run.Body<TimelineManagerFunctions>();
+		Assert.True(timeline.onRails);
+		Assert.True(run.Body<CameraFunctions>().animating);
+		Assert.InRange(Orbit.distance, 51, 220);
+		run.Do("wait 4");
+		Assert.False(timeline.onRails);
+		Assert.Equal(50, Orbit.distance, 3);
+	}
+
+	[Fact]
+	public void SwitchingGenderFromTheToolsShowsTheMaleBodyAndGalleries()
+	{
+		var run = new Run().Body().Do("click Skeleton", "wait 2", "click actionsBtn", "click Switch Gender", "wait 1");
+		Assert.Equal("male", run.Body<Main_VB>().gender);
+		Assert.Equal(1025, run.Body<guiMenu>().lastCullingMask);
+		run.Do("click reproductiveTextWhite");
+		Assert.NotNull(run.Drawn("Male Reproductive Views"));
+		run.Do("click Male\\npelvis", "wait 2");
+		Assert.Equal(1025, Camera.main.cullingMask);
+	}
+
+	[Fact]
+	public void APinchZoomsNoCloserThanTheMinimum()
+	{
+		new Run().Body().Do("click Skeleton", "wait 2", "touch pinch 600 400 300 200");
+		Assert.InRange(Orbit.distance, 261, 300);
+		new Run().Body().Do("click circulatoryTextWhite", "click Heart", "wait 2", "touch pinch 600 400 20 1000");
+		Assert.Equal(Orbit.distanceMin, Orbit.distance);
+	}
+
+	[Fact]
+	public void AJoystickDragTurnsTheCamera()
+	{
+		var run = new Run().Body().Do("click Skeleton", "wait 2", "hold 139 206 to 169 176 1");
+		Assert.InRange(Orbit.x, 20, 40);
+		Assert.InRange(Orbit.y, -40, -20);
+		Assert.False(run.Body<TimelineManagerFunctions>().onRails);
+	}
+}
