@@ -219,6 +219,7 @@ public class SearchFunctions : MonoBehaviour
 			newResultObject = new ResultObject((textData[patIdx] as TextDataUnit).key, (textData[patIdx] as TextDataUnit).val, 1f, (textData[patIdx] as TextDataUnit).origStr, system);
 			resultIndex.Add((object)newResultObject);
 		}
+		resultIndex.Sort(new resultObjectComparer());
 		sortedIndexResults = resultIndex;
 	}
 	

@@ -282,6 +282,7 @@ public partial class guiMenu : MonoBehaviour {
                 systemLoadingBarReference.currentLanguage = "en";
             break;
         }
+        PlayerPrefs.SetString("_vb_lang", systemLoadingBarReference.currentLanguage);
 
         retinaDisplay = false;
         retinaFactor = 1;

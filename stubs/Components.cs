@@ -168,6 +168,19 @@ namespace UnityEngine
 			return hit.collider != null;
 		}
 		public static bool Raycast(Ray ray, out RaycastHit hit) { return Raycast(ray, out hit, float.PositiveInfinity); }
+
+		/// <summary>Every collider of an active object that the ray meets within the distance.</summary>
+		public static RaycastHit[] RaycastAll(Ray ray, float distance)
+		{
+			var hits = new List<RaycastHit>();
+			foreach (GameObject go in EngineHost.objects.ToArray())
+			{
+				Collider c = go.collider;
+				if (c != null && c.enabled && go.activeInHierarchy && c.Hit(ray, out float d) && d <= distance)
+					hits.Add(new RaycastHit { collider = c, distance = d, point = ray.GetPoint(d) });
+			}
+			return hits.ToArray();
+		}
 	}
 
 	public class AnimationState

@@ -149,7 +149,13 @@ namespace UnityEngine
 		static Control Record(string kind, Rect position, string text, Texture image, GUIStyle style)
 		{
 			var c = new Control { kind = kind, rect = Place(position), text = text ?? "", style = style?.name ?? "", image = image?.name, enabled = enabled };
-			drawing.Add(c);
+			// Only the part inside the groups and scroll views it is drawn in shows.
+			foreach (Clip clip in clips)
+			{
+				float x = Math.Max(c.rect.x, clip.rect.x), y = Math.Max(c.rect.y, clip.rect.y);
+				c.rect = new Rect(x, y, Math.Min(c.rect.xMax, clip.rect.xMax) - x, Math.Min(c.rect.yMax, clip.rect.yMax) - y);
+			}
+			if (c.rect.width > 0 && c.rect.height > 0) drawing.Add(c);
 			return c;
 		}
 
@@ -158,7 +164,7 @@ namespace UnityEngine
 		{
 			if (consumed || !enabled || pointer == null || pressInWindow && inWindow == 0) return false;
 			Vector2 p = pointer.Value;
-			if (!c.rect.Contains(p) || clips.Any(clip => !clip.rect.Contains(p))) return false;
+			if (!c.rect.Contains(p)) return false;
 			consumed = true;
 			return true;
 		}
