@@ -119,7 +119,7 @@ namespace UnityEngine
 
 		public static GUISkin skin { get { return currentSkin ?? defaultSkin; } set { currentSkin = value; } }
 
-		/// <summary>Host side: text typed on the keyboard, given to the focused text field on its next draw.</summary>
+		/// <summary>Host side: text typed on the keyboard ('\b' is backspace), given to the focused text field on its next draw.</summary>
 		public static void Type(string text) { typed += text; }
 
 		internal static void Reset() { currentSkin = null; focus = null; typed = ""; drawn = new List<Control>(); lastWindows.Clear(); enabled = true; }
@@ -207,7 +207,7 @@ namespace UnityEngine
 			if (pressed && Hit(c)) focus = key;
 			if (focus == key && typed != "" && enabled)
 			{
-				text = (text ?? "") + typed;
+				foreach (char ch in typed) text = ch == '\b' ? (text ?? "").Substring(0, Math.Max(0, (text ?? "").Length - 1)) : (text ?? "") + ch;
 				if (text.Length > maxLength) text = text.Substring(0, maxLength);
 				typed = "";
 				changed = true;

@@ -23,12 +23,10 @@ namespace UnityEngine
 		public static RuntimePlatform platform = RuntimePlatform.LinuxPlayer;
 		public static int targetFrameRate = -1;
 		public static ThreadPriority backgroundLoadingPriority = ThreadPriority.Normal;
-		/// <summary>What the screen shows, for a screenshot: the host supplies it (the main camera's view).</summary>
-		public static Func<Texture2D> screenBuffer;
 
 		internal static void Reset()
 		{
-			targetFrameRate = -1; systemLanguage = SystemLanguage.English; platform = RuntimePlatform.LinuxPlayer; screenBuffer = null;
+			targetFrameRate = -1; systemLanguage = SystemLanguage.English; platform = RuntimePlatform.LinuxPlayer;
 		}
 
 		public static int loadedLevel { get { return EngineHost.loadedLevel; } }
@@ -44,10 +42,12 @@ namespace UnityEngine
 		public static void ExternalEval(string script) { EngineHost.Print("page: eval ", script); }
 		public static void OpenURL(string url) { EngineHost.Print("url: ", url); }
 
-		/// <summary>Writes what the screen shows as a PNG file.</summary>
+		/// <summary>Writes what the screen shows as a PNG file (its folder is made when missing).</summary>
 		public static void CaptureScreenshot(string filename)
 		{
-			Texture2D shot = screenBuffer?.Invoke() ?? new Texture2D(Screen.width, Screen.height);
+			var shot = new Texture2D(Screen.width, Screen.height);
+			shot.ReadPixels(new Rect(0, 0, Screen.width, Screen.height), 0, 0);
+			Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(filename)));
 			File.WriteAllBytes(filename, shot.EncodeToPNG());
 			EngineHost.Print("file: ", filename);
 		}

@@ -1,0 +1,84 @@
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class SavedViewTests
+{
+	static Run Save(Run run, string name, params string[] before)
+	{
+		return run.Do(before).Do("click saveViewBtn", "click resultsText", "type " + name, "click OK", "wait 1");
+	}
+	static Run SavedTwo() { return Save(Save(new Run().Body(), "My skull", "click Skull", "wait 2"), "", "wait 3", "click skeletalText", "click Skeleton", "wait 2"); }
+	static string Thumbnail(Run run, string name) { return Path.Combine(run.data, string.Concat(name.Select(c => (int)c)) + ".png"); }
+	static string[] Views(Run run) { return run.Body<ViewSaver>().viewList.Select(v => v.name).ToArray(); }
+
+	[Fact]
+	public void SavedViewsAreKeptWithTheirThumbnails()
+	{
+		var run = SavedTwo();
+		Assert.NotNull(run.Drawn("Saved View 2 added to My Views"));
+		Assert.Equal("2", PlayerPrefs.GetString("_numberCustomViews"));
+		Assert.StartsWith("My skull${0|1|cameraMove|0|160|0|30|10|70}{0||disableRender|Circulatory", PlayerPrefs.GetString("_customViewNumber0"));
+		Assert.EndsWith("{0||select|Cranium#~000901}?female", PlayerPrefs.GetString("_customViewNumber0"));
+		Assert.StartsWith("Saved View 2${0|1|cameraMove|0|90|0|0|0|260}", PlayerPrefs.GetString("_customViewNumber1"));
+		var thumb = new Texture2D(1, 1);
+		Assert.True(thumb.LoadImage(File.ReadAllBytes(Thumbnail(run, "My skull"))));
+		Assert.Equal((72, 72), (thumb.width, thumb.height));
+		Assert.True(File.Exists(Thumbnail(run, "Saved View 2")));
+	}
+
+	[Fact]
+	public void ASavedViewReopensOnItsBodyAfterARestart()
+	{
+		var first = SavedTwo();
+		var run = new Run("--data", first.data).Body("male").Do("click myViews", "wait 1");
+		Assert.Equal("Button", run.Drawn("My skull").kind);
+		Assert.StartsWith("file://", run.Drawn("My skull").image);
+		run.Do("click My skull", "wait 2");
+		Assert.Equal("female", run.Body<Main_VB>().gender);
+		Assert.Equal(new Vector3(0, 160, 0), Run.Script<ObjectInspectionCamera>("Main Camera").pivotPosition);
+		Assert.False(GameObject.Find("Stomach#~001250").renderer.enabled);
+		Assert.True(GameObject.Find("Cranium#~000901").renderer.enabled);
+		Assert.NotNull(run.Drawn("Switched to the female body"));
+	}
+
+	[Fact]
+	public void ViewsAreRenamedAndDeletedInEditMode()
+	{
+		var run = SavedTwo().Do("click myViews", "wait 1", "click Edit-My-Views", "click My skull", "type \\b\\b\\b\\b\\bhead", "click 283 62", "click Done", "frames 2");
+		Assert.Equal(new[] { "My head" }, Views(run));
+		Assert.True(File.Exists(Thumbnail(run, "My head")));
+		Assert.Equal("1", PlayerPrefs.GetString("_numberCustomViews"));
+		Assert.StartsWith("My head$", PlayerPrefs.GetString("_customViewNumber0"));
+	}
+
+	[Fact]
+	public void ViewsSortByNameAndByDate()
+	{
+		var run = Save(SavedTwo(), "A view", "wait 3").Do("click myViews", "wait 1");
+		Assert.Equal(new[] { "My skull", "Saved View 2", "A view" }, Views(run));
+		run.Do("click Sort-By-Name");
+		Assert.Equal(new[] { "A view", "My skull", "Saved View 2" }, Views(run));
+		Assert.Equal("alpha", PlayerPrefs.GetString("_viewsSortPreference"));
+		run.Do("click Sort-By-Date");
+		Assert.Equal(new[] { "My skull", "Saved View 2", "A view" }, Views(run));
+	}
+
+	[Fact]
+	public void AScreenshotIsWrittenToTheDesktop()
+	{
+		var run = new Run().Body().Do("click Skeleton", "wait 2");
+		string desktop = Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
+		var before = Directory.GetFiles(desktop, "Screen Shot *.png");
+		run.Do("click screenshotBtn", "wait 1");
+		string shot = Directory.GetFiles(desktop, "Screen Shot *.png").Except(before).Single();
+		try
+		{
+			Assert.True(new Texture2D(1, 1).LoadImage(File.ReadAllBytes(shot)));
+			Assert.NotNull(run.Drawn("Screenshot saved to the desktop"));
+		}
+		finally { File.Delete(shot); }
+	}
+}
