@@ -78,7 +78,10 @@ public static class Scenes
 		body.AddComponent<LoadingFunctions>();
 		body.AddComponent<SearchFunctions>();
 		body.AddComponent<KeyboardMouseFunctions>();
-		body.AddComponent<CannedAnimationFunctions>();
+		// The canned animation that the page plays in segments: one clip of 19.1 seconds.
+		var animation = body.AddComponent<Animation>();
+		animation.AddClip(new AnimationClip { length = 19.1f }, "canned");
+		body.AddComponent<CannedAnimationFunctions>().myAnimation = animation;
 		body.AddComponent<mobileControlFunctions>();
 		body.AddComponent<orientationFunctions>();
 		body.AddComponent<MovieImageAssetFunctions>();

@@ -303,6 +303,7 @@ public partial class guiMenu : MonoBehaviour {
 							wheel.guiTexture.texture = Resources.Load("textures/global/standard/dark/wheel_dark") as Texture;
 						}
 					}
+					refMan.telestrater().setColorMode(skinMode);
 					// The font is set again after every skin swap, because the newly loaded skin
 					// asset carries its own style.
 					if(underStandardResolution){

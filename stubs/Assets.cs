@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net;
 using System.Net.Http;
 using BigGustave;
 
@@ -118,10 +119,9 @@ namespace UnityEngine
 		public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation { isDone = true }; }
 	}
 
-	/// <summary>A download, made when it is created: file:// reads a file, http:// asks the server (through http_proxy when set).</summary>
+	/// <summary>A download, made when it is created: file:// reads a file, http:// asks the server, through the proxy that http_proxy names when it is set.</summary>
 	public class WWW
 	{
-		static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(5) };
 		public string url { get; }
 		public string error { get; }
 		public byte[] bytes { get; } = new byte[0];
@@ -135,6 +135,9 @@ namespace UnityEngine
 				if (url.StartsWith("file://")) bytes = File.ReadAllBytes(Uri.UnescapeDataString(url.Substring(7)));
 				else
 				{
+					string proxy = Environment.GetEnvironmentVariable("http_proxy") ?? Environment.GetEnvironmentVariable("HTTP_PROXY");
+					var handler = new HttpClientHandler { UseProxy = proxy != null, Proxy = proxy != null ? new WebProxy(proxy) : null };
+					using var client = new HttpClient(handler) { Timeout = TimeSpan.FromSeconds(5) };
 					HttpResponseMessage response = client.GetAsync(url).GetAwaiter().GetResult();
 					bytes = response.Content.ReadAsByteArrayAsync().GetAwaiter().GetResult();
 					if (!response.IsSuccessStatusCode) error = (int)response.StatusCode + " " + response.ReasonPhrase;

@@ -183,6 +183,11 @@ namespace UnityEngine
 		}
 	}
 
+	public class AnimationClip : Object
+	{
+		public float length;
+	}
+
 	public class AnimationState
 	{
 		public string name;
@@ -192,18 +197,13 @@ namespace UnityEngine
 		public bool enabled { get { return playing; } set { playing = value; } }
 	}
 
-	/// <summary>Clips whose time advances by speed each frame while the animation plays; at the end a clip stops.</summary>
+	/// <summary>Clips whose time advances by speed each frame while the animation plays; a clip holds at its ends.</summary>
 	public class Animation : Behaviour, IEnumerable
 	{
 		internal static readonly List<Animation> playing = new List<Animation>();
 		readonly List<AnimationState> states = new List<AnimationState>();
 
-		public AnimationState AddClip(string clipName, float length)
-		{
-			var s = new AnimationState { name = clipName, length = length };
-			states.Add(s);
-			return s;
-		}
+		public void AddClip(AnimationClip clip, string newName) { states.Add(new AnimationState { name = newName, length = clip.length }); }
 		public AnimationState this[string clipName] { get { return states.FirstOrDefault(s => s.name == clipName); } }
 		public IEnumerator GetEnumerator() { return states.ToArray().GetEnumerator(); }
 		public bool isPlaying { get { return states.Any(s => s.playing); } }
@@ -215,17 +215,14 @@ namespace UnityEngine
 			if (!playing.Contains(this)) playing.Add(this);
 			return true;
 		}
+		/// <summary>Stops every clip and rewinds it.</summary>
 		public void Stop() { foreach (AnimationState s in states) { s.playing = false; s.time = 0; } }
 
 		internal static void Advance(float dt)
 		{
 			foreach (Animation a in playing.ToArray())
 			{
-				foreach (AnimationState s in a.states.Where(s => s.playing))
-				{
-					s.time += s.speed * dt;
-					if (s.time >= s.length || s.time < 0) { s.playing = false; s.time = 0; }
-				}
+				foreach (AnimationState s in a.states.Where(s => s.playing)) s.time = Mathf.Clamp(s.time + s.speed * dt, 0, s.length);
 				if (a.destroyed || !a.isPlaying) playing.Remove(a);
 			}
 		}

@@ -44,7 +44,7 @@ namespace UnityEngine
 			objects.Clear(); behaviours.Clear(); coroutines.Clear(); pendingAwake.Clear(); levels.Clear(); asyncLoads.Clear(); errors.Clear();
 			building = 0; pendingLevel = -1; loadedLevel = -1; frameCount = 0; inEndOfFrame = false;
 			Time.time = 0; externalCall = null; output = Console.WriteLine;
-			Input.Reset(); GUI.Reset(); PlayerPrefs.Reset(); Application.Reset(); Screen.Reset();
+			Input.Reset(); GUI.Reset(); PlayerPrefs.Reset(); Application.Reset(); Screen.Reset(); Animation.playing.Clear();
 			Random.InitState(1);
 		}
 

@@ -14,8 +14,10 @@ public class Run
 	public readonly Player player;
 	public readonly string data = Path.Combine(Path.GetTempPath(), "atlas-test-" + Guid.NewGuid().ToString("N"));
 
+	/// <summary>Starts the player; downloads go to the proxy that http_proxy names, here a closed port: a test that serves content points it at its server after the start.</summary>
 	public Run(params string[] args)
 	{
+		Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:9");
 		player = new Player(args.Concat(new[] { "--data", data }).ToArray(), lines.Add);
 	}
 
