@@ -54,7 +54,7 @@ public class SelectionFunctions : MonoBehaviour {
 	/// Tints every material under the object toward the highlight colour, or gives it back the colour
 	/// it started with; the alpha stays as it is.
 	/// </summary>
-	public virtual void highlight(GameObject obj, bool on) {
+	void highlight(GameObject obj, bool on) {
 		foreach (Renderer rend in obj.GetComponentsInChildren(typeof(Renderer))) {
 			foreach (Material mat in rend.materials) {
 				Color orig = mat.GetColor("_OrigColor");

@@ -84,7 +84,7 @@ public class TelestraterManager : MonoBehaviour {
 		offLimitZones[zoneName] = zone;
 	}
 
-	public virtual bool isOffLimits(Vector2 guiPoint) {
+	bool isOffLimits(Vector2 guiPoint) {
 		foreach (Rect zone in offLimitZones.Values) {
 			if (zone.Contains(guiPoint)) return true;
 		}

@@ -130,7 +130,7 @@ public class TimelineManagerFunctions : MonoBehaviour {
 		}
 	}
 
-	public virtual void executeKeyframe(int i, bool animate) {
+	void executeKeyframe(int i, bool animate) {
 		keyframeObject k = (keyframeObject) keyframes[i];
 		string id = k.args.Length > 0 ? idOf(k.args[0]) : string.Empty;
 		switch (k.command) {

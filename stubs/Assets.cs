@@ -35,9 +35,7 @@ namespace UnityEngine
 		}
 		public void SetPixel(int x, int y, Color c) { if (x >= 0 && y >= 0 && x < width && y < height) pixels[y * width + x] = c; }
 		public Color[] GetPixels() { return (Color[])pixels.Clone(); }
-		public void SetPixels(Color[] colors) { Array.Copy(colors, pixels, Math.Min(colors.Length, pixels.Length)); }
 		public void Apply() { }
-		public bool Resize(int w, int h) { Allocate(w, h); return true; }
 
 		/// <summary>Copies a block of the screen (origin bottom-left) into this texture at destX, destY.</summary>
 		public void ReadPixels(Rect source, int destX, int destY)
@@ -95,11 +93,12 @@ namespace UnityEngine
 		/// <summary>The folder that holds the program's resources; the host may point it elsewhere.</summary>
 		public static string root = Path.Combine(AppContext.BaseDirectory, "Resources");
 		static readonly Dictionary<string, Object> loaded = new Dictionary<string, Object>();
+		internal static void Reset() { loaded.Clear(); }
 
-		/// <summary>The asset at that path (without extension): .xml/.txt give a TextAsset, .png a Texture2D, .guiskin a GUISkin, .wav an AudioClip, .ttf a Font; null when there is none.</summary>
+		/// <summary>The asset at that path (without extension): .xml/.txt give a TextAsset, .png a Texture2D, .guiskin a GUISkin, .wav an AudioClip, .ttf a Font; null when there is none. The same asset comes back each time, until it is destroyed.</summary>
 		public static Object Load(string path)
 		{
-			if (loaded.TryGetValue(path, out Object asset)) return asset;
+			if (loaded.TryGetValue(path, out Object asset) && (asset is null || !asset.destroyed)) return asset;
 			string dir = Path.GetDirectoryName(Path.Combine(root, path)), file = Path.GetFileName(path);
 			string found = Directory.Exists(dir) ? Directory.GetFiles(dir, file + ".*").OrderBy(f => f).FirstOrDefault(f => Path.GetFileNameWithoutExtension(f) == file) : null;
 			if (found != null)

@@ -33,8 +33,6 @@ namespace UnityEngine
 		public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
 		public Color GetColor(string property) { return colors.TryGetValue(property, out Color c) ? c : new Color(0, 0, 0, 0); }
 		public void SetColor(string property, Color value) { colors[property] = value; }
-		public bool HasProperty(string property) { return colors.ContainsKey(property) || textures.ContainsKey(property); }
-		public Texture GetTexture(string property) { return textures.TryGetValue(property, out Texture t) ? t : null; }
 		public void SetTexture(string property, Texture value) { textures[property] = value; }
 	}
 
@@ -43,7 +41,6 @@ namespace UnityEngine
 		public bool enabled = true;
 		public Material[] materials = new Material[0];
 		public Material material { get { return materials.Length > 0 ? materials[0] : null; } set { materials = new[] { value }; } }
-		public Material sharedMaterial { get { return material; } set { material = value; } }
 	}
 
 	public class Camera : Behaviour
@@ -51,8 +48,7 @@ namespace UnityEngine
 		public Rect rect = new Rect(0, 0, 1, 1);
 		public int cullingMask = -1;
 		public Color backgroundColor = new Color(0.19f, 0.3f, 0.47f, 1);
-		public float nearClipPlane = 0.3f, farClipPlane = 1000, fieldOfView = 60, orthographicSize = 5;
-		public bool orthographic;
+		public float nearClipPlane = 0.3f, farClipPlane = 1000, fieldOfView = 60;
 		public float depth;
 
 		/// <summary>The enabled camera tagged "MainCamera".</summary>
@@ -63,7 +59,7 @@ namespace UnityEngine
 
 		public Rect pixelRect { get { return new Rect(rect.x * Screen.width, rect.y * Screen.height, rect.width * Screen.width, rect.height * Screen.height); } }
 		float Aspect { get { Rect p = pixelRect; return p.height > 0 ? p.width / p.height : 1; } }
-		float HalfHeightAt(float depth) { return orthographic ? orthographicSize : depth * (float)Math.Tan(fieldOfView * Mathf.Deg2Rad / 2); }
+		float HalfHeightAt(float depth) { return depth * (float)Math.Tan(fieldOfView * Mathf.Deg2Rad / 2); }
 
 		/// <summary>A screen point (pixels, origin bottom-left) at distance z in front of the camera, in world space.</summary>
 		public Vector3 ScreenToWorldPoint(Vector3 p)
@@ -85,7 +81,7 @@ namespace UnityEngine
 		public Ray ScreenPointToRay(Vector3 p)
 		{
 			Vector3 near = ScreenToWorldPoint(new Vector3(p.x, p.y, nearClipPlane));
-			return new Ray(orthographic ? near : transform.position, orthographic ? transform.forward : near - transform.position);
+			return new Ray(transform.position, near - transform.position);
 		}
 	}
 
@@ -93,7 +89,6 @@ namespace UnityEngine
 	{
 		public int cullingMask = -1;
 		public Color color = Color.white;
-		public float intensity = 1;
 	}
 
 	public class GUITexture : Behaviour

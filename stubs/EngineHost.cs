@@ -44,7 +44,7 @@ namespace UnityEngine
 			objects.Clear(); behaviours.Clear(); coroutines.Clear(); pendingAwake.Clear(); levels.Clear(); asyncLoads.Clear(); errors.Clear();
 			building = 0; pendingLevel = -1; loadedLevel = -1; frameCount = 0; inEndOfFrame = false;
 			Time.time = 0; externalCall = null; output = Console.WriteLine;
-			Input.Reset(); GUI.Reset(); PlayerPrefs.Reset(); Application.Reset(); Screen.Reset(); Animation.playing.Clear();
+			Input.Reset(); GUI.Reset(); PlayerPrefs.Reset(); Application.Reset(); Screen.Reset(); Resources.Reset(); Animation.playing.Clear();
 			Random.InitState(1);
 		}
 
@@ -189,12 +189,6 @@ namespace UnityEngine
 	public sealed class WaitForEndOfFrame : YieldInstruction { }
 	public sealed class WaitForFixedUpdate : YieldInstruction { }
 
-	public sealed class WaitForSeconds : YieldInstruction
-	{
-		internal float seconds;
-		public WaitForSeconds(float seconds) { this.seconds = seconds; }
-	}
-
 	public sealed class Coroutine : YieldInstruction
 	{
 		internal MonoBehaviour owner;
@@ -203,7 +197,6 @@ namespace UnityEngine
 		object wait;
 		int yieldFrame;
 		bool yieldedAtEnd;
-		float resumeTime;
 
 		internal void Step(int frame, bool atEnd)
 		{
@@ -215,7 +208,6 @@ namespace UnityEngine
 			wait = routine.Current;
 			yieldFrame = frame;
 			yieldedAtEnd = atEnd;
-			if (wait is WaitForSeconds w) resumeTime = Time.time + w.seconds;
 		}
 
 		/// <summary>null or a number waits one frame; WWW, AsyncOperation and Coroutine wait until done; WaitForEndOfFrame for the end of the frame.</summary>
@@ -228,7 +220,6 @@ namespace UnityEngine
 				case WWW www: return www.isDone;
 				case AsyncOperation op: return op.isDone;
 				case Coroutine c: return c.done;
-				case WaitForSeconds _: return Time.time >= resumeTime;
 				default: return true;
 			}
 		}

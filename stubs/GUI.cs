@@ -23,7 +23,6 @@ namespace UnityEngine
 	public class GUIStyleState
 	{
 		public Texture2D background;
-		public Color textColor = Color.black;
 	}
 
 	public class GUIStyle
@@ -31,14 +30,13 @@ namespace UnityEngine
 		public string name = "";
 		public Font font;
 		public int fontSize;
-		public bool wordWrap;
-		public GUIStyleState normal = new GUIStyleState(), active = new GUIStyleState(), focused = new GUIStyleState(), hover = new GUIStyleState();
+		public GUIStyleState normal = new GUIStyleState(), active = new GUIStyleState(), focused = new GUIStyleState();
 
 		public GUIStyle() { }
 		public GUIStyle(GUIStyle other)
 		{
-			name = other.name; font = other.font; fontSize = other.fontSize; wordWrap = other.wordWrap;
-			normal = other.normal; active = other.active; focused = other.focused; hover = other.hover;
+			name = other.name; font = other.font; fontSize = other.fontSize;
+			normal = other.normal; active = other.active; focused = other.focused;
 		}
 		/// <summary>A style name is looked up in the current skin.</summary>
 		public static implicit operator GUIStyle(string styleName) { return GUI.skin.GetStyle(styleName); }
@@ -69,7 +67,6 @@ namespace UnityEngine
 			if (!styles.TryGetValue(styleName, out GUIStyle style)) styles[styleName] = style = new GUIStyle { name = styleName };
 			return style;
 		}
-		public GUIStyle FindStyle(string styleName) { return styles.TryGetValue(styleName, out GUIStyle s) ? s : null; }
 	}
 
 	public class GUILayoutOption

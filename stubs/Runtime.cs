@@ -57,13 +57,11 @@ namespace UnityEngine
 	{
 		public static float time { get; internal set; }
 		public static float deltaTime { get { return EngineHost.frameStep; } }
-		public static int frameCount { get { return EngineHost.frameCount; } }
 	}
 
 	public static class Debug
 	{
 		public static void Log(object message) { EngineHost.Print("log: ", message?.ToString()); }
-		public static void LogWarning(object message) { EngineHost.Print("log: ", message?.ToString()); }
 		public static void LogError(object message) { EngineHost.Print("log: ", message?.ToString()); }
 	}
 
@@ -98,15 +96,10 @@ namespace UnityEngine
 		}
 
 		public static void SetInt(string key, int value) { Set(key, value); }
-		public static void SetFloat(string key, float value) { Set(key, value); }
 		public static void SetString(string key, string value) { Set(key, value); }
 		public static int GetInt(string key, int defaultValue = 0)
 		{
 			return Values.TryGetValue(key, out JsonElement v) && v.ValueKind == JsonValueKind.Number && v.TryGetInt32(out int i) ? i : defaultValue;
-		}
-		public static float GetFloat(string key, float defaultValue = 0)
-		{
-			return Values.TryGetValue(key, out JsonElement v) && v.ValueKind == JsonValueKind.Number ? v.GetSingle() : defaultValue;
 		}
 		public static string GetString(string key, string defaultValue = "")
 		{

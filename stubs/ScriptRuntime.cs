@@ -36,7 +36,6 @@ namespace Boo.Lang.Runtime
 		}
 		public static string op_Addition(string lhs, string rhs) { return (lhs ?? "") + (rhs ?? ""); }
 		public static bool op_Inequality(string lhs, string rhs) { return lhs != rhs; }
-		public static bool op_Equality(string lhs, string rhs) { return lhs == rhs; }
 
 		/// <summary>The value as the type: unchanged when it already is one, null for null, numbers and text converted.</summary>
 		public static object Coerce(object value, Type toType)

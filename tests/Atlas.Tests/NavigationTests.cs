@@ -25,7 +25,7 @@ public class NavigationTests
 	[Fact]
 	public void TheTitleButtonReplaysTheView()
 	{
-		var run = new Run().Body().Do("click circulatoryTextWhite", "click Heart", "wait 2", "hold arrowLeft 1");
+		var run = new Run().Body().Do("click circulatoryTextWhite", "click Heart", "wait 2", "hold arrowLeft for 1");
 		Assert.NotEqual(new Vector3(3, 130, 4), Orbit.pivotPosition);
 		run.Do("click Heart, anterior", "wait 2");
 		Assert.Equal(new Vector3(3, 130, 4), Orbit.pivotPosition);
@@ -68,7 +68,7 @@ public class NavigationTests
 	[Fact]
 	public void AJoystickDragTurnsTheCamera()
 	{
-		var run = new Run().Body().Do("click Skeleton", "wait 2", "hold 139 206 to 169 176 1");
+		var run = new Run().Body().Do("click Skeleton", "wait 2", "hold 139 206 to 169 176 for 1");
 		Assert.InRange(Orbit.x, 20, 40);
 		Assert.InRange(Orbit.y, -40, -20);
 		Assert.False(run.Body<TimelineManagerFunctions>().onRails);

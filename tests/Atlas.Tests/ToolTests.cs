@@ -13,7 +13,7 @@ public class ToolTests
 	[Fact]
 	public void DrawingMarksOutsideTheOffLimitZonesAndErasesAll()
 	{
-		var run = Skeleton().Do("click drawBtn", "hold 300 300 to 400 350 1");
+		var run = Skeleton().Do("click drawBtn", "hold 300 300 to 400 350 for 1");
 		int stroke = Drawn();
 		Assert.InRange(stroke, 200, 2000);
 		Rect marker = run.Drawn("markerBtn").rect, eraser = run.Drawn("eraserBtn").rect;
@@ -33,7 +33,7 @@ public class ToolTests
 		var run = Skeleton().Do("click colorToggleWB");
 		Assert.Equal(Color.black, Camera.main.backgroundColor);
 		Assert.Equal("VB_GUISkin_dark", run.Body<guiMenu>().getVBSkin().name);
-		run.Do("click drawBtn", "hold 300 300 to 400 350 1");
+		run.Do("click drawBtn", "hold 300 300 to 400 350 for 1");
 		Assert.Equal(Telestrater.darkMarkerColor, Telestrater.drawing.GetPixels().First(p => p.a > 0));
 		run.Do("click colorToggleBW");
 		Assert.Equal(Color.white, Camera.main.backgroundColor);
