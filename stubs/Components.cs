@@ -153,13 +153,7 @@ namespace UnityEngine
 		/// <summary>The nearest collider of an active object that the ray meets within the distance.</summary>
 		public static bool Raycast(Ray ray, out RaycastHit hit, float distance)
 		{
-			hit = new RaycastHit { distance = float.PositiveInfinity };
-			foreach (GameObject go in EngineHost.objects.ToArray())
-			{
-				Collider c = go.collider;
-				if (c == null || !c.enabled || !go.activeInHierarchy || !c.Hit(ray, out float d) || d > distance || d >= hit.distance) continue;
-				hit = new RaycastHit { collider = c, distance = d, point = ray.GetPoint(d) };
-			}
+			hit = RaycastAll(ray, distance).OrderBy(h => h.distance).FirstOrDefault();
 			return hit.collider != null;
 		}
 		public static bool Raycast(Ray ray, out RaycastHit hit) { return Raycast(ray, out hit, float.PositiveInfinity); }

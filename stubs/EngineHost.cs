@@ -16,7 +16,7 @@ namespace UnityEngine
 		internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
 		static readonly List<MonoBehaviour> pendingAwake = new List<MonoBehaviour>();
 		static readonly Dictionary<int, Level> levels = new Dictionary<int, Level>();
-		static readonly Dictionary<string, MethodInfo> methodCache = new Dictionary<string, MethodInfo>();
+		static readonly Dictionary<(Type, string), MethodInfo> methodCache = new Dictionary<(Type, string), MethodInfo>();
 		static readonly List<AsyncOperation> asyncLoads = new List<AsyncOperation>();
 		static int building, pendingLevel = -1;
 		static bool inEndOfFrame;
@@ -68,7 +68,7 @@ namespace UnityEngine
 
 		static MethodInfo Find(Type type, string name)
 		{
-			string key = type.FullName + "." + name;
+			var key = (type, name);
 			if (!methodCache.TryGetValue(key, out MethodInfo m))
 			{
 				for (Type t = type; t != null && m == null && t != typeof(MonoBehaviour); t = t.BaseType)
