@@ -49,7 +49,7 @@ public class MainScreenTests
 		Assert.Equal("Os femoris", run.Body<guiMenu>().latinHash["000800"]);
 		Assert.Equal("Femur, L", table.structureNameHash["000800"]);
 		Assert.Equal(3, run.Body<guiMenu>().skeletalViews.Count);
-		Assert.Equal(40, run.Body<guiMenu>().regionalViews.Count);
+		Assert.Equal(72, run.Body<guiMenu>().regionalViews.Count);
 		Assert.Empty(EngineHost.errors);
 	}
 

@@ -23,6 +23,21 @@ public class NavigationTests
 	}
 
 	[Fact]
+	public void TheRegionalGalleryHasTwoPagesOf36Views()
+	{
+		var run = new Run().Body().Do("click regionalTextWhite");
+		Assert.Equal(36, GUI.drawn.FindAll(c => c.style == "quickviewsThumb").Count);
+		Assert.NotNull(run.Drawn("Back 135"));
+		run.Do("click Go to Page 2 >");
+		Assert.Equal(36, GUI.drawn.FindAll(c => c.style == "quickviewsThumb").Count);
+		Assert.Null(run.Drawn("Back 135"));
+		run.Do("click Back 315", "wait 2");
+		Assert.Equal(new Vector3(0, 120, 0), Orbit.pivotPosition);
+		Assert.Equal(135, Orbit.x, 3);
+		Assert.Same(GameObject.Find("Spinal cord#~001603"), run.Body<SelectionFunctions>().lastSelectedObject);
+	}
+
+	[Fact]
 	public void TheTitleButtonReplaysTheView()
 	{
 		var run = new Run().Body().Do("click circulatoryTextWhite", "click Heart", "wait 2", "hold arrowLeft for 1");
