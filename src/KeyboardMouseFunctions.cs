@@ -3,7 +3,7 @@ using System.Collections;
 
 /// <summary>
 /// The desktop input handler. A press on the joystick or the wheel (found by GUIFunctions' raycasts
-/// from the GUI camera) drives the camera while the button is held: the joystick tilts and turns
+/// from the GUI camera, unless the press is on other GUI) drives the camera while the button is held: the joystick tilts and turns
 /// it at a speed that grows with the distance dragged from where the press began, and the wheel
 /// turns it by the angle swept around the wheel's centre. A click on a part of the body (begun on
 /// the scene, not on the GUI, and not the end of a drag) selects it; with shift held or multiple
@@ -48,8 +48,14 @@ public class KeyboardMouseFunctions : MonoBehaviour {
 		mainScriptReference.shiftDown = Input.GetKey(KeyCode.LeftShift) || Input.GetKey(KeyCode.RightShift);
 		if (!timelineManagerFunctionsReference.initialized) return;
 		if (Input.GetMouseButtonDown(0)) {
-			guiFunctionsReference.joystickCheck();
-			guiFunctionsReference.wheelCheck();
+			// The joystick and the wheel take a press only where no GUI but their own cluster lies.
+			if (guiMenuReference.Touch(true)) {
+				guiFunctionsReference.joystickClicked = false;
+				guiFunctionsReference.wheelClicked = false;
+			} else {
+				guiFunctionsReference.joystickCheck();
+				guiFunctionsReference.wheelCheck();
+			}
 			lastWheelAngle = wheelAngle();
 			pressPosition = Input.mousePosition;
 			lastPosition = pressPosition;

@@ -124,7 +124,9 @@ namespace UnityEngine
 		public string url { get; }
 		public string error { get; }
 		public byte[] bytes { get; } = new byte[0];
-		public bool isDone { get { return true; } }
+		// The download is made at once, but as in the engine it is done only from the next frame.
+		readonly int startFrame = EngineHost.frameCount;
+		public bool isDone { get { return EngineHost.frameCount > startFrame; } }
 
 		public WWW(string url)
 		{

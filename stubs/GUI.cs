@@ -2,7 +2,10 @@
 // GUIUtility). Every control call is recorded for the frame with its screen rect; groups, scroll
 // views and windows offset the rects, and GUILayout flows rows and columns. A mouse press goes to the
 // first enabled control drawn in that frame whose rect holds it (a window from the last frame takes
-// presses inside it first); the text field clicked last receives typed text.
+// presses inside it first), and that control keeps the press: a Button fires when the press ends on
+// it, a RepeatButton while the press is held on it, a slider follows it. A control is known from one
+// frame to the next by its place in the drawing order, its kind and its rect. The text field clicked
+// last receives typed text.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -92,6 +95,7 @@ namespace UnityEngine
 			public string kind, text, style, image;
 			public Rect rect;
 			public bool enabled;
+			internal int order;
 		}
 
 		public delegate void WindowFunction(int id);
@@ -108,8 +112,10 @@ namespace UnityEngine
 		static readonly Stack<Clip> clips = new Stack<Clip>();
 		static Vector2 offset;
 		static Vector2? pointer;
-		static bool pressed, consumed, pressInWindow;
-		static int inWindow;
+		static bool pressed, held, released, consumed, pressInWindow;
+		static int inWindow, order;
+		// The control that the press began on.
+		static Control hot;
 
 		/// <summary>The controls of the last frame, in the order they were drawn.</summary>
 		public static List<Control> drawn { get; private set; } = new List<Control>();
@@ -125,10 +131,13 @@ namespace UnityEngine
 		{
 			drawing = new List<Control>();
 			windows = new List<Rect>();
-			bool held = Input.GetMouseButton(0);
+			held = Input.GetMouseButton(0);
 			pressed = Input.GetMouseButtonDown(0);
-			pointer = held ? new Vector2(Input.mousePosition.x, Screen.height - Input.mousePosition.y) : (Vector2?)null;
+			released = Input.GetMouseButtonUp(0);
+			pointer = held || released ? new Vector2(Input.mousePosition.x, Screen.height - Input.mousePosition.y) : (Vector2?)null;
+			if (pressed || pointer == null) hot = null;
 			consumed = false;
+			order = 0;
 			pressInWindow = pointer != null && lastWindows.Any(w => w.Contains(pointer.Value));
 		}
 
@@ -145,7 +154,7 @@ namespace UnityEngine
 
 		static Control Record(string kind, Rect position, string text, Texture image, GUIStyle style)
 		{
-			var c = new Control { kind = kind, rect = Place(position), text = text ?? "", style = style?.name ?? "", image = image?.name, enabled = enabled };
+			var c = new Control { kind = kind, rect = Place(position), text = text ?? "", style = style?.name ?? "", image = image?.name, enabled = enabled, order = order++ };
 			// Only the part inside the groups and scroll views it is drawn in shows.
 			foreach (Clip clip in clips)
 			{
@@ -156,15 +165,17 @@ namespace UnityEngine
 			return c;
 		}
 
-		/// <summary>True when the pointer is held on this control and no control drawn before it took the press.</summary>
+		/// <summary>On the frame of a press: true when it is on this control and no control drawn before it took it; the control then keeps the press.</summary>
 		static bool Hit(Control c)
 		{
-			if (consumed || !enabled || pointer == null || pressInWindow && inWindow == 0) return false;
-			Vector2 p = pointer.Value;
-			if (!c.rect.Contains(p)) return false;
+			if (!pressed || consumed || !enabled || pressInWindow && inWindow == 0 || !c.rect.Contains(pointer.Value)) return false;
 			consumed = true;
+			hot = c;
 			return true;
 		}
+
+		/// <summary>True when the press began on this control, the same kind in the same place of the drawing order and on the screen.</summary>
+		static bool Holds(Control c) { return hot != null && hot.order == c.order && hot.kind == c.kind && hot.rect.Equals(c.rect) && enabled; }
 
 		static string Name()
 		{
@@ -187,7 +198,8 @@ namespace UnityEngine
 		{
 			Name();
 			Control c = Record(kind, position, text, image, style);
-			return (repeat || pressed) && Hit(c);
+			Hit(c);
+			return (repeat ? held : released) && Holds(c) && c.rect.Contains(pointer.Value);
 		}
 		public static bool Button(Rect position, string text) { return Press("Button", position, text, null, "button", false); }
 		public static bool Button(Rect position, string text, GUIStyle style) { return Press("Button", position, text, null, style, false); }
@@ -201,7 +213,7 @@ namespace UnityEngine
 		{
 			string key = Name() ?? "field" + Place(position);
 			Control c = Record("TextField", position, text, null, style);
-			if (pressed && Hit(c)) focus = key;
+			if (Hit(c)) focus = key;
 			if (focus == key && typed != "" && enabled)
 			{
 				foreach (char ch in typed) text = ch == '\b' ? (text ?? "").Substring(0, Math.Max(0, (text ?? "").Length - 1)) : (text ?? "") + ch;
@@ -218,7 +230,8 @@ namespace UnityEngine
 		{
 			Name();
 			Control c = Record("Slider", position, value.ToString("0.##"), null, "horizontalslider");
-			if (!Hit(c)) return value;
+			Hit(c);
+			if (!held || !Holds(c)) return value;
 			float t = Mathf.Clamp01((pointer.Value.x - c.rect.x) / c.rect.width);
 			changed = true;
 			return leftValue + (rightValue - leftValue) * t;
@@ -262,7 +275,8 @@ namespace UnityEngine
 			foreach (GUILayoutOption o in options) if (o.isWidth) size.x = o.value; else size.y = o.value;
 			Rect r = GUILayout.Next(size);
 			Control c = Record(kind, r, content?.text, content?.image, style);
-			return press && pressed && Hit(c) ? c : null;
+			if (press) Hit(c);
+			return press && released && Holds(c) && c.rect.Contains(pointer.Value) ? c : null;
 		}
 	}
 

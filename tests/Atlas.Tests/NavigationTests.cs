@@ -81,11 +81,21 @@ public class NavigationTests
 	}
 
 	[Fact]
-	public void AJoystickDragTurnsTheCamera()
+	public void AJoystickDragTurnsTheCameraOnlyWithTheGalleryClosed()
 	{
-		var run = new Run().Body().Do("click Skeleton", "wait 2", "hold 139 206 to 169 176 for 1");
+		var run = new Run().Body().Do("hold 139 206 to 169 176 for 1");
+		Assert.Equal(0, Orbit.x);
+		run.Do("click Skeleton", "wait 2", "hold 139 206 to 169 176 for 1");
 		Assert.InRange(Orbit.x, 20, 40);
 		Assert.InRange(Orbit.y, -40, -20);
 		Assert.False(run.Body<TimelineManagerFunctions>().onRails);
+	}
+
+	[Fact]
+	public void AnOrbitDragAcrossTheArrowsDoesNotPan()
+	{
+		new Run().Body().Do("click Skeleton", "wait 2", "hold 500 206 to 60 206");
+		Assert.Equal(new Vector3(0, 90, 0), Orbit.pivotPosition);
+		Assert.True(Orbit.x < -100);
 	}
 }

@@ -51,4 +51,14 @@ public class SearchTests
 		var scroll = run.Drawn("scrollview").rect;
 		Assert.Equal(scroll.y + 14, run.Drawn("Skin").rect.y);
 	}
+
+	[Fact]
+	public void ADragBegunOnARowScrollsTheListWithoutAddingTheRow()
+	{
+		var run = new Run().Body().Do("click Skeleton", "wait 2", "click searchBtn", "click Browse by Name", "frames 2");
+		float top = run.Drawn("Brain").rect.y;
+		run.Do("hold 700 600 to 700 400");
+		Assert.Equal(top - 200, run.Drawn("Brain").rect.y);
+		Assert.False(GameObject.Find("Femoral vein, L#~000051").renderer.enabled);
+	}
 }

@@ -57,9 +57,11 @@ public class ToolTests
 		Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:" + ((System.Net.IPEndPoint)server.LocalEndpoint).Port);
 		try
 		{
-			run.Home();
+			run.Home().Do("wait 1");
 			Assert.Equal("http://www.productsvendor.example/atlas_ad", run.Body<ExternalAssetFunctions>().adForAtlasLink);
-			run.Do("click store", "wait 1", "click Muscles");
+			run.Do("click store", "wait 1");
+			Assert.EndsWith("store_muscles.png", run.Drawn("Muscles").image);
+			run.Do("click Muscles");
 			Assert.Contains("url: http://www.productsvendor.example/muscles", run.lines);
 		}
 		finally { server.Stop(); Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:9"); }
