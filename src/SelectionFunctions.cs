@@ -3,8 +3,8 @@ using System.Collections;
 
 /// <summary>
 /// The selection. A selected part is shown in its highlight colour; the colour it started with is
-/// kept in each material's "_OrigColor". selectObject adds to the selection; a click on a part
-/// replaces it unless shift is held or multiple select is on.
+/// kept in each material's "_OrigColor". selectObject adds to the selection, a group with its parts;
+/// a click on a part replaces it unless shift is held or multiple select is on.
 /// </summary>
 [System.Serializable]
 public class SelectionFunctions : MonoBehaviour {
@@ -21,16 +21,21 @@ public class SelectionFunctions : MonoBehaviour {
 		xmlFunctionsReference = (XMLFunctions) GetComponent("XMLFunctions");
 	}
 
+	/// <summary>
+	/// Adds the object to the selection; a group comes with every part under it.
+	/// </summary>
 	public virtual void selectObject(GameObject obj) {
-		bool alreadySelected = false;
-		for (int i = 0; i < selectedObjects.length; i++) {
-			if ((selectedObjects[i] as GameObject) == obj) alreadySelected = true;
-		}
-		if (!alreadySelected) {
-			selectedObjects.push(obj);
-			highlight(obj, true);
-		}
+		add(obj);
+		foreach (Renderer rend in obj.GetComponentsInChildren(typeof(Renderer))) add(rend.gameObject);
+		highlight(obj, true);
 		lastSelectedObject = obj;
+	}
+
+	void add(GameObject obj) {
+		for (int i = 0; i < selectedObjects.length; i++) {
+			if ((selectedObjects[i] as GameObject) == obj) return;
+		}
+		selectedObjects.push(obj);
 	}
 
 	public virtual void selectObjectByID(string id) {

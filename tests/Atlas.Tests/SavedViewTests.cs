@@ -10,7 +10,7 @@ public class SavedViewTests
 	{
 		return run.Do(before).Do("click saveViewBtn", "click resultsText", "type " + name, "click OK", "wait 1");
 	}
-	static Run SavedTwo() { return Save(Save(new Run().Body(), "My skull", "click Skull", "wait 2"), "", "wait 3", "click skeletalText", "click Skeleton", "wait 2"); }
+	static Run SavedTwo() { return Save(Save(new Run().Body(), "My skull", "click Skull", "wait 2", "click Skull"), "", "wait 3", "click skeletalText", "click Skeleton", "wait 2"); }
 	static string Thumbnail(Run run, string name) { return Path.Combine(run.data, string.Concat(name.Select(c => (int)c)) + ".png"); }
 	static string[] Views(Run run) { return run.Body<ViewSaver>().viewList.Select(v => v.name).ToArray(); }
 
@@ -21,7 +21,7 @@ public class SavedViewTests
 		Assert.NotNull(run.Drawn("Saved View 2 added to My Views"));
 		Assert.Equal("2", PlayerPrefs.GetString("_numberCustomViews"));
 		Assert.StartsWith("My skull${0|1|cameraMove|0|160|0|30|10|70}{0||disableRender|Circulatory", PlayerPrefs.GetString("_customViewNumber0"));
-		Assert.EndsWith("{0||select|Cranium#~000901}?female", PlayerPrefs.GetString("_customViewNumber0"));
+		Assert.EndsWith("{0||select|Skull#dummy~000900}?female", PlayerPrefs.GetString("_customViewNumber0"));
 		Assert.StartsWith("Saved View 2${0|1|cameraMove|0|90|0|0|0|260}", PlayerPrefs.GetString("_customViewNumber1"));
 		var thumb = new Texture2D(1, 1);
 		Assert.True(thumb.LoadImage(File.ReadAllBytes(Thumbnail(run, "My skull"))));
@@ -41,6 +41,8 @@ public class SavedViewTests
 		Assert.Equal(new Vector3(0, 160, 0), Run.Script<ObjectInspectionCamera>("Main Camera").pivotPosition);
 		Assert.False(GameObject.Find("Stomach#~001250").renderer.enabled);
 		Assert.True(GameObject.Find("Cranium#~000901").renderer.enabled);
+		var selection = run.Body<SelectionFunctions>().selectedObjects;
+		Assert.Equal(new[] { "Cranium#~000901", "Mandible#~000902", "Skull#dummy~000900" }, Enumerable.Range(0, selection.length).Select(i => ((GameObject)selection[i]).name).OrderBy(n => n));
 		Assert.NotNull(run.Drawn("Switched to the female body"));
 	}
 

@@ -65,18 +65,24 @@ public class SelectionTests
 		Assert.NotNull(run.Drawn("No definition is available for this structure."));
 		run.Do("click 543 375", "frames 1");
 		Assert.NotNull(run.Drawn("Pelvis, female"));
-		new Run("--lang", "fr").Body().Do("click Squelette", "wait 2", "click definitionBtn", "click " + FemurL, "frames 1");
-		Assert.Equal("latinText", run.Drawn("Os femoris").style);
-		Assert.NotNull(run.Drawn("Fémur, G"));
+		var french = new Run("--lang", "fr").Body().Do("click Squelette", "wait 2", "click definitionBtn", "click " + FemurL, "frames 1");
+		Assert.Equal("latinText", french.Drawn("Os femoris").style);
+		Assert.NotNull(french.Drawn("Fémur, G"));
 	}
 
 	[Fact]
-	public void ABreadcrumbSelectsItsStructure()
+	public void ABreadcrumbSelectsItsStructureWithItsParts()
 	{
 		var run = new Run().Body().Do("click Skull", "wait 2", "frames 1");
 		Assert.Equal("boldBreadcrumbText", run.Drawn("Cranium").style);
 		run.Do("click Skull");
 		Assert.Equal("Skull#dummy~000900", run.Body<SelectionFunctions>().lastSelectedObject.name);
-		Assert.Contains("Skull#dummy~000900", Selected(run));
+		Assert.Equal(new[] { "Cranium#~000901", "Mandible#~000902", "Skull#dummy~000900" }, Selected(run).OrderBy(n => n));
+		run.Do("click Hide");
+		Assert.False(Part("Cranium#~000901").enabled || Part("Mandible#~000902").enabled);
+		run.Do("click Fade");
+		Assert.All(new[] { Part("Cranium#~000901"), Part("Mandible#~000902") }, p => Assert.True(p.enabled && p.material.shader == run.Body<Main_VB>().transSecretShader));
+		run.Do("click Show");
+		Assert.All(new[] { Part("Cranium#~000901"), Part("Mandible#~000902") }, p => Assert.True(p.enabled && p.material.shader != run.Body<Main_VB>().transSecretShader));
 	}
 }
