@@ -389,16 +389,14 @@ public class ViewSaver : MonoBehaviour {
  public void renameView (int viewIndex, string newName) {
   int subName = 2;
   string pastName = newName;
-  // The uniqueness check includes the view being renamed, so renaming a view to its own name
-  // yields "<name> 2", which the next check then ignores since newName still equals the old name.
-  while (hasViewNamed(pastName)) {
+  // The uniqueness check leaves out the view being renamed, so a view renamed to its own name
+  // keeps it, and the unique name found is always the one taken.
+  while (viewList.Exists(view => view != viewList[viewIndex] && view.name == pastName)) {
    pastName = newName + " " + subName;
    subName++;
   }
-  if (viewList[viewIndex].name != newName) {
-   viewList[viewIndex].name = pastName;
-   newName = viewList[viewIndex].name;
-  }
+  viewList[viewIndex].name = pastName;
+  newName = viewList[viewIndex].name;
   // The existing thumb is re-encoded under the new name's file; this needs the thumbnail loaded,
   // or it throws. The old file is left on disk.
   byte[] bytes = viewList[viewIndex].thumb.EncodeToPNG();

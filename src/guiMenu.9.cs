@@ -468,7 +468,12 @@ public partial class guiMenu : MonoBehaviour{
 						if (GUI.Button(removeButtonRect,new GUIContent("", (Resources.Load("savedviews/global/standard/Minus") as Texture2D)),"noBG")){
 							// After removal the list shifts down. Stepping i back makes the loop
 							// revisit this slot, which now holds the next view, and the thumbs
-							// reload on the next frame.
+							// reload on the next frame. Pending renames of this view are dropped, and
+							// those of the views after it move down with them.
+							for (int r = renameArray.length - 1; r >= 0; r--){
+								if ((renameArray[r] as renameObject).screenTarget == i) renameArray.RemoveAt(r);
+								else if ((renameArray[r] as renameObject).screenTarget > i) (renameArray[r] as renameObject).screenTarget--;
+							}
 							viewSaverReference.removeView(i);
 							i--;
 							customThumbsLoaded = false;

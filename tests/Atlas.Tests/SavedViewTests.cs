@@ -57,6 +57,25 @@ public class SavedViewTests
 	}
 
 	[Fact]
+	public void ARenameAndADeleteInOneEditRenameTheRightView()
+	{
+		var run = Save(SavedTwo(), "A view", "wait 3").Do("click myViews", "wait 1", "click Edit-My-Views", "click 300 135", "type x", "click 136 62", "click Done", "frames 2");
+		Assert.Equal(new[] { "Saved View 2x", "A view" }, Views(run));
+		Assert.Empty(EngineHost.errors);
+	}
+
+	[Fact]
+	public void ARenameToATakenNameGetsANumberAndAThumbnailOfItsOwn()
+	{
+		var run = SavedTwo();
+		DateTime written = File.GetLastWriteTimeUtc(Thumbnail(run, "My skull"));
+		run.Do("click myViews", "wait 1", "click Edit-My-Views", "click 300 135", "type " + string.Concat(Enumerable.Repeat("\\b", 12)) + "My skull", "click Done", "frames 2");
+		Assert.Equal(new[] { "My skull", "My skull 2" }, Views(run));
+		Assert.True(File.Exists(Thumbnail(run, "My skull 2")));
+		Assert.Equal(written, File.GetLastWriteTimeUtc(Thumbnail(run, "My skull")));
+	}
+
+	[Fact]
 	public void ViewsSortByNameAndByDate()
 	{
 		var run = Save(SavedTwo(), "A view", "wait 3").Do("click myViews", "wait 1");
