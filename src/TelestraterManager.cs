@@ -5,7 +5,7 @@ using System.Collections.Generic;
 /// <summary>
 /// Drawing on the screen: while drawing mode is on, a drag outside every off-limit zone draws with
 /// the marker, or erases with the eraser, on a drawing texture of textureWidth x textureHeight shown
-/// at texturePosition.
+/// at texturePosition, where it is drawn while drawing mode is on. Leaving drawing mode erases it.
 /// </summary>
 [System.Serializable]
 public class TelestraterManager : MonoBehaviour {
@@ -29,6 +29,7 @@ public class TelestraterManager : MonoBehaviour {
 
 	public virtual void Awake() {
 		drawing = new Texture2D(textureWidth, textureHeight);
+		drawing.name = "drawing";
 		markerColor = lightMarkerColor;
 		eraseAll();
 	}
@@ -38,6 +39,7 @@ public class TelestraterManager : MonoBehaviour {
 	}
 
 	public virtual void setActive(bool on) {
+		if (active && !on) eraseAll();
 		active = on;
 		stroking = false;
 		if (!on) showCustomCursor = false;
@@ -110,6 +112,10 @@ public class TelestraterManager : MonoBehaviour {
 		drawing.Apply();
 		lastPoint = point;
 		stroking = true;
+	}
+
+	public virtual void OnGUI() {
+		if (active && texturePosition.width > 0) GUI.DrawTexture(texturePosition, drawing);
 	}
 
 	void paint(Vector2 at) {

@@ -93,6 +93,7 @@ namespace UnityEngine
 		public class Control
 		{
 			public string kind, text, style, image;
+			public Texture texture;
 			public Rect rect;
 			public bool enabled;
 			internal int order;
@@ -154,7 +155,7 @@ namespace UnityEngine
 
 		static Control Record(string kind, Rect position, string text, Texture image, GUIStyle style)
 		{
-			var c = new Control { kind = kind, rect = Place(position), text = text ?? "", style = style?.name ?? "", image = image?.name, enabled = enabled, order = order++ };
+			var c = new Control { kind = kind, rect = Place(position), text = text ?? "", style = style?.name ?? "", image = image?.name, texture = image, enabled = enabled, order = order++ };
 			// Only the part inside the groups and scroll views it is drawn in shows.
 			foreach (Clip clip in clips)
 			{
@@ -189,6 +190,7 @@ namespace UnityEngine
 		public static void Box(Rect position, Texture image) { Record("Box", position, null, image, "box"); }
 		public static void Box(Rect position, Texture image, GUIStyle style) { Record("Box", position, null, image, style); }
 		public static void Box(Rect position, GUIContent content, GUIStyle style) { Record("Box", position, content?.text, content?.image, style); }
+		public static void DrawTexture(Rect position, Texture image) { Record("DrawTexture", position, null, image, null); }
 		public static void Label(Rect position, string text) { Record("Label", position, text, null, "label"); }
 		public static void Label(Rect position, string text, GUIStyle style) { Record("Label", position, text, null, style); }
 		public static void Label(Rect position, Texture image) { Record("Label", position, null, image, "label"); }

@@ -8,7 +8,7 @@ public class ToolTests
 {
 	static Run Skeleton(params string[] args) { return new Run(args).Body().Do("click Skeleton", "wait 2"); }
 	static TelestraterManager Telestrater { get { return Run.Script<TelestraterManager>("Telestrater"); } }
-	static int Drawn() { return Telestrater.drawing.GetPixels().Count(p => p.a > 0); }
+	static int Drawn() { return ((Texture2D)GUI.drawn.Single(c => c.kind == "DrawTexture").texture).GetPixels().Count(p => p.a > 0); }
 
 	[Fact]
 	public void DrawingMarksOutsideTheOffLimitZonesAndErasesAll()
@@ -19,12 +19,17 @@ public class ToolTests
 		Rect marker = run.Drawn("markerBtn").rect, eraser = run.Drawn("eraserBtn").rect;
 		run.Do(string.Format("hold {0} {1} to {2} {3}", marker.xMax + 2, marker.y + 5, eraser.x - 2, marker.yMax));
 		Assert.Equal(stroke, Drawn());
-		run.Do("click eraseAllBtn");
-		Assert.Equal(0, Drawn());
 		run.Do("click searchBtn");
 		Assert.NotNull(run.Drawn("Leave drawing mode?"));
-		run.Do("click OK");
+		run.Do("click Cancel");
+		Assert.Equal(stroke, Drawn());
+		run.Do("click searchBtn", "click OK");
 		Assert.False(Telestrater.telestraterIsActive());
+		Assert.DoesNotContain(GUI.drawn, c => c.kind == "DrawTexture");
+		run.Do("click drawBtn");
+		Assert.Equal(0, Drawn());
+		run.Do("hold 300 300 to 400 350 for 1", "click eraseAllBtn");
+		Assert.Equal(0, Drawn());
 	}
 
 	[Fact]
