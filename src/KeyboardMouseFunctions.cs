@@ -5,9 +5,10 @@ using System.Collections;
 /// The desktop input handler. A press on the joystick or the wheel (found by GUIFunctions' raycasts
 /// from the GUI camera, unless the press is on other GUI) drives the camera while the button is
 /// held: the joystick tilts and turns it at a speed that grows with the distance dragged from where
-/// the press began, and the wheel turns it by the angle swept around the wheel's centre. A click on a part of the body (begun on
-/// the scene, not on the GUI, and not the end of a drag) selects it; with shift held or multiple
-/// select on, it is added to the selection. A drag that begins on the search results scrolls them.
+/// the press began, and the wheel turns it by the angle swept around the wheel's centre. A click
+/// on a part of the body (begun on the scene, not on the GUI, and not the end of a drag) selects
+/// it; with shift held or multiple select on, it is added to the selection. A drag that begins on
+/// the search results scrolls them.
 /// It also keeps Main_VB.shiftDown from the shift keys.
 /// </summary>
 [System.Serializable]

@@ -61,4 +61,17 @@ public class SearchTests
 		Assert.Equal(top - 200, run.Drawn("Brain").rect.y);
 		Assert.False(GameObject.Find("Femoral vein, L#~000051").renderer.enabled);
 	}
+
+	[Fact]
+	public void ADragScrollsNoFurtherThanTheList()
+	{
+		var run = Search("vein");
+		float top = run.Drawn("Veins of the trunk").rect.y;
+		run.Do("hold 650 585 to 650 385");
+		Assert.Equal(top, run.Drawn("Veins of the trunk").rect.y);
+		run = new Run().Body().Do("click Skeleton", "wait 2", "click searchBtn", "click Browse by Name", "frames 2");
+		for (int i = 0; i < 4; i++) run.Do("hold 650 700 to 650 100");
+		var scroll = run.Drawn("scrollview").rect;
+		Assert.Equal(scroll.yMax, run.Drawn("Veins of the trunk").rect.y + 30);
+	}
 }
