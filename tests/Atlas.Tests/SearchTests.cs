@@ -8,6 +8,10 @@ public class SearchTests
 	{
 		return new Run().Body(gender).Do("click Skeleton", "wait 2", "click searchBtn", "click resultsText", "type " + term + "\\n", "wait 1");
 	}
+	static Run Browse()
+	{
+		return new Run().Body().Do("click Skeleton", "wait 2", "click searchBtn", "click Browse by Name", "frames 2");
+	}
 	static string[] Results(Run run)
 	{
 		var results = run.Body<SearchFunctions>().getLatestResults();
@@ -43,7 +47,7 @@ public class SearchTests
 	[Fact]
 	public void TheIndexIsInOrderAndALetterJumpsToIt()
 	{
-		var run = new Run().Body().Do("click Skeleton", "wait 2", "click searchBtn", "click Browse by Name", "frames 2");
+		var run = Browse();
 		string[] names = Results(run);
 		Assert.Equal(names.OrderBy(n => n, System.StringComparer.CurrentCulture).ToArray(), names);
 		Assert.Equal("Adrenal gland, L", names[0]);
@@ -55,7 +59,7 @@ public class SearchTests
 	[Fact]
 	public void ADragBegunOnARowScrollsTheListWithoutAddingTheRow()
 	{
-		var run = new Run().Body().Do("click Skeleton", "wait 2", "click searchBtn", "click Browse by Name", "frames 2");
+		var run = Browse();
 		float top = run.Drawn("Brain").rect.y;
 		run.Do("hold 700 600 to 700 400");
 		Assert.Equal(top - 200, run.Drawn("Brain").rect.y);
@@ -69,7 +73,7 @@ public class SearchTests
 		float top = run.Drawn("Veins of the trunk").rect.y;
 		run.Do("hold 650 585 to 650 385");
 		Assert.Equal(top, run.Drawn("Veins of the trunk").rect.y);
-		run = new Run().Body().Do("click Skeleton", "wait 2", "click searchBtn", "click Browse by Name", "frames 2");
+		run = Browse();
 		for (int i = 0; i < 4; i++) run.Do("hold 650 700 to 650 100");
 		var scroll = run.Drawn("scrollview").rect;
 		Assert.Equal(scroll.yMax, run.Drawn("Veins of the trunk").rect.y + 30);
