@@ -62,6 +62,8 @@ public class ExternalAssetFunctions : MonoBehaviour {
 	/*	Begin Show Atlas Ads	*/
 	
 	public void unloadStoreAssets(){
+		storeLoaded = false;
+		
 		storeCenterArray = null;
 		storeContentArray = null;
 		storeActionArray = null;

@@ -710,7 +710,9 @@ public class GUIFunctions : MonoBehaviour {
 		initPosition = mainScriptReference.mainCamera.camera.ScreenToWorldPoint(new Vector3(0,0,(mainScriptReference.mainCamera.camera.nearClipPlane)));
 		bodyDrag = bodyDrag - initPosition;
 		
-		objectInspectionScript.pivotPosition += bodyDrag * UnityEngine.Vector3.Distance(bodyDrag,initPosition)/mainScriptReference.mainCamera.camera.nearClipPlane;
+		// The offset on the near plane is scaled up to the pivot's depth, so a drag moves the pivot
+		// by the same screen distance wherever the camera is.
+		objectInspectionScript.pivotPosition += bodyDrag * UnityEngine.Vector3.Distance(mainScriptReference.mainCamera.transform.position,objectInspectionScript.pivotPosition)/mainScriptReference.mainCamera.camera.nearClipPlane;
 		
 		objectInspectionScript.updateCamera();
 		

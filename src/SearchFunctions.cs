@@ -266,7 +266,8 @@ public class SearchFunctions : MonoBehaviour
 		inputTokens = (Array)searchTerm.Split(" "[0]);
 		patternScore = 0f;
 		float averageScore;
-		for (float si = 0; si < inputTokens.length; si += (float)1)
+		// An empty key (a name that began with "#") scores nothing: there is no length to divide by.
+		for (float si = 0; si < inputTokens.length && (textData[(int)ti] as TextDataUnit).key.Length > 0; si += (float)1)
 		{
 			// Shorter keys score higher. With the integer division, "rib" gets 1000/3 = 333 for a
 			// prefix match.

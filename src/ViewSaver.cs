@@ -81,13 +81,13 @@ public class ViewSaver : MonoBehaviour {
      int splitIndex = viewData.LastIndexOf("$");
      // Entries saved by saveCurrentViewsList always carry "?gender"; entries without it, such as
      // those from preloadTestData, fall back to "female".
-     int splitIndexTwo = viewData.IndexOf("?");
+     int splitIndexTwo = viewData.LastIndexOf("?");
      if (splitIndex > -1) {
       tempName = viewData.Substring (0,splitIndex);
       if (splitIndexTwo > -1) {
-       // The middle substring runs from just after the last "$" up to just before the first "?";
+       // The middle substring runs from just after the last "$" up to just before the last "?";
        // for "A$T?male" (length 8, "$" at 1, "?" at 3) the length is 8-2-(8-4)-1 = 1, giving "T".
-       // A "?" placed before the "$" would make the length negative and throw.
+       // A "?" in the name lies before both, so it stays part of the name.
        tempTimeline = viewData.Substring(splitIndex+1,viewData.Length-(splitIndex+1)-(viewData.Length-(splitIndexTwo+1))-1);
        tempGender =  viewData.Substring(splitIndexTwo+1,viewData.Length-(splitIndexTwo+1));
       } else {
@@ -98,7 +98,7 @@ public class ViewSaver : MonoBehaviour {
       // A CustomView is built but only appended when the index is new; an existing entry with a
       // null thumb is left unchanged, so reloading never overwrites entries already in the list.
       if (viewList.Count <= c || viewList[c].thumb == null) { //if we're loading up fresh, or the array index is being created
-       var loadedData = new CustomView(tempName, tempTimeline, c, tempGender);
+       var loadedData = new CustomView(tempName, tempTimeline, PlayerPrefs.GetInt (viewPrefix + c + "_order", c), tempGender);
        if (viewList.Count <= c) viewList.Add(loadedData);
       }
      }
@@ -182,8 +182,9 @@ public class ViewSaver : MonoBehaviour {
   PlayerPrefs.SetString (viewsNumberKey, viewList.Count.ToString());
   for (viewIndex = 0;viewIndex < viewList.Count;viewIndex++) {
    // Slots are rewritten in the current list order, so after a sort the prefs keys follow the
-   // sorted order.
+   // sorted order; each slot keeps the order its view was made in beside it.
    PlayerPrefs.SetString (viewPrefix+viewIndex, viewList[viewIndex].name + "$" + viewList[viewIndex].timeline + "?" + viewList[viewIndex].gender);
+   PlayerPrefs.SetInt (viewPrefix+viewIndex+"_order", viewList[viewIndex].order);
   }
   PlayerPrefs.Save ();
  }
@@ -281,6 +282,8 @@ public class ViewSaver : MonoBehaviour {
   newName = pastName;
   addedName = newName;
   int numViews = int.Parse(PlayerPrefs.GetString (viewsNumberKey, "0"));
+  // The new view comes after every view in the list, also when some were deleted before it.
+  for (int c=0;c<viewList.Count;c++) if (viewList[c].order > numViews) numViews = viewList[c].order;
   CustomView newViewSave = new CustomView(newName, timelineStr, numViews+1, mainScriptReference.gender);
   string maxLength = string.Empty;
   for (int k=0;k<newName.Length;k++)  maxLength  +=  (int)newName[k];
@@ -316,7 +319,7 @@ public class ViewSaver : MonoBehaviour {
   // ReadPixels must run at end of frame, after the reduced camera rect has rendered.
   yield return new WaitForEndOfFrame();
   Texture2D screenshot = new Texture2D((int)(screenOutputWidth*newCamRectWidth),(int)(screenOutputWidth*newCamRectWidth),TextureFormat.RGB24,false);
-  screenshot.ReadPixels(new Rect((newCamRectXY*Screen.width)+(newCamRectWidth*(Screen.width-screenOutputWidth)/2),(newCamRectXY*(Screen.height+(Screen.height-screenOutputWidth)/2)),screenOutputWidth*newCamRectWidth,screenOutputWidth*newCamRectWidth),0,0);
+  screenshot.ReadPixels(new Rect((newCamRectXY*Screen.width)+(newCamRectWidth*(Screen.width-screenOutputWidth)/2),(newCamRectXY*Screen.height)+(newCamRectWidth*(Screen.height-screenOutputWidth)/2),screenOutputWidth*newCamRectWidth,screenOutputWidth*newCamRectWidth),0,0);
   if (camBackgroundIsWhite) mainScriptReference.mainCamera.camera.backgroundColor = previousBackgroundColor;
   // The camera rect is restored right after the read, before the slower resize, so the view only
   // looks shrunk for one frame.
@@ -397,8 +400,13 @@ public class ViewSaver : MonoBehaviour {
   }
   viewList[viewIndex].name = pastName;
   newName = viewList[viewIndex].name;
-  // The existing thumb is re-encoded under the new name's file; this needs the thumbnail loaded,
-  // or it throws. The old file is left on disk.
+  // The existing thumb is re-encoded under the new name's file; a thumb that is not loaded (its
+  // page was left in edit mode) has nothing to write, so only the name is saved. The old file is
+  // left on disk.
+  if (viewList[viewIndex].thumb == null) {
+   saveCurrentViewsList();
+   return;
+  }
   byte[] bytes = viewList[viewIndex].thumb.EncodeToPNG();
   string maxLength = string.Empty;
   for (int k=0;k<newName.Length;k++)  maxLength = maxLength + (int)newName[k];

@@ -13,7 +13,7 @@ public partial class guiMenu : MonoBehaviour
     public virtual void OnGUI()
     {
         // Boxed into a bool so RuntimeServices.EqualityOperator can compare the flag fields
-        // against it; it stays true for the whole call and is also used to re-enable the GUI.
+        // against it; it stays true for the whole call.
         bool kx = (bool)(true);
         // While the rate prompt is pending, every control drawn before it is disabled so it acts
         // as a modal dialog; the matching re-enable happens just before the prompt itself is
@@ -93,16 +93,13 @@ public partial class guiMenu : MonoBehaviour
                     if (!((double)((float)UnityEngine.Screen.width / (float)1024) >= (double)((float)UnityEngine.Screen.height / (float)768)))
                     {
                         loadWidth = (int)(UnityEngine.Mathf.Max((float)UnityEngine.Screen.width, (float)800));
-                        // Integer division happens before the multiply, so loadWidth / 1024
-                        // truncates: 1100 gives 1 * 768 = 768, and 800 gives 0. The backdrop
-                        // therefore jumps in steps instead of scaling smoothly.
+                        // loadWidth and loadHeight are floats, so the division keeps its fraction:
+                        // 900 gives 900 / 1024 * 768 = 675.
                         loadHeight = (int)((int)(loadWidth / 1024 * 768));
                     }
                     else
                     {
                         loadHeight = (int)(UnityEngine.Mathf.Max((float)UnityEngine.Screen.height, (float)600));
-                        // The same truncation applies: 700 / 768 is 0, so loadWidth becomes 0 for
-                        // heights below 768.
                         loadWidth = (int)((int)(loadHeight / 768 * 1024));
                     }
                 }
@@ -218,11 +215,13 @@ public partial class guiMenu : MonoBehaviour
                     needRename = (bool)false;
                     // -1 means no view is being renamed.
                     renameScreensTarget = (int)(-1);
-                    // The list is sorted again after renaming because names affect alpha order.
+                    // The list is sorted again after renaming because names affect alpha order;
+                    // then the page's thumbs are loaded again, as after a sort button.
                     if (RuntimeServices.EqualityOperator(viewSaverReference.sortBy, "alpha"))
                         viewSaverReference.alphaSort();
                     else
                         viewSaverReference.timeSort();
+                    customThumbsLoaded = (bool)false;
                 }
                 if (refMan.quizManager().isQuizInProgress())
                     displayQuiz();
@@ -254,6 +253,7 @@ public partial class guiMenu : MonoBehaviour
                         // the slider was drawn read-only.
                         if (cameraFunctionsReference.animating || (!RuntimeServices.EqualityOperator(navBoundaryRect.yMin >= 240 + arrowSize ? 1 : 0, 1) && navBoundaryRect.yMax != 0 || openSaveViewFlag))
                         {
+                            bool wasEnabled = UnityEngine.GUI.enabled;
                             UnityEngine.GUI.enabled = (bool)false;
                             // An alpha of 2 offsets the dimming Unity applies to disabled
                             // controls, so the slider keeps full brightness.
@@ -263,9 +263,9 @@ public partial class guiMenu : MonoBehaviour
                             // right.
                             UnityEngine.GUI.HorizontalSlider(new UnityEngine.Rect((float)((int)(((int)(65 + landscapeOffset))) - quickviewsOffset), (float)((int)(((int)(240 + arrowSize)))), (float)93, (float)20), (float)objectInspectionScript.distance, (float)objectInspectionScript.distanceMax, (float)objectInspectionScript.distanceMin);
                             f = (bool)true;
-                            // Re-enabling here also drops the rate prompt's disable for the rest
-                            // of the frame.
-                            UnityEngine.GUI.enabled = kx;
+                            // The earlier state comes back, so the rate prompt's disable holds
+                            // for the rest of the frame.
+                            UnityEngine.GUI.enabled = wasEnabled;
                             UnityEngine.GUI.color = (UnityEngine.Color)new UnityEngine.Color((float)1, (float)1, (float)1, (float)1);
                         }
                         else
@@ -629,11 +629,13 @@ public partial class guiMenu : MonoBehaviour
                     needScreenshot = (bool)false;
                 }
                 // Only one notice is shown at a time: an object notice cancels the view and gender
-                // notices, and a view notice cancels the gender notice.
+                // notices, and a view notice cancels the gender notice. A cancelled view notice
+                // has no first frame to skip, so the screenshot wait ends too.
                 if (!RuntimeServices.EqualityOperator(addedDisplay, string.Empty))
                 {
                     addedViewDisplay = string.Empty;
                     addedGenderDisplay = string.Empty;
+                    waitScreenshot = (bool)false;
                     viewSaverReference.addedTime = (int)0;
                 }
                 else

@@ -167,7 +167,7 @@ public partial class guiMenu : MonoBehaviour {
 				Application.OpenURL("http://examplevendor.tumblr.com/");
 
 			// With n = 3 the icon top is 305 + 15 + 93 + 15 = 428.
-			if(GUI.Button(new Rect(contactPadding+contactIconVerticalPadding, contactSection4Y+contactIconHeight*3+contactIconVerticalPadding+viewportOffset+15, contactIconWidth, contactIconHeight), Resources.Load("contact/global/"+resolution+"/quabevo"+skinModeExtender) as Texture,"noBG") || GUI.Button(new Rect(contactPadding, contactSection4Y+contactIconHeight*3+contactIconVerticalPadding+viewportOffset+13, contactIconWidth+(contactIconVerticalPadding*2), contactIconHeight+15),"","noBG"))
+			if(GUI.Button(new Rect(contactPadding+contactIconVerticalPadding, contactSection4Y+contactIconHeight*3+contactIconVerticalPadding+viewportOffset+15, contactIconWidth, contactIconHeight), Resources.Load("contact/global/"+resolution+"/quabevo"+skinModeExtender) as Texture,"noBG") || GUI.Button(new Rect(contactPadding, contactSection4Y+contactIconHeight*3+contactIconVerticalPadding+viewportOffset+13, contactIconWidth+(contactIconVerticalPadding*2), contactIconHeight+5),"","noBG"))
 				Application.OpenURL("http://www.vendor.example/");
 
 			// With n = 4 the icon top is 305 + 15 + 124 + 20 = 464, still above the closing
@@ -328,7 +328,7 @@ public partial class guiMenu : MonoBehaviour {
 			if(GUI.Button(new Rect(contactPadding+contactIconVerticalPadding, contactSection3Y+contactIconHeight*2+contactIconVerticalPadding+viewportOffset+10, contactIconWidth, contactIconHeight), Resources.Load("contact/global/"+resolution+"/tumblr"+skinModeExtender) as Texture,"noBG") || GUI.Button(new Rect(contactPadding, contactSection3Y+contactIconHeight*2+contactIconVerticalPadding+viewportOffset+8, contactIconWidth+(contactIconVerticalPadding*2), contactIconHeight+5),"","noBG"))
 				Application.OpenURL("http://examplevendor.tumblr.com/");
 			
-			if(GUI.Button(new Rect(contactPadding+contactIconVerticalPadding, contactSection3Y+contactIconHeight*3+contactIconVerticalPadding+viewportOffset+15, contactIconWidth, contactIconHeight), Resources.Load("contact/global/"+resolution+"/quabevo"+skinModeExtender) as Texture,"noBG") || GUI.Button(new Rect(contactPadding, contactSection3Y+contactIconHeight*3+contactIconVerticalPadding+viewportOffset+13, contactIconWidth+(contactIconVerticalPadding*2), contactIconHeight+15),"","noBG"))
+			if(GUI.Button(new Rect(contactPadding+contactIconVerticalPadding, contactSection3Y+contactIconHeight*3+contactIconVerticalPadding+viewportOffset+15, contactIconWidth, contactIconHeight), Resources.Load("contact/global/"+resolution+"/quabevo"+skinModeExtender) as Texture,"noBG") || GUI.Button(new Rect(contactPadding, contactSection3Y+contactIconHeight*3+contactIconVerticalPadding+viewportOffset+13, contactIconWidth+(contactIconVerticalPadding*2), contactIconHeight+5),"","noBG"))
 				Application.OpenURL("http://www.vendor.example/");
 
 			// The last icon top is 245 + 15 + 124 + 20 = 404, above the bottom separator at 444.

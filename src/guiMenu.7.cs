@@ -6,7 +6,7 @@ public partial class guiMenu : MonoBehaviour {
 	    // This hit area matches the close icon drawn at the same rect further down.
 	    if(GUI.Button(new Rect (Screen.width/2+348, Screen.height/2-177,22,22), String.Empty, "noBG")) //CLOSE BUTTON 
 			aboutOpen = false;
-		if(GUI.Button(new Rect (Screen.width/2-224, Screen.height/2+64,128,32), String.Empty, "noBG")) //HELP LINK
+		if(GUI.Button(new Rect (Screen.width/2-224, Screen.height/2+76,128,32), String.Empty, "noBG")) //HELP LINK
 			Application.OpenURL((systemLoadingBarReference.uiTextHash["help_link"] as string));
 		if (macAppStore == false) {
 			// The update link appears only on platforms the version checker supports, and never in
@@ -319,7 +319,7 @@ public partial class guiMenu : MonoBehaviour {
 					GUI.Label(new Rect(((drawRegion.width-137)/2), 0, 137, topBarHeight), systemLoadingBarReference.uiTextHash["multiple_select_on"] as string, "topBarTextRed");
 				}
 				if(isQuizModeActive == false){
-					if(quickviewsSelection == String.Empty && GUI.Button(new Rect(5,0,300,topBarHeight), quickviewsFullName, "topBarText")){
+					if(quickviewsSelection == String.Empty && !drawFlag && GUI.Button(new Rect(5,0,300,topBarHeight), quickviewsFullName, "topBarText")){
 						StartCoroutine(timelineManagerFunctionsReference.initTimeline(quickviewsTimeline));
 					}
 				}else{
@@ -332,12 +332,13 @@ public partial class guiMenu : MonoBehaviour {
 				
 				if(quickviewsSelection == String.Empty && isQuizModeActive == false){
 					if(drawFlag){
+						bool wasEnabled = GUI.enabled;
 						GUI.enabled = false;
 						// An alpha of 2 offsets the dimming applied to disabled controls, so the
 						// title keeps its normal look while drawing is on.
 						GUI.color = new Color(1,1,1,2);
 						GUI.Button(new Rect(5,0,300,topBarHeight), quickviewsFullName, "topBarText");
-						GUI.enabled = true;
+						GUI.enabled = wasEnabled;
 						GUI.color = new Color(1,1,1,1);
 					}else{
 						if(GUI.Button(new Rect(5,0,300,topBarHeight), quickviewsFullName, "topBarText")){

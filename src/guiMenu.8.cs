@@ -34,7 +34,7 @@ public partial class guiMenu : MonoBehaviour
 				if( showBottomBar == true )
                 {
 				///////******* HOME BUTTON ***********///////
-				float xPos = (0 * x) + (((x - buttonWidthFixed)/2) + (sideOffset * 2)) ;
+				float xPos = (0 * x) + (((x - buttonWidthFixed)/2) + sideOffset) ;
 				// Centres the 55-high button band vertically, then nudges it 3 down to sit on the
 				// background art.
 				float yPos = ((drawRegion.height - buttonHeight)/2) + 3;

@@ -72,7 +72,7 @@ public partial class guiMenu : MonoBehaviour{
 					qvStart = 36;
 					regionalPage = 1;
 				}
-				// A qvEnd of 1 takes 36 off the loop's upper bound.
+				// A qvEnd of 1 ends the loop after the first page's 36 views.
 				qvEnd = 1;
 			} else{
 				if (contactFlag && (((Screen.height - 75)/2) >= contactRect.y)){
@@ -114,7 +114,7 @@ public partial class guiMenu : MonoBehaviour{
 		}
 		
 		//Thumb View Layout
-		for (int i = qvStart; i < (views.Count - (qvEnd * 36)); i++){
+		for (int i = qvStart; i < (views.Count - (qvEnd * (views.Count - 36))); i++){
 			
 			// set initial height
 			if(i == qvStart) thumbY = topBarHeight;
@@ -206,14 +206,15 @@ public partial class guiMenu : MonoBehaviour{
 		}
 		
 		// Outside edit mode the top bar offers Edit plus a single sort toggle. The toggle shows
-		// the order that is not currently in use.
+		// the order that is not currently in use. A sort can bring views onto the page whose
+		// thumbs are not loaded, so the page's thumbs are loaded again.
 		if (!editScreensMode){
 			if (GUI.Button(new Rect(90,1,98,40),(Resources.Load(scText + skinMode.ToLower() + "/" + "Edit-My-Views") as Texture2D),"noBG")) editScreensMode = true;
 			
 			if (viewSaverReference.sortBy == "alpha"){
-				if(GUI.Button(new Rect(200,1,98,40), (Resources.Load(scText + skinMode.ToLower() + "/" + "Sort-By-Date") as Texture2D),"noBG")) viewSaverReference.timeSort();
+				if(GUI.Button(new Rect(200,1,98,40), (Resources.Load(scText + skinMode.ToLower() + "/" + "Sort-By-Date") as Texture2D),"noBG")) { viewSaverReference.timeSort(); customThumbsLoaded = false; }
 			}else{
-				if(GUI.Button(new Rect(200,1,98,40), (Resources.Load(scText + skinMode.ToLower() + "/" + "Sort-By-Name") as Texture2D),"noBG")) viewSaverReference.alphaSort();
+				if(GUI.Button(new Rect(200,1,98,40), (Resources.Load(scText + skinMode.ToLower() + "/" + "Sort-By-Name") as Texture2D),"noBG")) { viewSaverReference.alphaSort(); customThumbsLoaded = false; }
 			}
 		}else{
 			if (GUI.Button(new Rect(90,1,98,40), (Resources.Load(scText + skinMode.ToLower() + "/" + "Done") as Texture2D),"noBG")) editScreensMode = false;
@@ -445,8 +446,9 @@ public partial class guiMenu : MonoBehaviour{
 						//invisible text area
 						viewNameString = (customViews[i] as CustomView).name;
 						// The field is rebuilt from the stored name every frame, so an edit shows
-						// only because it is written back into the view right away.
-						viewNameString = GUI.TextField(textBoxLabelPosition, viewNameString, maxViewNameLength, editBoxStyle);
+						// only because it is written back into the view right away. A longer name
+						// given by the program ("Vue enregistrée 1") is not cut to the typing limit.
+						viewNameString = GUI.TextField(textBoxLabelPosition, viewNameString, Mathf.Max(maxViewNameLength, (customViews[i] as CustomView).name.Length), editBoxStyle);
 						if (viewNameString != (customViews[i] as CustomView).name) {
 							previousNameString = (customViews[i] as CustomView).name;
 							(customViews[i] as CustomView).name = viewNameString;

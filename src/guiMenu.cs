@@ -253,7 +253,7 @@ public partial class guiMenu : MonoBehaviour {
             intendedDimensionY = Mathf.Max(intendedDimension1, intendedDimension2);
         }
 
-        if (Screen.width < 1024 || Screen.height < 768) //this is the standard resolution on a iPad.
+        if (Screen.width < intendedDimensionX || Screen.height < intendedDimensionY) //this is the standard resolution on a iPad.
             underStandardResolution = true;
         else
             underStandardResolution = false;
@@ -415,8 +415,9 @@ public partial class guiMenu : MonoBehaviour {
 
     public virtual void Update() {
         bool testBool = true;
-        // Rechecked each frame because the window or orientation can change after Awake.
-        if (Screen.width < 1024 || Screen.height < 768) //this is the standard resolution on a iPad.
+        // Rechecked each frame because the window or orientation can change after Awake; the
+        // longer side is held to 1024 and the shorter to 768.
+        if (Mathf.Max(Screen.width, Screen.height) < 1024 || Mathf.Min(Screen.width, Screen.height) < 768) //this is the standard resolution on a iPad.
             underStandardResolution = true;
         else
             underStandardResolution = false;
@@ -495,11 +496,10 @@ public partial class guiMenu : MonoBehaviour {
             //handle touch:
             if(Input.touchCount == 1 && Input.GetTouch(0).phase == TouchPhase.Began) {
                 float y = Input.GetTouch(0).position.y;
-                // Hard-coded 1024 and 768 are the intended iPad heights for portrait and
-                // landscape. The band checked is in bottom-up touch coordinates: the bottom bar
-                // height from the bottom, and the top bar height from the top.
-                if(ppOrientation < 2 && (y <= bottomBarHeight || y >= 1024 - topBarHeight) //in portrait mode, you can't touch in regions above and below the "video game"
-                            || (ppOrientation >= 2 && (y <= bottomBarHeight || y >= 768 - topBarHeight))) { //in landscape mode, you can't touch in regions above and below the "video game"
+                // The band checked is in bottom-up touch coordinates: the bottom bar height from
+                // the bottom, and the top bar height from the top of the screen.
+                if(ppOrientation < 2 && (y <= bottomBarHeight || y >= Screen.height - topBarHeight) //in portrait mode, you can't touch in regions above and below the "video game"
+                            || (ppOrientation >= 2 && (y <= bottomBarHeight || y >= Screen.height - topBarHeight))) { //in landscape mode, you can't touch in regions above and below the "video game"
                     touchingGUI = true;
                 }
                 touchPos = Input.GetTouch(0).position;

@@ -19,6 +19,7 @@ public class orientationFunctions : MonoBehaviour
 	private ObjectInspectionCamera objectInspectionScript;
 	private CameraFunctions cameraFunctionsReference;
 	private ScreenOrientation lastOrientation;
+	private System.String lastMenu;
 	
 	public orientationFunctions()
 	{
@@ -47,9 +48,10 @@ public class orientationFunctions : MonoBehaviour
 		// 1/384.
 		if(Screen.height > Screen.width) locZoom_01 = 924/guiMenuReference.quickviewsScale/((768/guiMenuReference.quickviewsScale)*(924/guiMenuReference.quickviewsScale));
 		else locZoom_01 = ((768/guiMenuReference.quickviewsScale)*(924/guiMenuReference.quickviewsScale))/(924/guiMenuReference.quickviewsScale);
-		// The zoom is applied to the current distance rather than set, so each orientation change
-		// compounds on the last.
-		objectInspectionScript.distance = ((objectInspectionScript.distance)*(locZoom_01));
+		// The zoom is applied to the current distance rather than set, and only when the menu turns
+		// between landscape and portrait, so turning back undoes it.
+		if(inValue != lastMenu) objectInspectionScript.distance = ((objectInspectionScript.distance)*(locZoom_01));
+		lastMenu = inValue;
 	}
 	
 	public virtual void FixedUpdate()

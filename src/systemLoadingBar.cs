@@ -511,7 +511,7 @@ public class systemLoadingBar : MonoBehaviour
 				else if(percentage < 4) guiTextMessage = uiTextHash["loading_urinary"] as string;
 				else if(percentage < 100) guiTextMessage = uiTextHash["loading_message"] as string;
 			}
-			else if(percentage >= 100 && !finishedLoading)
+			else if(!finishedLoading)
 			{
 				finishedLoading = true;
 				Application.backgroundLoadingPriority = ThreadPriority.Low;

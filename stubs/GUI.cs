@@ -213,6 +213,8 @@ namespace UnityEngine
 
 		public static string TextField(Rect position, string text, int maxLength, GUIStyle style)
 		{
+			// As in the engine, a text longer than maxLength is cut to it, typed or not.
+			if (text != null && text.Length > maxLength) text = text.Substring(0, maxLength);
 			string key = Name() ?? "field" + Place(position);
 			Control c = Record("TextField", position, text, null, style);
 			if (Hit(c)) focus = key;

@@ -50,6 +50,7 @@ public class MainScreenTests
 		Assert.Equal("Femur, L", table.structureNameHash["000800"]);
 		Assert.Equal(3, run.Body<guiMenu>().skeletalViews.Count);
 		Assert.Equal(72, run.Body<guiMenu>().regionalViews.Count);
+		Assert.Equal(ThreadPriority.Low, Application.backgroundLoadingPriority);
 		Assert.Empty(EngineHost.errors);
 	}
 

@@ -35,6 +35,13 @@ public class NavigationTests
 		Assert.Equal(new Vector3(0, 120, 0), Orbit.pivotPosition);
 		Assert.Equal(135, Orbit.x, 3);
 		Assert.Same(GameObject.Find("Spinal cord#~001603"), run.Body<SelectionFunctions>().lastSelectedObject);
+		// With 50 views the first page still holds 36, and the second the other 14.
+		run = new Run().Body();
+		run.Body<guiMenu>().regionalViews.RemoveRange(50, 22);
+		run.Do("click regionalTextWhite");
+		Assert.Equal(36, GUI.drawn.FindAll(c => c.style == "quickviewsThumb").Count);
+		run.Do("click Go to Page 2 >");
+		Assert.Equal(14, GUI.drawn.FindAll(c => c.style == "quickviewsThumb").Count);
 	}
 
 	[Fact]
@@ -44,6 +51,35 @@ public class NavigationTests
 		Assert.NotEqual(new Vector3(3, 130, 4), Orbit.pivotPosition);
 		run.Do("click Heart, anterior", "wait 2");
 		Assert.Equal(new Vector3(3, 130, 4), Orbit.pivotPosition);
+		// While drawing, the title is shown disabled and does not replay the view.
+		run.Do("hold arrowLeft for 1", "click drawBtn", "click Heart, anterior", "wait 2");
+		Assert.NotEqual(new Vector3(3, 130, 4), Orbit.pivotPosition);
+	}
+
+	[Fact]
+	public void AnArrowPansAsFarAtEveryStep()
+	{
+		var run = new Run().Body().Do("click circulatoryTextWhite", "click Heart", "wait 2");
+		var steps = new float[3];
+		for (int i = 0; i < steps.Length; i++)
+		{
+			float x = Orbit.pivotPosition.x;
+			run.Do("hold arrowLeft for 1");
+			steps[i] = Orbit.pivotPosition.x - x;
+		}
+		Assert.True(steps[0] > 1);
+		Assert.Equal(steps[0], steps[2], 1);
+	}
+
+	[Fact]
+	public void TurningTheDeviceOverKeepsTheZoom()
+	{
+		var run = new Run().Body().Do("click circulatoryTextWhite", "click Heart", "wait 2", "rotate landscape-right");
+		Assert.Equal(50, Orbit.distance, 3);
+		run.Do("rotate portrait");
+		float portrait = Orbit.distance;
+		run.Do("rotate portrait-upside-down");
+		Assert.Equal(portrait, Orbit.distance, 3);
 	}
 
 	[Fact]

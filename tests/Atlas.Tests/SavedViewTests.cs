@@ -47,6 +47,53 @@ public class SavedViewTests
 	}
 
 	[Fact]
+	public void AViewWithAQuestionMarkInItsNameIsListedAfterARestart()
+	{
+		var first = Save(new Run().Body(), "Why?", "click Skull", "wait 2");
+		var run = new Run("--data", first.data).Body().Do("click myViews", "wait 1");
+		Assert.Equal("Button", run.Drawn("Why?").kind);
+		Assert.Empty(EngineHost.errors);
+	}
+
+	[Fact]
+	public void EditModeKeepsAFrenchDefaultName()
+	{
+		var run = new Run("--lang", "fr").Body().Do("click Crâne", "wait 2", "click saveViewBtn", "click OK", "wait 4", "click myViews", "wait 1", "click Edit-My-Views", "click Done", "frames 2");
+		Assert.Equal(new[] { "Vue enregistrée 1" }, Views(run));
+	}
+
+	[Fact]
+	public void SavingAViewWhileAPartsNoticeShowsLeavesTheScreenUsable()
+	{
+		var run = new Run().Body().Do("click Skeleton", "wait 2", "click searchBtn", "click resultsText", "type femoral vein\\n", "wait 1", "click Add", "frames 3");
+		Assert.NotNull(run.Drawn("Femoral vein, L added"));
+		Save(run, "Veins").Do("wait 4", "click saveViewBtn");
+		Assert.NotNull(run.Drawn("Save View"));
+	}
+
+	[Fact]
+	public void AViewSavedAfterADeleteIsListedLast()
+	{
+		var run = Save(Save(Save(new Run().Body(), "A", "click Skull", "wait 2"), "B", "wait 3"), "C", "wait 3");
+		run.Do("click myViews", "wait 1", "click Edit-My-Views", "click 136 62", "click 136 62", "click Done", "frames 2", "click myViewsSelected", "wait 1");
+		Save(run, "D", "wait 3").Do("click myViews", "wait 1");
+		Assert.Equal(new[] { "C", "D" }, Views(run));
+	}
+
+	[Fact]
+	public void BeyondOnePageASortShowsEachThumbAndARenameSurvivesAPageChange()
+	{
+		var run = new Run();
+		for (int i = 0; i < 37; i++) PlayerPrefs.SetString("_customViewNumber" + i, "View " + i + "${0|1|cameraMove|0|90|0|0|0|260}?female");
+		PlayerPrefs.SetString("_numberCustomViews", "37");
+		run.Body().Do("click myViews", "wait 5", "click Sort-By-Name", "wait 5");
+		Assert.StartsWith("file://", run.Drawn("View 36").image);
+		run.Do("click Edit-My-Views", "click View 0", "type x", "click Go to Page 2 >", "wait 1", "click Done", "frames 2");
+		Assert.Contains("View 0x", Views(run));
+		Assert.Empty(EngineHost.errors);
+	}
+
+	[Fact]
 	public void ViewsAreRenamedAndDeletedInEditMode()
 	{
 		var run = SavedTwo().Do("click myViews", "wait 1", "click Edit-My-Views", "click My skull", "type \\b\\b\\b\\b\\bhead", "click 283 62", "click Done", "frames 2");
@@ -83,7 +130,8 @@ public class SavedViewTests
 		run.Do("click Sort-By-Name");
 		Assert.Equal(new[] { "A view", "My skull", "Saved View 2" }, Views(run));
 		Assert.Equal("alpha", PlayerPrefs.GetString("_viewsSortPreference"));
-		run.Do("click Sort-By-Date");
+		// The order the views were made in outlasts a restart in name order.
+		run = new Run("--data", run.data).Body().Do("click myViews", "wait 1", "click Sort-By-Date");
 		Assert.Equal(new[] { "My skull", "Saved View 2", "A view" }, Views(run));
 	}
 
