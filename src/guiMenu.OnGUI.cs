@@ -12,17 +12,14 @@ public partial class guiMenu : MonoBehaviour
     /// </summary>
     public virtual void OnGUI()
     {
-        // Boxed into a bool so RuntimeServices.EqualityOperator can compare the flag fields
-        // against it; it stays true for the whole call.
-        bool kx = (bool)(true);
         // While the rate prompt is pending, every control drawn before it is disabled so it acts
         // as a modal dialog; the matching re-enable happens just before the prompt itself is
         // drawn.
         if (macAppStore && rateDialog && applicationOpens > opensBeforeDialog)
-            UnityEngine.GUI.enabled = false;
+            GUI.enabled = false;
         // The skin has to be set before any CalcSize or named style lookup below, or the
         // measurements would use the default skin.
-        UnityEngine.GUI.skin = vbSkin;
+        GUI.skin = vbSkin;
         // Button widths depend on the localized labels, so they are measured once and cached;
         // calculatedTextWidth must be cleared if the language or skin changes, or the old widths
         // stay in use.
@@ -30,59 +27,48 @@ public partial class guiMenu : MonoBehaviour
         {
             // Width is label width plus fixed padding, for example a 60 px label gives 60 + 9 + 4
             // = 73 px.
-            searchResultsAddWidth = (int)(UnityEngine.GUI.skin.GetStyle("resultsText").CalcSize(new UnityEngine.GUIContent((string)RuntimeServices.Coerce(systemLoadingBarReference.uiTextHash[(object)"add"], typeof(string)))).x + 9 + 4);
-            searchResultsSelectWidth = (int)(UnityEngine.GUI.skin.GetStyle("resultsText").CalcSize(new UnityEngine.GUIContent((string)RuntimeServices.Coerce(systemLoadingBarReference.uiTextHash[(object)"select"], typeof(string)))).x + 9 + 4);
-            searchResultsGoToWidth = (int)(UnityEngine.GUI.skin.GetStyle("resultsText").CalcSize(new UnityEngine.GUIContent((string)RuntimeServices.Coerce(systemLoadingBarReference.uiTextHash[(object)"go_to"], typeof(string)))).x + 4 + 16);
+            searchResultsAddWidth = (int)(GUI.skin.GetStyle("resultsText").CalcSize(new GUIContent(systemLoadingBarReference.uiTextHash["add"] as string)).x + 9 + 4);
+            searchResultsSelectWidth = (int)(GUI.skin.GetStyle("resultsText").CalcSize(new GUIContent(systemLoadingBarReference.uiTextHash["select"] as string)).x + 9 + 4);
+            searchResultsGoToWidth = (int)(GUI.skin.GetStyle("resultsText").CalcSize(new GUIContent(systemLoadingBarReference.uiTextHash["go_to"] as string)).x + 4 + 16);
             // The results panel is a fixed 315 px plus the measured select and go-to columns; the
             // add width is not part of this sum.
-            searchResultsWidth = (int)((int)(315 + searchResultsSelectWidth + searchResultsGoToWidth));
-            backToPageWidth = (int)(UnityEngine.GUI.skin.GetStyle("topBarText").CalcSize(new UnityEngine.GUIContent(RuntimeServices.op_Addition(systemLoadingBarReference.uiTextHash[(object)"go_to_page2"] as string, " >"))).x + 18);
+            searchResultsWidth = 315 + searchResultsSelectWidth + searchResultsGoToWidth;
+            backToPageWidth = (int)(GUI.skin.GetStyle("topBarText").CalcSize(new GUIContent((systemLoadingBarReference.uiTextHash["go_to_page2"] as string) + " >")).x + 18);
             // The negative padding makes this button 8 px narrower than its measured text.
-            goToPageWidth = (int)(UnityEngine.GUI.skin.GetStyle("topBarText").CalcSize(new UnityEngine.GUIContent(RuntimeServices.op_Addition("< ", systemLoadingBarReference.uiTextHash[(object)"back_to_page1"] as string))).x + -8);
-            calculatedTextWidth = (bool)true;
+            goToPageWidth = (int)(GUI.skin.GetStyle("topBarText").CalcSize(new GUIContent("< " + (systemLoadingBarReference.uiTextHash["back_to_page1"] as string))).x + -8);
+            calculatedTextWidth = true;
         }
         // A full-screen empty button is drawn first so it swallows clicks while a view screenshot
         // is pending; controls drawn later in this call still get input.
         if (needScreenshot || waitScreenshot)
-            UnityEngine.GUI.Button(new UnityEngine.Rect((float)0, (float)0, (float)UnityEngine.Screen.width, (float)UnityEngine.Screen.height), (string)string.Empty, (UnityEngine.GUIStyle)"noBG");
-        // These locals are reused by several branches below and are assigned again before each
-        // use.
-        int a;
-        float b;
-        bool f;
-        UnityEngine.Vector2 g;
-        string h;
-        int i;
-        int k;
-        float l;
-        UnityEngine.Vector3 n;
+            GUI.Button(new Rect(0, 0, Screen.width, Screen.height), string.Empty, "noBG");
         // loadContent of -1 with nothing loaded is the state before any content has been
         // requested.
-        if (loadContent == (int)(-1) && !contentLoaded)
+        if (loadContent == -1 && !contentLoaded)
         {
             if (homeFlag)
             {
                 // reposition(false) lays out the rects without the initial quickviews setup done
                 // on the first loaded frame.
-                reposition((bool)false);
-                if (RuntimeServices.EqualityOperator(systemLoadingBarReference.currentLanguage, "fr"))
+                reposition(false);
+                if (systemLoadingBarReference.currentLanguage == "fr")
                     displayHomeScreenFrench();
                 else
                     displayHomeScreen();
             }
             else
             {
-                reposition((bool)false);
+                reposition(false);
                 // The backdrop is reloaded only when its name changes, so Resources.Load runs once
                 // rather than every GUI event.
-                if (RuntimeServices.op_Inequality(loadingScreenImageString, "landscape"))
+                if (loadingScreenImageString != "landscape")
                 {
-                    loadingScreenImageString = (string)"landscape";
+                    loadingScreenImageString = "landscape";
                     // Path is "loading/<language>/bg_landscape" plus retinaString, so each
                     // language and retina variant needs its own asset.
-                    loadingScreenImage = UnityEngine.Resources.Load(RuntimeServices.op_Addition((string)RuntimeServices.op_Addition((string)RuntimeServices.op_Addition((string)RuntimeServices.op_Addition("loading/", systemLoadingBarReference.currentLanguage), "/"), "bg_landscape"), retinaString)) as UnityEngine.Texture2D;
+                    loadingScreenImage = Resources.Load("loading/" + systemLoadingBarReference.currentLanguage + "/" + "bg_landscape" + retinaString) as Texture2D;
                     // Frees the previously loaded backdrop texture now that nothing refers to it.
-                    UnityEngine.Resources.UnloadUnusedAssets();
+                    Resources.UnloadUnusedAssets();
                 }
                 // On smaller screens the 4:3 backdrop is scaled to cover the screen, never below
                 // 800x600; otherwise it is drawn at a fixed 1024x768.
@@ -90,53 +76,53 @@ public partial class guiMenu : MonoBehaviour
                 {
                     // Screen relatively taller than 4:3 means fitting by width, otherwise by
                     // height.
-                    if (!((double)((float)UnityEngine.Screen.width / (float)1024) >= (double)((float)UnityEngine.Screen.height / (float)768)))
+                    if (Screen.width / 1024f < Screen.height / 768f)
                     {
-                        loadWidth = (int)(UnityEngine.Mathf.Max((float)UnityEngine.Screen.width, (float)800));
+                        loadWidth = Mathf.Max(Screen.width, 800);
                         // loadWidth and loadHeight are floats, so the division keeps its fraction:
                         // 900 gives 900 / 1024 * 768 = 675.
-                        loadHeight = (int)((int)(loadWidth / 1024 * 768));
+                        loadHeight = (int)(loadWidth / 1024 * 768);
                     }
                     else
                     {
-                        loadHeight = (int)(UnityEngine.Mathf.Max((float)UnityEngine.Screen.height, (float)600));
-                        loadWidth = (int)((int)(loadHeight / 768 * 1024));
+                        loadHeight = Mathf.Max(Screen.height, 600);
+                        loadWidth = (int)(loadHeight / 768 * 1024);
                     }
                 }
                 else
                 {
-                    loadWidth = (int)(1024);
-                    loadHeight = (int)(768);
+                    loadWidth = 1024;
+                    loadHeight = 768;
                 }
                 // Centered backdrop; on screens smaller than the image the offsets go negative and
                 // the edges are cropped.
-                UnityEngine.GUI.Box(new UnityEngine.Rect((float)((UnityEngine.Screen.width - loadWidth) / 2), (float)((UnityEngine.Screen.height - loadHeight) / 2), (float)loadWidth, (float)loadHeight), (UnityEngine.Texture)loadingScreenImage, (UnityEngine.GUIStyle)"noBG");
+                GUI.Box(new Rect((Screen.width - loadWidth) / 2, (Screen.height - loadHeight) / 2, loadWidth, loadHeight), loadingScreenImage, "noBG");
                 // Only one of more, contact or store panels is shown, in that priority order.
                 if (moreFlag)
-                    displayMore((UnityEngine.Rect)moreRect);
+                    displayMore(moreRect);
                 else
                     if (contactFlag)
                 {
                     if (macAppStore)
-                        displayContactMacAppStore((UnityEngine.Rect)contactRect);
+                        displayContactMacAppStore(contactRect);
                     else
-                        displayContact((UnityEngine.Rect)contactRect);
+                        displayContact(contactRect);
                 }
                 else
                     if (storeFlag)
-                        displayStore((UnityEngine.Rect)storeRect);
+                        displayStore(storeRect);
                 // The about window is resized to the full screen every frame before GUI.Window so
                 // it always covers the whole view; id 99 must not clash with other window ids.
                 if (aboutOpen)
                 {
-                    aboutRect = (UnityEngine.Rect)new UnityEngine.Rect((float)0, (float)0, (float)UnityEngine.Screen.width, (float)UnityEngine.Screen.height);
-                    aboutRect = (UnityEngine.Rect)UnityEngine.GUI.Window((int)(99), (UnityEngine.Rect)aboutRect, (UnityEngine.GUI.WindowFunction)new UnityEngine.GUI.WindowFunction(displayAbout), (string)string.Empty);
+                    aboutRect = new Rect(0, 0, Screen.width, Screen.height);
+                    aboutRect = GUI.Window(99, aboutRect, displayAbout, string.Empty);
                 }
                 // The bottom bar is pinned to the bottom edge and recomputed each frame so it
                 // follows resolution changes.
-                bottomBarRect = (UnityEngine.Rect)new UnityEngine.Rect((float)0, (float)((int)(((int)(UnityEngine.Screen.height - bottomBarHeight)))), (float)UnityEngine.Screen.width, (float)bottomBarHeight);
-                showBottomBar = (bool)true;
-                displayBottomBar((UnityEngine.Rect)bottomBarRect);
+                bottomBarRect = new Rect(0, Screen.height - bottomBarHeight, Screen.width, bottomBarHeight);
+                showBottomBar = true;
+                displayBottomBar(bottomBarRect);
             }
         }
         else
@@ -144,11 +130,11 @@ public partial class guiMenu : MonoBehaviour
         {
             // Set once initialization is seen, so the first branch is never taken again even if
             // loadContent returns to -1.
-            contentLoaded = (bool)true;
+            contentLoaded = true;
             if (homeFlag)
             {
-                reposition((bool)false);
-                if (RuntimeServices.EqualityOperator(systemLoadingBarReference.currentLanguage, "fr"))
+                reposition(false);
+                if (systemLoadingBarReference.currentLanguage == "fr")
                     displayHomeScreenFrench();
                 else
                     displayHomeScreen();
@@ -157,27 +143,27 @@ public partial class guiMenu : MonoBehaviour
             {
                 // On the first loaded frame the quickviews panel opens by default, unless a quiz
                 // has been chosen.
-                if (RuntimeServices.EqualityOperator(initReposition, kx) && !hasQuizBeenChosen)
-                    quickviewsFlag = (bool)true;
-                reposition((bool)initReposition);
+                if (initReposition && !hasQuizBeenChosen)
+                    quickviewsFlag = true;
+                reposition(initReposition);
                 // Cleared after one use so the initial layout is done only once.
-                initReposition = (bool)false;
+                initReposition = false;
                 if (refMan.telestrater().telestraterIsActive())
                 {
                     // The telestrator texture is scaled by the screen ratios and centered; its
                     // position is written back for the telestrator's own use.
-                    refMan.telestrater().texturePosition = (UnityEngine.Rect)new UnityEngine.Rect((UnityEngine.Screen.width - refMan.telestrater().textureWidth * scaleRatioX) / 2, (UnityEngine.Screen.height - refMan.telestrater().textureHeight * scaleRatioY) / 2, refMan.telestrater().textureWidth * scaleRatioX, refMan.telestrater().textureHeight * scaleRatioY);
-                    UnityEngine.GUI.Box((UnityEngine.Rect)refMan.telestrater().texturePosition, (string)string.Empty, (UnityEngine.GUIStyle)"TS_Overlay");
+                    refMan.telestrater().texturePosition = new Rect((Screen.width - refMan.telestrater().textureWidth * scaleRatioX) / 2, (Screen.height - refMan.telestrater().textureHeight * scaleRatioY) / 2, refMan.telestrater().textureWidth * scaleRatioX, refMan.telestrater().textureHeight * scaleRatioY);
+                    GUI.Box(refMan.telestrater().texturePosition, string.Empty, "TS_Overlay");
                 }
                 // Landscape layouts with quickviews open, or testLandscape, push every left-side
                 // control 27 px right; quiz mode keeps them unshifted.
-                if (((ppOrientation >= 2 && RuntimeServices.EqualityOperator(quickviewsFlag, kx)) || RuntimeServices.EqualityOperator(testLandscape, kx)) && !isQuizModeActive)
-                    landscapeOffset = (int)27;
+                if (((ppOrientation >= 2 && quickviewsFlag) || testLandscape) && !isQuizModeActive)
+                    landscapeOffset = 27;
                 else
-                    landscapeOffset = (int)0;
+                    landscapeOffset = 0;
                 // keyboard is accessed through late-bound property calls, so its type is only
                 // known at runtime.
-                if (!RuntimeServices.EqualityOperator(keyboard, null))
+                if (keyboard != null)
                 {
                     // While the keyboard is open for a view name, text is trimmed to
                     // maxViewNameLength; this is skipped while searching so search text is not
@@ -192,36 +178,36 @@ public partial class guiMenu : MonoBehaviour
                 // so the dialog is gone before the view image is taken.
                 if (kbIsScreening)
                 {
-                    needScreenshot = (bool)true;
-                    waitScreenshot = (bool)true;
-                    kbIsScreening = (bool)false;
+                    needScreenshot = true;
+                    waitScreenshot = true;
+                    kbIsScreening = false;
                 }
                 // Renames are applied only after edit mode ends. Each entry carries screenTarget,
                 // newName and prevName, and an empty new name falls back to the previous name.
                 if (needRename && !editScreensMode)
                 {
-                    a = (int)(0);
-                    while ((int)a < (int)renameArray.length)
+                    int a = 0;
+                    while (a < renameArray.length)
                     {
-                        if (!RuntimeServices.EqualityOperator(UnityScript.Lang.UnityRuntimeServices.GetProperty(renameArray[a], "newName"), string.Empty))
-                            viewSaverReference.renameView((int)RuntimeServices.UnboxInt32(UnityScript.Lang.UnityRuntimeServices.GetProperty(renameArray[a], "screenTarget")), (string)RuntimeServices.Coerce(UnityScript.Lang.UnityRuntimeServices.GetProperty(renameArray[a], "newName"), typeof(string)));
+                        if ((renameArray[a] as renameObject).newName != string.Empty)
+                            viewSaverReference.renameView((renameArray[a] as renameObject).screenTarget, (renameArray[a] as renameObject).newName);
                         else
-                            viewSaverReference.renameView((int)RuntimeServices.UnboxInt32(UnityScript.Lang.UnityRuntimeServices.GetProperty(renameArray[a], "screenTarget")), (string)RuntimeServices.Coerce(UnityScript.Lang.UnityRuntimeServices.GetProperty(renameArray[a], "prevName"), typeof(string)));
+                            viewSaverReference.renameView((renameArray[a] as renameObject).screenTarget, (renameArray[a] as renameObject).prevName);
                         a++;
                     }
                     // The list is replaced rather than cleared, so pending renames are applied
                     // only once.
                     renameArray = new UnityScript.Lang.Array();
-                    needRename = (bool)false;
+                    needRename = false;
                     // -1 means no view is being renamed.
-                    renameScreensTarget = (int)(-1);
+                    renameScreensTarget = -1;
                     // The list is sorted again after renaming because names affect alpha order;
                     // then the page's thumbs are loaded again, as after a sort button.
-                    if (RuntimeServices.EqualityOperator(viewSaverReference.sortBy, "alpha"))
+                    if (viewSaverReference.sortBy == "alpha")
                         viewSaverReference.alphaSort();
                     else
                         viewSaverReference.timeSort();
-                    customThumbsLoaded = (bool)false;
+                    customThumbsLoaded = false;
                 }
                 if (refMan.quizManager().isQuizInProgress())
                     displayQuiz();
@@ -232,226 +218,175 @@ public partial class guiMenu : MonoBehaviour
                 {
                     // navBoundaryRect is the open side panel. A zero rect (yMax 0) means no panel,
                     // so all nav controls stay active.
-                    navBoundaryRect = (UnityEngine.Rect)new UnityEngine.Rect((float)0, (float)0, (float)0, (float)0);
+                    navBoundaryRect = new Rect(0, 0, 0, 0);
                     if (definitionFlag)
-                        navBoundaryRect = (UnityEngine.Rect)definitionRect;
+                        navBoundaryRect = definitionRect;
                     else
                         if (contactFlag)
-                        navBoundaryRect = (UnityEngine.Rect)contactRect;
+                        navBoundaryRect = contactRect;
                     else
                         if (storeFlag)
-                            navBoundaryRect = (UnityEngine.Rect)storeRect;
+                            navBoundaryRect = storeRect;
                     // The zoom slider is hidden while drawing or in screenshot mode.
                     if (!drawFlag && !screenshotMode)
                     {
                         // The distance is saved before the slider so a change made elsewhere can
                         // be noticed too.
-                        b = (float)objectInspectionScript.distance;
-                        f = (bool)false;
+                        float distanceBeforeSlider = objectInspectionScript.distance;
+                        bool sliderReadOnly = false;
                         // The slider is drawn disabled during camera animation, when an open panel
-                        // starts above its row, or while the save dialog is open. f records that
-                        // the slider was drawn read-only.
-                        if (cameraFunctionsReference.animating || (!RuntimeServices.EqualityOperator(navBoundaryRect.yMin >= 240 + arrowSize ? 1 : 0, 1) && navBoundaryRect.yMax != 0 || openSaveViewFlag))
+                        // starts above its row, or while the save dialog is open. sliderReadOnly
+                        // records that the slider was drawn read-only.
+                        if (cameraFunctionsReference.animating || (navBoundaryRect.yMin < 240 + arrowSize && navBoundaryRect.yMax != 0 || openSaveViewFlag))
                         {
-                            bool wasEnabled = UnityEngine.GUI.enabled;
-                            UnityEngine.GUI.enabled = (bool)false;
+                            bool wasEnabled = GUI.enabled;
+                            GUI.enabled = false;
                             // An alpha of 2 offsets the dimming Unity applies to disabled
                             // controls, so the slider keeps full brightness.
-                            UnityEngine.GUI.color = (UnityEngine.Color)new UnityEngine.Color((float)1, (float)1, (float)1, (float)2);
+                            GUI.color = new Color(1, 1, 1, 2);
                             // Max and min are passed in reverse order, so dragging right lowers
                             // the distance, which zooms in and matches the zoom-in icon on the
                             // right.
-                            UnityEngine.GUI.HorizontalSlider(new UnityEngine.Rect((float)((int)(((int)(65 + landscapeOffset))) - quickviewsOffset), (float)((int)(((int)(240 + arrowSize)))), (float)93, (float)20), (float)objectInspectionScript.distance, (float)objectInspectionScript.distanceMax, (float)objectInspectionScript.distanceMin);
-                            f = (bool)true;
+                            GUI.HorizontalSlider(new Rect(65 + landscapeOffset - quickviewsOffset, 240 + arrowSize, 93, 20), objectInspectionScript.distance, objectInspectionScript.distanceMax, objectInspectionScript.distanceMin);
+                            sliderReadOnly = true;
                             // The earlier state comes back, so the rate prompt's disable holds
                             // for the rest of the frame.
-                            UnityEngine.GUI.enabled = wasEnabled;
-                            UnityEngine.GUI.color = (UnityEngine.Color)new UnityEngine.Color((float)1, (float)1, (float)1, (float)1);
+                            GUI.enabled = wasEnabled;
+                            GUI.color = new Color(1, 1, 1, 1);
                         }
                         else
-                            objectInspectionScript.distance = UnityEngine.GUI.HorizontalSlider(new UnityEngine.Rect((float)((int)(((int)(65 + landscapeOffset))) - quickviewsOffset), (float)((int)(((int)(240 + arrowSize)))), (float)93, (float)20), (float)objectInspectionScript.distance, (float)objectInspectionScript.distanceMax, (float)objectInspectionScript.distanceMin);
-                        if (UnityEngine.GUI.changed || objectInspectionScript.distance != b)
+                            objectInspectionScript.distance = GUI.HorizontalSlider(new Rect(65 + landscapeOffset - quickviewsOffset, 240 + arrowSize, 93, 20), objectInspectionScript.distance, objectInspectionScript.distanceMax, objectInspectionScript.distanceMin);
+                        if (GUI.changed || objectInspectionScript.distance != distanceBeforeSlider)
                         {
                             // The camera is moved only when the slider was interactive; its z is
                             // set to the distance and rail playback stops so the manual zoom is
                             // kept.
-                            if (!f)
+                            if (!sliderReadOnly)
                             {
-                                l = (float)objectInspectionScript.distance;
-                                n = (UnityEngine.Vector3)mainScriptReference.mainCamera.transform.position;
-                                float t = (float)(n.z = l);
-                                UnityEngine.Vector3 v;
-                                mainScriptReference.mainCamera.transform.position = (UnityEngine.Vector3)(v = n);
-                                timelineManagerFunctionsReference.onRails = (bool)false;
+                                Vector3 cameraPosition = mainScriptReference.mainCamera.transform.position;
+                                cameraPosition.z = objectInspectionScript.distance;
+                                mainScriptReference.mainCamera.transform.position = cameraPosition;
+                                timelineManagerFunctionsReference.onRails = false;
                             }
                         }
-                        UnityEngine.GUI.Box(new UnityEngine.Rect((float)((int)(((int)(55 + landscapeOffset))) - quickviewsOffset), (float)((int)(((int)(241 + arrowSize)))), (float)12, (float)24), (string)string.Empty, (UnityEngine.GUIStyle)"zoomOutIcon");
-                        UnityEngine.GUI.Box(new UnityEngine.Rect((float)((int)(((int)(150 + landscapeOffset))) - quickviewsOffset), (float)((int)(((int)(237 + arrowSize)))), (float)16, (float)31), (string)string.Empty, (UnityEngine.GUIStyle)"zoomInIcon");
+                        GUI.Box(new Rect(55 + landscapeOffset - quickviewsOffset, 241 + arrowSize, 12, 24), string.Empty, "zoomOutIcon");
+                        GUI.Box(new Rect(150 + landscapeOffset - quickviewsOffset, 237 + arrowSize, 16, 31), string.Empty, "zoomInIcon");
                     }
                     if (screenshotMessage)
                     {
                         // The notice shows between 0.5 s and 3.5 s after the screenshot so it is
                         // not captured in the image.
-                        if (!(UnityEngine.Time.time - screenshotMessageTime >= 3.5f) && !(UnityEngine.Time.time - screenshotMessageTime <= 0.5f))
+                        if (Time.time - screenshotMessageTime < 3.5f && Time.time - screenshotMessageTime > 0.5f)
                         {
-                            g = (UnityEngine.Vector2)new UnityEngine.Vector2();
-                            h = (string)null;
+                            string noticeText = null;
                             // macOS builds say Pictures and others say Desktop, matching where the
                             // screenshot is written.
-                            if (UnityEngine.Application.platform == UnityEngine.RuntimePlatform.OSXPlayer || UnityEngine.Application.platform == UnityEngine.RuntimePlatform.OSXEditor)
-                                h = (string)RuntimeServices.Coerce(systemLoadingBarReference.uiTextHash[(object)"screenshot_saved_to_pictures"], typeof(string));
+                            if (Application.platform == RuntimePlatform.OSXPlayer || Application.platform == RuntimePlatform.OSXEditor)
+                                noticeText = systemLoadingBarReference.uiTextHash["screenshot_saved_to_pictures"] as string;
                             else
-                                h = (string)RuntimeServices.Coerce(systemLoadingBarReference.uiTextHash[(object)"screenshot_saved_to_desktop"], typeof(string));
-                            g = (UnityEngine.Vector2)UnityEngine.GUI.skin.GetStyle("addedObject").CalcSize(new UnityEngine.GUIContent(h));
+                                noticeText = systemLoadingBarReference.uiTextHash["screenshot_saved_to_desktop"] as string;
+                            Vector2 noticeSize = GUI.skin.GetStyle("addedObject").CalcSize(new GUIContent(noticeText));
                             // A screenshot taken for email shows no notice; both flags are cleared
                             // at once.
                             if (!emailScreenshot)
-                                UnityEngine.GUI.Box(new UnityEngine.Rect(UnityEngine.Screen.width - (g.x + 10), UnityEngine.Screen.height - (bottomBarHeight + g.y + 16), g.x + 10, g.y * 2), h, (UnityEngine.GUIStyle)"addedObject");
+                                GUI.Box(new Rect(Screen.width - (noticeSize.x + 10), Screen.height - (bottomBarHeight + noticeSize.y + 16), noticeSize.x + 10, noticeSize.y * 2), noticeText, "addedObject");
                             else
                             {
-                                screenshotMessage = (bool)false;
-                                emailScreenshot = (bool)false;
+                                screenshotMessage = false;
+                                emailScreenshot = false;
                             }
                         }
                         else
-                            if (!(UnityEngine.Time.time - screenshotMessageTime < 3.5f))
+                            if (Time.time - screenshotMessageTime >= 3.5f)
                         {
-                            screenshotMessage = (bool)false;
-                            emailScreenshot = (bool)false;
-                            UnityEngine.Resources.UnloadUnusedAssets();
+                            screenshotMessage = false;
+                            emailScreenshot = false;
+                            Resources.UnloadUnusedAssets();
                             System.GC.Collect();
                         }
                     }
                     // The arrows and selection buttons show only when no quickview is selected and
                     // drawing is off.
-                    if (RuntimeServices.EqualityOperator(quickviewsSelection, string.Empty) && !RuntimeServices.EqualityOperator(drawFlag, kx))
+                    if (quickviewsSelection == string.Empty && !drawFlag)
                     {
                         if (!screenshotMode)
                         {
                             // Each arrow is drawn as an inert box when an open panel reaches above
                             // its row or the save dialog is open; otherwise it is a RepeatButton
                             // that fires every frame while held.
-                            if (!RuntimeServices.EqualityOperator(navBoundaryRect.yMin >= 139 ? 1 : 0, 1) && navBoundaryRect.yMax != 0 || openSaveViewFlag)
-                                UnityEngine.GUI.Box(new UnityEngine.Rect((float)((int)(((int)(97 + landscapeOffset))) - quickviewsOffset), (float)((int)(((int)(139)))), (float)arrowSize, (float)arrowSize), new UnityEngine.GUIContent(string.Empty, "Up Arrow"), (UnityEngine.GUIStyle)"arrowUp");
+                            if (navBoundaryRect.yMin < 139 && navBoundaryRect.yMax != 0 || openSaveViewFlag)
+                                GUI.Box(new Rect(97 + landscapeOffset - quickviewsOffset, 139, arrowSize, arrowSize), new GUIContent(string.Empty, "Up Arrow"), "arrowUp");
                             else
-                                if (UnityEngine.GUI.RepeatButton(new UnityEngine.Rect((float)((int)(((int)(97 + landscapeOffset))) - quickviewsOffset), (float)((int)(((int)(139)))), (float)arrowSize, (float)arrowSize), new UnityEngine.GUIContent(string.Empty, "Up Arrow"), (UnityEngine.GUIStyle)"arrowUp"))
+                                if (GUI.RepeatButton(new Rect(97 + landscapeOffset - quickviewsOffset, 139, arrowSize, arrowSize), new GUIContent(string.Empty, "Up Arrow"), "arrowUp"))
                             {
                                 // Dragging happens only while the pointer is inside the window and
                                 // the left button is held, so a release outside the screen does
                                 // not keep rotating.
-                                if (!(UnityEngine.Input.mousePosition.x < 0))
-                                {
-                                    if (!(UnityEngine.Input.mousePosition.x > UnityEngine.Screen.width))
-                                    {
-                                        if (!(UnityEngine.Input.mousePosition.y < 0))
-                                        {
-                                            if (!(UnityEngine.Input.mousePosition.y > UnityEngine.Screen.height))
-                                            {
-                                                if (UnityEngine.Input.GetMouseButton((int)0) && !cameraFunctionsReference.animating)
-                                                    guiFunctionsReference.dragBody((float)0, mainScriptReference.dragBodySpeed * 2 * UnityEngine.Application.targetFrameRate / mainScriptReference.currentFPS);
-                                            }
-                                        }
-                                    }
-                                }
+                                if (Input.mousePosition.x >= 0 && Input.mousePosition.x <= Screen.width && Input.mousePosition.y >= 0 && Input.mousePosition.y <= Screen.height && Input.GetMouseButton(0) && !cameraFunctionsReference.animating)
+                                    guiFunctionsReference.dragBody(0, mainScriptReference.dragBodySpeed * 2 * Application.targetFrameRate / mainScriptReference.currentFPS);
                             }
-                            if (!RuntimeServices.EqualityOperator(navBoundaryRect.yMin >= 237 ? 1 : 0, 1) && navBoundaryRect.yMax != 0 || openSaveViewFlag)
-                                UnityEngine.GUI.Box(new UnityEngine.Rect((float)((int)(((int)(97 + landscapeOffset))) - quickviewsOffset), (float)((int)(((int)(237)))), (float)arrowSize, (float)arrowSize), new UnityEngine.GUIContent(string.Empty, "Down Arrow"), (UnityEngine.GUIStyle)"arrowDown");
+                            if (navBoundaryRect.yMin < 237 && navBoundaryRect.yMax != 0 || openSaveViewFlag)
+                                GUI.Box(new Rect(97 + landscapeOffset - quickviewsOffset, 237, arrowSize, arrowSize), new GUIContent(string.Empty, "Down Arrow"), "arrowDown");
                             else
-                                if (UnityEngine.GUI.RepeatButton(new UnityEngine.Rect((float)((int)(((int)(97 + landscapeOffset))) - quickviewsOffset), (float)((int)(((int)(237)))), (float)arrowSize, (float)arrowSize), new UnityEngine.GUIContent(string.Empty, "Down Arrow"), (UnityEngine.GUIStyle)"arrowDown"))
+                                if (GUI.RepeatButton(new Rect(97 + landscapeOffset - quickviewsOffset, 237, arrowSize, arrowSize), new GUIContent(string.Empty, "Down Arrow"), "arrowDown"))
                             {
-                                if (!(UnityEngine.Input.mousePosition.x < 0))
-                                {
-                                    if (!(UnityEngine.Input.mousePosition.x > UnityEngine.Screen.width))
-                                    {
-                                        if (!(UnityEngine.Input.mousePosition.y < 0))
-                                        {
-                                            if (!(UnityEngine.Input.mousePosition.y > UnityEngine.Screen.height))
-                                            {
-                                                if (UnityEngine.Input.GetMouseButton((int)0) && !cameraFunctionsReference.animating)
-                                                    guiFunctionsReference.dragBody((float)0, -mainScriptReference.dragBodySpeed * 2 * UnityEngine.Application.targetFrameRate / mainScriptReference.currentFPS);
-                                            }
-                                        }
-                                    }
-                                }
+                                if (Input.mousePosition.x >= 0 && Input.mousePosition.x <= Screen.width && Input.mousePosition.y >= 0 && Input.mousePosition.y <= Screen.height && Input.GetMouseButton(0) && !cameraFunctionsReference.animating)
+                                    guiFunctionsReference.dragBody(0, -mainScriptReference.dragBodySpeed * 2 * Application.targetFrameRate / mainScriptReference.currentFPS);
                             }
-                            if (!RuntimeServices.EqualityOperator(navBoundaryRect.yMin >= 190 ? 1 : 0, 1) && navBoundaryRect.yMax != 0 || openSaveViewFlag)
+                            if (navBoundaryRect.yMin < 190 && navBoundaryRect.yMax != 0 || openSaveViewFlag)
                             {
-                                UnityEngine.GUI.Box(new UnityEngine.Rect((float)((int)(((int)(46 + landscapeOffset))) - quickviewsOffset), (float)((int)(((int)(190)))), (float)arrowSize, (float)arrowSize), new UnityEngine.GUIContent(string.Empty, "Left Arrow"), (UnityEngine.GUIStyle)"arrowLeft");
-                                UnityEngine.GUI.Box(new UnityEngine.Rect((float)((int)(((int)(143 + landscapeOffset))) - quickviewsOffset), (float)((int)(((int)(190)))), (float)arrowSize, (float)arrowSize), new UnityEngine.GUIContent(string.Empty, "Right Arrow"), (UnityEngine.GUIStyle)"arrowRight");
+                                GUI.Box(new Rect(46 + landscapeOffset - quickviewsOffset, 190, arrowSize, arrowSize), new GUIContent(string.Empty, "Left Arrow"), "arrowLeft");
+                                GUI.Box(new Rect(143 + landscapeOffset - quickviewsOffset, 190, arrowSize, arrowSize), new GUIContent(string.Empty, "Right Arrow"), "arrowRight");
                             }
                             else
                             {
-                                if (UnityEngine.GUI.RepeatButton(new UnityEngine.Rect((float)((int)(((int)(46 + landscapeOffset))) - quickviewsOffset), (float)((int)(((int)(190)))), (float)arrowSize, (float)arrowSize), new UnityEngine.GUIContent(string.Empty, "Left Arrow"), (UnityEngine.GUIStyle)"arrowLeft"))
+                                if (GUI.RepeatButton(new Rect(46 + landscapeOffset - quickviewsOffset, 190, arrowSize, arrowSize), new GUIContent(string.Empty, "Left Arrow"), "arrowLeft"))
                                 {
-                                    if (!(UnityEngine.Input.mousePosition.x < 0))
-                                    {
-                                        if (!(UnityEngine.Input.mousePosition.x > UnityEngine.Screen.width))
-                                        {
-                                            if (!(UnityEngine.Input.mousePosition.y < 0))
-                                            {
-                                                if (!(UnityEngine.Input.mousePosition.y > UnityEngine.Screen.height))
-                                                {
-                                                    if (UnityEngine.Input.GetMouseButton((int)0) && !cameraFunctionsReference.animating)
-                                                        guiFunctionsReference.dragBody(-mainScriptReference.dragBodySpeed * 2 * UnityEngine.Application.targetFrameRate / mainScriptReference.currentFPS, (float)0);
-                                                }
-                                            }
-                                        }
-                                    }
+                                    if (Input.mousePosition.x >= 0 && Input.mousePosition.x <= Screen.width && Input.mousePosition.y >= 0 && Input.mousePosition.y <= Screen.height && Input.GetMouseButton(0) && !cameraFunctionsReference.animating)
+                                        guiFunctionsReference.dragBody(-mainScriptReference.dragBodySpeed * 2 * Application.targetFrameRate / mainScriptReference.currentFPS, 0);
                                 }
-                                if (UnityEngine.GUI.RepeatButton(new UnityEngine.Rect((float)((int)(((int)(143 + landscapeOffset))) - quickviewsOffset), (float)((int)(((int)(190)))), (float)arrowSize, (float)arrowSize), new UnityEngine.GUIContent(string.Empty, "Right Arrow"), (UnityEngine.GUIStyle)"arrowRight"))
+                                if (GUI.RepeatButton(new Rect(143 + landscapeOffset - quickviewsOffset, 190, arrowSize, arrowSize), new GUIContent(string.Empty, "Right Arrow"), "arrowRight"))
                                 {
-                                    if (!(UnityEngine.Input.mousePosition.x < 0))
-                                    {
-                                        if (!(UnityEngine.Input.mousePosition.x > UnityEngine.Screen.width))
-                                        {
-                                            if (!(UnityEngine.Input.mousePosition.y < 0))
-                                            {
-                                                if (!(UnityEngine.Input.mousePosition.y > UnityEngine.Screen.height))
-                                                {
-                                                    if (UnityEngine.Input.GetMouseButton((int)0) && !cameraFunctionsReference.animating)
-                                                        guiFunctionsReference.dragBody(mainScriptReference.dragBodySpeed * 2 * UnityEngine.Application.targetFrameRate / mainScriptReference.currentFPS, (float)0);
-                                                }
-                                            }
-                                        }
-                                    }
+                                    if (Input.mousePosition.x >= 0 && Input.mousePosition.x <= Screen.width && Input.mousePosition.y >= 0 && Input.mousePosition.y <= Screen.height && Input.GetMouseButton(0) && !cameraFunctionsReference.animating)
+                                        guiFunctionsReference.dragBody(mainScriptReference.dragBodySpeed * 2 * Application.targetFrameRate / mainScriptReference.currentFPS, 0);
                                 }
                             }
                             // A 125x125 area covering the arrow cluster, starting at the up arrow.
-                            arrowRect = (UnityEngine.Rect)new UnityEngine.Rect((float)((int)(((int)(46 + landscapeOffset))) - quickviewsOffset), (float)((int)(((int)(139)))), (float)125, (float)125);
+                            arrowRect = new Rect(46 + landscapeOffset - quickviewsOffset, 139, 125, 125);
                         }
                         else
                         {
                             // In screenshot mode the joystick and wheel are hidden so they are not
                             // captured.
-                            mainScriptReference.joystick.renderer.enabled = (bool)false;
-                            mainScriptReference.wheel.guiTexture.enabled = (bool)false;
+                            mainScriptReference.joystick.renderer.enabled = false;
+                            mainScriptReference.wheel.guiTexture.enabled = false;
                         }
                         // navBottom grows by one button height for each button drawn below 305, so
                         // controlRect matches the column actually shown.
-                        navBottom = (int)305;
-                        i = (int)0;
-                        // In quiz mode a refresh button takes the first slot, and i moves the
-                        // later buttons down by 32 px.
+                        navBottom = 305;
+                        int quizRowOffset = 0;
+                        // In quiz mode a refresh button takes the first slot, and quizRowOffset
+                        // moves the later buttons down by 32 px.
                         if (isQuizModeActive && hasQuizBeenChosen)
                         {
-                            if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)((int)(((int)(52 + landscapeOffset))) - quickviewsOffset), (float)((int)(((int)(307)))), (float)navButtonWidth, (float)navButtonHeight), (string)RuntimeServices.Coerce(systemLoadingBarReference.uiTextHash[(object)"refresh_view"], typeof(string))))
+                            if (GUI.Button(new Rect(52 + landscapeOffset - quickviewsOffset, 307, navButtonWidth, navButtonHeight), systemLoadingBarReference.uiTextHash["refresh_view"] as string))
                             {
-                                guiFunctionsReference.resetAll((string)"unity");
-                                toolsFlag = (bool)false;
+                                guiFunctionsReference.resetAll("unity");
+                                toolsFlag = false;
                             }
-                            navBottom += (int)navButtonHeight;
-                            i = (int)32;
+                            navBottom += navButtonHeight;
+                            quizRowOffset = 32;
                         }
                         else
-                            i = (int)0;
+                            quizRowOffset = 0;
                         if (selectionFunctionsReference.lastSelectedObject != null)
                         {
                             // Buttons above an open panel's top edge are drawn inert so clicks go
                             // to the panel.
-                            if (!RuntimeServices.EqualityOperator(navBoundaryRect.yMin >= 307 + i ? 1 : 0, 1) && navBoundaryRect.yMax != 0)
-                                UnityEngine.GUI.Box(new UnityEngine.Rect((float)((int)(((int)(52 + landscapeOffset))) - quickviewsOffset), (float)((int)(((int)(307 + i)))), (float)navButtonWidth, (float)navButtonHeight), (string)RuntimeServices.Coerce(systemLoadingBarReference.uiTextHash[(object)"show"], typeof(string)), (UnityEngine.GUIStyle)"button");
+                            if (navBoundaryRect.yMin < 307 + quizRowOffset && navBoundaryRect.yMax != 0)
+                                GUI.Box(new Rect(52 + landscapeOffset - quickviewsOffset, 307 + quizRowOffset, navButtonWidth, navButtonHeight), systemLoadingBarReference.uiTextHash["show"] as string, "button");
                             else
-                                if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)((int)(((int)(52 + landscapeOffset))) - quickviewsOffset), (float)((int)(((int)(307 + i)))), (float)navButtonWidth, (float)navButtonHeight), (string)RuntimeServices.Coerce(systemLoadingBarReference.uiTextHash[(object)"show"], typeof(string))))
+                                if (GUI.Button(new Rect(52 + landscapeOffset - quickviewsOffset, 307 + quizRowOffset, navButtonWidth, navButtonHeight), systemLoadingBarReference.uiTextHash["show"] as string))
                             {
                                 // Show makes the selection solid before showing it, and Fade shows
                                 // it before making it transparent, so hidden objects become
@@ -459,95 +394,95 @@ public partial class guiMenu : MonoBehaviour
                                 guiFunctionsReference.solidSelectedObjects();
                                 guiFunctionsReference.showSelectedObjects();
                             }
-                            navBottom += (int)navButtonHeight;
-                            if (!RuntimeServices.EqualityOperator(navBoundaryRect.yMin >= 339 + i ? 1 : 0, 1) && navBoundaryRect.yMax != 0)
-                                UnityEngine.GUI.Box(new UnityEngine.Rect((float)((int)(((int)(52 + landscapeOffset))) - quickviewsOffset), (float)((int)(((int)(339 + i)))), (float)navButtonWidth, (float)navButtonHeight), (string)RuntimeServices.Coerce(systemLoadingBarReference.uiTextHash[(object)"fade"], typeof(string)), (UnityEngine.GUIStyle)"button");
+                            navBottom += navButtonHeight;
+                            if (navBoundaryRect.yMin < 339 + quizRowOffset && navBoundaryRect.yMax != 0)
+                                GUI.Box(new Rect(52 + landscapeOffset - quickviewsOffset, 339 + quizRowOffset, navButtonWidth, navButtonHeight), systemLoadingBarReference.uiTextHash["fade"] as string, "button");
                             else
-                                if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)((int)(((int)(52 + landscapeOffset))) - quickviewsOffset), (float)((int)(((int)(339 + i)))), (float)navButtonWidth, (float)navButtonHeight), (string)RuntimeServices.Coerce(systemLoadingBarReference.uiTextHash[(object)"fade"], typeof(string))))
+                                if (GUI.Button(new Rect(52 + landscapeOffset - quickviewsOffset, 339 + quizRowOffset, navButtonWidth, navButtonHeight), systemLoadingBarReference.uiTextHash["fade"] as string))
                             {
                                 guiFunctionsReference.showSelectedObjects();
                                 guiFunctionsReference.transparentSelectedObjects();
                             }
-                            navBottom += (int)navButtonHeight;
-                            if (!RuntimeServices.EqualityOperator(navBoundaryRect.yMin >= 371 + i ? 1 : 0, 1) && navBoundaryRect.yMax != 0)
-                                UnityEngine.GUI.Box(new UnityEngine.Rect((float)((int)(((int)(52 + landscapeOffset))) - quickviewsOffset), (float)((int)(((int)(371 + i)))), (float)navButtonWidth, (float)navButtonHeight), (string)RuntimeServices.Coerce(systemLoadingBarReference.uiTextHash[(object)"hide"], typeof(string)), (UnityEngine.GUIStyle)"button");
+                            navBottom += navButtonHeight;
+                            if (navBoundaryRect.yMin < 371 + quizRowOffset && navBoundaryRect.yMax != 0)
+                                GUI.Box(new Rect(52 + landscapeOffset - quickviewsOffset, 371 + quizRowOffset, navButtonWidth, navButtonHeight), systemLoadingBarReference.uiTextHash["hide"] as string, "button");
                             else
-                                if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)((int)(((int)(52 + landscapeOffset))) - quickviewsOffset), (float)((int)(((int)(371 + i)))), (float)navButtonWidth, (float)navButtonHeight), (string)RuntimeServices.Coerce(systemLoadingBarReference.uiTextHash[(object)"hide"], typeof(string))))
+                                if (GUI.Button(new Rect(52 + landscapeOffset - quickviewsOffset, 371 + quizRowOffset, navButtonWidth, navButtonHeight), systemLoadingBarReference.uiTextHash["hide"] as string))
                                 guiFunctionsReference.hideSelectedObjects();
-                            navBottom += (int)navButtonHeight;
+                            navBottom += navButtonHeight;
                             if (!isQuizModeActive)
                             {
                                 // One of the two select-mode buttons is offered; shift, held or
                                 // toggled in the GUI, means multiple select is on.
                                 if (!mainScriptReference.shiftDown && !mainScriptReference.guiShiftDown)
                                 {
-                                    // These rows use fixed y values without i; the quiz offset
-                                    // does not apply because this block runs only outside quiz
-                                    // mode.
-                                    if (!RuntimeServices.EqualityOperator(navBoundaryRect.yMin >= 403 ? 1 : 0, 1) && navBoundaryRect.yMax != 0)
-                                        UnityEngine.GUI.Box(new UnityEngine.Rect((float)((int)(((int)(52 + landscapeOffset))) - quickviewsOffset), (float)((int)(((int)(403)))), (float)navButtonWidth, (float)navButtonHeight), (string)RuntimeServices.Coerce(systemLoadingBarReference.uiTextHash[(object)"multiple_select"], typeof(string)), (UnityEngine.GUIStyle)"button");
+                                    // These rows use fixed y values without quizRowOffset; the
+                                    // quiz offset does not apply because this block runs only
+                                    // outside quiz mode.
+                                    if (navBoundaryRect.yMin < 403 && navBoundaryRect.yMax != 0)
+                                        GUI.Box(new Rect(52 + landscapeOffset - quickviewsOffset, 403, navButtonWidth, navButtonHeight), systemLoadingBarReference.uiTextHash["multiple_select"] as string, "button");
                                     else
-                                        if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)((int)(((int)(52 + landscapeOffset))) - quickviewsOffset), (float)((int)(((int)(403)))), (float)navButtonWidth, (float)navButtonHeight), (string)RuntimeServices.Coerce(systemLoadingBarReference.uiTextHash[(object)"multiple_select"], typeof(string))))
+                                        if (GUI.Button(new Rect(52 + landscapeOffset - quickviewsOffset, 403, navButtonWidth, navButtonHeight), systemLoadingBarReference.uiTextHash["multiple_select"] as string))
                                     {
-                                        mainScriptReference.guiShiftDown = (bool)true;
-                                        toolsFlag = (bool)false;
+                                        mainScriptReference.guiShiftDown = true;
+                                        toolsFlag = false;
                                     }
-                                    navBottom += (int)navButtonHeight;
+                                    navBottom += navButtonHeight;
                                 }
                                 else
                                 {
-                                    if (!RuntimeServices.EqualityOperator(navBoundaryRect.yMin >= 403 ? 1 : 0, 1) && navBoundaryRect.yMax != 0)
-                                        UnityEngine.GUI.Box(new UnityEngine.Rect((float)((int)(((int)(52 + landscapeOffset))) - quickviewsOffset), (float)((int)(((int)(403)))), (float)navButtonWidth, (float)navButtonHeight), (string)RuntimeServices.Coerce(systemLoadingBarReference.uiTextHash[(object)"single_select"], typeof(string)), (UnityEngine.GUIStyle)"button");
+                                    if (navBoundaryRect.yMin < 403 && navBoundaryRect.yMax != 0)
+                                        GUI.Box(new Rect(52 + landscapeOffset - quickviewsOffset, 403, navButtonWidth, navButtonHeight), systemLoadingBarReference.uiTextHash["single_select"] as string, "button");
                                     else
-                                        if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)((int)(((int)(52 + landscapeOffset))) - quickviewsOffset), (float)((int)(((int)(403)))), (float)navButtonWidth, (float)navButtonHeight), (string)RuntimeServices.Coerce(systemLoadingBarReference.uiTextHash[(object)"single_select"], typeof(string))))
+                                        if (GUI.Button(new Rect(52 + landscapeOffset - quickviewsOffset, 403, navButtonWidth, navButtonHeight), systemLoadingBarReference.uiTextHash["single_select"] as string))
                                     {
-                                        mainScriptReference.guiShiftDown = (bool)false;
-                                        toolsFlag = (bool)false;
+                                        mainScriptReference.guiShiftDown = false;
+                                        toolsFlag = false;
                                     }
-                                    navBottom += (int)navButtonHeight;
-                                    if (!RuntimeServices.EqualityOperator(navBoundaryRect.yMin >= 435 ? 1 : 0, 1) && navBoundaryRect.yMax != 0)
-                                        UnityEngine.GUI.Box(new UnityEngine.Rect((float)((int)(((int)(52 + landscapeOffset))) - quickviewsOffset), (float)((int)(((int)(435)))), (float)navButtonWidth, (float)navButtonHeight), (string)RuntimeServices.Coerce(systemLoadingBarReference.uiTextHash[(object)"deselect_all"], typeof(string)), (UnityEngine.GUIStyle)"button");
+                                    navBottom += navButtonHeight;
+                                    if (navBoundaryRect.yMin < 435 && navBoundaryRect.yMax != 0)
+                                        GUI.Box(new Rect(52 + landscapeOffset - quickviewsOffset, 435, navButtonWidth, navButtonHeight), systemLoadingBarReference.uiTextHash["deselect_all"] as string, "button");
                                     else
-                                        if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)((int)(((int)(52 + landscapeOffset))) - quickviewsOffset), (float)((int)(((int)(435)))), (float)navButtonWidth, (float)navButtonHeight), (string)RuntimeServices.Coerce(systemLoadingBarReference.uiTextHash[(object)"deselect_all"], typeof(string))))
+                                        if (GUI.Button(new Rect(52 + landscapeOffset - quickviewsOffset, 435, navButtonWidth, navButtonHeight), systemLoadingBarReference.uiTextHash["deselect_all"] as string))
                                         selectionFunctionsReference.deselectAll(string.Empty);
-                                    navBottom += (int)navButtonHeight;
+                                    navBottom += navButtonHeight;
                                 }
                             }
                         }
-                        controlRect = (UnityEngine.Rect)new UnityEngine.Rect((float)((int)(((int)(46 + landscapeOffset))) - quickviewsOffset), (float)((int)(((int)(305)))), (float)125, (float)((int)(((int)(navBottom - 305)))));
+                        controlRect = new Rect(46 + landscapeOffset - quickviewsOffset, 305, 125, navBottom - 305);
                         // The added-object notice lasts 3 s; after that addedDisplay is cleared,
                         // which allows the breadcrumb again.
-                        if (!RuntimeServices.EqualityOperator(addedDisplay, string.Empty) && !(UnityEngine.Time.time - addedTime >= 3))
-                            displayAddedInfo((string)RuntimeServices.Coerce(addedDisplay, typeof(string)), RuntimeServices.op_Addition(" ", systemLoadingBarReference.uiTextHash[(object)"xxx_added"] as string));
+                        if (addedDisplay != string.Empty && Time.time - addedTime < 3)
+                            displayAddedInfo(addedDisplay, " " + (systemLoadingBarReference.uiTextHash["xxx_added"] as string));
                         else
-                            addedDisplay = (string)string.Empty;
+                            addedDisplay = string.Empty;
                         // The breadcrumb shares space with search results, notices and the save
                         // dialog, so it shows only when none of them is open.
-                        if (!showSearchResults && !searchFunctionsReference.isSearching() && RuntimeServices.EqualityOperator(addedDisplay, string.Empty) && !stringTooSmall && !openSaveViewFlag)
+                        if (!showSearchResults && !searchFunctionsReference.isSearching() && addedDisplay == string.Empty && !stringTooSmall && !openSaveViewFlag)
                         {
-                            displayBreadcrumb((UnityEngine.GameObject)selectionFunctionsReference.lastSelectedObject);
+                            displayBreadcrumb(selectionFunctionsReference.lastSelectedObject);
                             if (selectionFunctionsReference.lastSelectedObject != null)
-                                breadcrumbWasDisplayed = (bool)true;
+                                breadcrumbWasDisplayed = true;
                         }
                         // When the selection is cleared, the cached breadcrumb state is reset and
                         // its memory freed once.
                         if (breadcrumbWasDisplayed && selectionFunctionsReference.lastSelectedObject == null)
                         {
-                            breadcrumbWasDisplayed = (bool)false;
+                            breadcrumbWasDisplayed = false;
                             lastBreadcrumbObj = null;
                             bcRect = null;
                             bcText = null;
-                            UnityEngine.Resources.UnloadUnusedAssets();
+                            Resources.UnloadUnusedAssets();
                             System.GC.Collect();
                         }
                     }
                 }
                 // Only one tool panel is shown per frame, in this priority order.
                 if (toolsFlag)
-                    displayTools((UnityEngine.Rect)toolsRect);
+                    displayTools(toolsRect);
                 else
                     if (definitionFlag)
-                    displayDefinition((UnityEngine.Rect)definitionRect);
+                    displayDefinition(definitionRect);
                 else
                     if (drawFlag)
                 {
@@ -556,230 +491,230 @@ public partial class guiMenu : MonoBehaviour
                     // is in progress.
                     if (!tookScreenshot && !screenshotMessage)
                     {
-                        refMan.telestrater().updateOffLimitZone("drawBubble", (UnityEngine.Rect)drawRect);
-                        refMan.telestrater().updateOffLimitZone("bottomBar", (UnityEngine.Rect)new UnityEngine.Rect((float)0, (float)((int)(((int)(UnityEngine.Screen.height - bottomBarHeight)))), (float)UnityEngine.Screen.width, (float)bottomBarHeight));
-                        displayDraw((UnityEngine.Rect)drawRect);
+                        refMan.telestrater().updateOffLimitZone("drawBubble", drawRect);
+                        refMan.telestrater().updateOffLimitZone("bottomBar", new Rect(0, Screen.height - bottomBarHeight, Screen.width, bottomBarHeight));
+                        displayDraw(drawRect);
                     }
                 }
                 else
                     if (screenshotFlag)
                 {
                     // The flag is cleared before capturing so the screenshot is taken only once.
-                    screenshotFlag = (bool)false;
+                    screenshotFlag = false;
                     captureScreenshot();
                 }
                 else
                     if (searchFlag)
-                    displaySearchType((UnityEngine.Rect)searchTypeRect);
+                    displaySearchType(searchTypeRect);
                 if (tooManySavedFlag)
                 {
-                    UnityEngine.GUI.Box(new UnityEngine.Rect((float)((int)(((int)(RuntimeServices.UnboxInt32(UnityEngine.Screen.width / 2) - 150)))), (float)((int)(((int)(RuntimeServices.UnboxInt32(UnityEngine.Screen.height / 2) - 110)))), (float)300, (float)110), (string)string.Empty, (UnityEngine.GUIStyle)"borderBox");
-                    UnityEngine.GUI.Label(new UnityEngine.Rect((float)((int)(((int)(((int)(RuntimeServices.UnboxInt32(UnityEngine.Screen.width / 2) - 150)) + 6)))), (float)((int)(((int)(RuntimeServices.UnboxInt32(UnityEngine.Screen.height / 2) - 100)))), (float)290, (float)100), (string)RuntimeServices.Coerce(systemLoadingBarReference.uiTextHash[(object)"maximum_saved_views"], typeof(string)), (UnityEngine.GUIStyle)"resultsText");
+                    GUI.Box(new Rect(Screen.width / 2 - 150, Screen.height / 2 - 110, 300, 110), string.Empty, "borderBox");
+                    GUI.Label(new Rect(Screen.width / 2 - 150 + 6, Screen.height / 2 - 100, 290, 100), systemLoadingBarReference.uiTextHash["maximum_saved_views"] as string, "resultsText");
                     // Centered OK button; it closes the too-many-views notice.
-                    if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)((int)(((int)(((int)(((int)(UnityEngine.Screen.width / 2)) - ((int)(((int)(navButtonWidth / 2)))))))))), (float)((int)(((int)(RuntimeServices.UnboxInt32(UnityEngine.Screen.height / 2) - 43)))), (float)navButtonWidth, (float)navButtonHeight), (string)RuntimeServices.Coerce(systemLoadingBarReference.uiTextHash[(object)"ok"], typeof(string))))
-                        tooManySavedFlag = (bool)false;
+                    if (GUI.Button(new Rect(Screen.width / 2 - navButtonWidth / 2, Screen.height / 2 - 43, navButtonWidth, navButtonHeight), systemLoadingBarReference.uiTextHash["ok"] as string))
+                        tooManySavedFlag = false;
                 }
                 if (openSaveViewFlag)
                 {
-                    UnityEngine.GUI.Box(new UnityEngine.Rect((float)((int)(((int)(RuntimeServices.UnboxInt32(UnityEngine.Screen.width / 2) - 150)))), (float)((int)(((int)(RuntimeServices.UnboxInt32(UnityEngine.Screen.height / 2) - 115)))), (float)300, (float)30), (string)RuntimeServices.Coerce(systemLoadingBarReference.uiTextHash[(object)"save_view"], typeof(string)), (UnityEngine.GUIStyle)"saveViewHead");
-                    UnityEngine.GUI.Box(new UnityEngine.Rect((float)((int)(((int)(RuntimeServices.UnboxInt32(UnityEngine.Screen.width / 2) - 150)))), (float)((int)(((int)(RuntimeServices.UnboxInt32(UnityEngine.Screen.height / 2) - 85)))), (float)300, (float)100), (string)string.Empty, (UnityEngine.GUIStyle)"borderBox");
-                    UnityEngine.GUI.Box(new UnityEngine.Rect((float)((int)(((int)(((int)(((int)(((int)(RuntimeServices.UnboxInt32(UnityEngine.Screen.width / 2) - 150)) + 6)) + 22)) + 45)))), (float)((int)(((int)(RuntimeServices.UnboxInt32(UnityEngine.Screen.height / 2) - 66)))), (float)155, (float)20), (string)string.Empty, (UnityEngine.GUIStyle)"borderBox");
+                    GUI.Box(new Rect(Screen.width / 2 - 150, Screen.height / 2 - 115, 300, 30), systemLoadingBarReference.uiTextHash["save_view"] as string, "saveViewHead");
+                    GUI.Box(new Rect(Screen.width / 2 - 150, Screen.height / 2 - 85, 300, 100), string.Empty, "borderBox");
+                    GUI.Box(new Rect(Screen.width / 2 - 150 + 6 + 22 + 45, Screen.height / 2 - 66, 155, 20), string.Empty, "borderBox");
                     // When the field is empty, a prompt image is drawn behind it as a placeholder.
-                    if (RuntimeServices.EqualityOperator(viewNameString, string.Empty))
-                        UnityEngine.GUI.Box(new UnityEngine.Rect((float)((int)(((int)(((int)(((int)(((int)(RuntimeServices.UnboxInt32(UnityEngine.Screen.width / 2) - 150)) + 8)) + 22)) + 45)))), (float)((int)(((int)(RuntimeServices.UnboxInt32(UnityEngine.Screen.height / 2) - 66)))), (float)155, (float)20), (UnityEngine.Texture)RuntimeServices.Coerce(UnityEngine.Resources.Load("textures/ui/saveViewPrompt"), typeof(UnityEngine.Texture)));
-                    UnityEngine.GUI.SetNextControlName("newSaveViewField");
+                    if (viewNameString == string.Empty)
+                        GUI.Box(new Rect(Screen.width / 2 - 150 + 8 + 22 + 45, Screen.height / 2 - 66, 155, 20), Resources.Load("textures/ui/saveViewPrompt") as Texture);
+                    GUI.SetNextControlName("newSaveViewField");
                     // The name is limited to maxViewNameLength and newlines are removed, so Enter
                     // cannot put a line break in a view name.
-                    viewNameString = (string)UnityEngine.GUI.TextField(new UnityEngine.Rect((float)((int)(((int)(((int)(((int)(((int)(RuntimeServices.UnboxInt32(UnityEngine.Screen.width / 2) - 150)) + 12)) + 22)) + 45)))), (float)((int)(((int)(RuntimeServices.UnboxInt32(UnityEngine.Screen.height / 2) - 64)))), (float)245, (float)20), viewNameString, maxViewNameLength, (UnityEngine.GUIStyle)"resultsText");
-                    viewNameString = (string)viewNameString.Replace("\n", string.Empty);
+                    viewNameString = GUI.TextField(new Rect(Screen.width / 2 - 150 + 12 + 22 + 45, Screen.height / 2 - 64, 245, 20), viewNameString, maxViewNameLength, "resultsText");
+                    viewNameString = viewNameString.Replace("\n", string.Empty);
                     // Focus is given to the field on the first frame after the dialog opens.
-                    if (RuntimeServices.ToBool(focusOnSaveViewField))
+                    if (focusOnSaveViewField)
                     {
-                        UnityEngine.Debug.Log((object)"Switching direct control.");
-                        UnityEngine.GUI.FocusControl("newSaveViewField");
-                        focusOnSaveViewField = (bool)false;
+                        Debug.Log("Switching direct control.");
+                        GUI.FocusControl("newSaveViewField");
+                        focusOnSaveViewField = false;
                     }
-                    if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)((int)(((int)(((int)(((int)(UnityEngine.Screen.width / 2)) - ((int)(((int)(navButtonWidth / 2)))))))))), (float)((int)(((int)(RuntimeServices.UnboxInt32(UnityEngine.Screen.height / 2) - 32)))), (float)navButtonWidth, (float)navButtonHeight), (string)RuntimeServices.Coerce(systemLoadingBarReference.uiTextHash[(object)"ok"], typeof(string))))
+                    if (GUI.Button(new Rect(Screen.width / 2 - navButtonWidth / 2, Screen.height / 2 - 32, navButtonWidth, navButtonHeight), systemLoadingBarReference.uiTextHash["ok"] as string))
                     {
                         // OK only arms kbIsScreening; the view itself is saved on a later frame
                         // once the dialog is gone.
-                        kbIsScreening = (bool)true;
-                        stringTooSmall = (bool)false;
-                        openSaveViewFlag = (bool)false;
+                        kbIsScreening = true;
+                        stringTooSmall = false;
+                        openSaveViewFlag = false;
                     }
                     // A full-screen empty button drawn after the dialog blocks clicks on the scene
                     // while the dialog is open; it has no action.
-                    if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)0, (float)0, (float)UnityEngine.Screen.width, (float)UnityEngine.Screen.height), string.Empty, (UnityEngine.GUIStyle)"noBG"))
+                    if (GUI.Button(new Rect(0, 0, Screen.width, Screen.height), string.Empty, "noBG"))
                     {
                     }
                 }
-                topBarRect = (UnityEngine.Rect)new UnityEngine.Rect((float)0, (float)0, (float)UnityEngine.Screen.width, (float)topBarHeight);
-                displayTopBar((UnityEngine.Rect)topBarRect);
-                if (RuntimeServices.EqualityOperator(quickviewsFlag, kx) && RuntimeServices.EqualityOperator(screenMode, "MAX") && !hasQuizBeenChosen)
+                topBarRect = new Rect(0, 0, Screen.width, topBarHeight);
+                displayTopBar(topBarRect);
+                if (quickviewsFlag && screenMode == "MAX" && !hasQuizBeenChosen)
                     displayQuickviews();
                 // In edit mode a full-screen empty button blocks all controls drawn before it.
                 if (editScreensMode)
-                    UnityEngine.GUI.Button(new UnityEngine.Rect((float)0, (float)0, (float)UnityEngine.Screen.width, (float)UnityEngine.Screen.height), string.Empty, (UnityEngine.GUIStyle)"noBG");
+                    GUI.Button(new Rect(0, 0, Screen.width, Screen.height), string.Empty, "noBG");
                 if (needScreenshot)
                 {
                     // Saves the view with the current name; addedName is read right after
                     // StartCoroutine returns, before the coroutine's later steps have run.
-                    StartCoroutine_Auto(viewSaverReference.makeNewView((string)RuntimeServices.Coerce(viewNameString, typeof(string))));
-                    addedViewDisplay = (string)RuntimeServices.Coerce(viewSaverReference.addedName, typeof(string));
-                    needScreenshot = (bool)false;
+                    StartCoroutine_Auto(viewSaverReference.makeNewView(viewNameString));
+                    addedViewDisplay = viewSaverReference.addedName;
+                    needScreenshot = false;
                 }
                 // Only one notice is shown at a time: an object notice cancels the view and gender
                 // notices, and a view notice cancels the gender notice. A cancelled view notice
                 // has no first frame to skip, so the screenshot wait ends too.
-                if (!RuntimeServices.EqualityOperator(addedDisplay, string.Empty))
+                if (addedDisplay != string.Empty)
                 {
                     addedViewDisplay = string.Empty;
                     addedGenderDisplay = string.Empty;
-                    waitScreenshot = (bool)false;
-                    viewSaverReference.addedTime = (int)0;
+                    waitScreenshot = false;
+                    viewSaverReference.addedTime = 0;
                 }
                 else
-                    if (!RuntimeServices.EqualityOperator(addedViewDisplay, string.Empty))
+                    if (addedViewDisplay != string.Empty)
                     addedGenderDisplay = string.Empty;
                 // addedViewTime is copied from the view saver only while no view notice is active,
                 // so the 3 s timer starts from a fixed time.
-                if (!RuntimeServices.EqualityOperator(addedViewDisplay, string.Empty) && addedViewTime != 0)
+                if (addedViewDisplay != string.Empty && addedViewTime != 0)
                 {
-                    if (!(UnityEngine.Time.time - addedViewTime >= 3))
+                    if (!(Time.time - addedViewTime >= 3))
                     {
                         // The first notice frame is skipped while a screenshot is pending, so the
                         // notice is not in the saved image.
                         if (waitScreenshot)
-                            waitScreenshot = (bool)false;
+                            waitScreenshot = false;
                         else
-                            displayAddedInfo((string)RuntimeServices.Coerce(addedViewDisplay, typeof(string)), RuntimeServices.op_Addition(" ", systemLoadingBarReference.uiTextHash[(object)"xxx_added_my_views"] as string));
+                            displayAddedInfo(addedViewDisplay, " " + (systemLoadingBarReference.uiTextHash["xxx_added_my_views"] as string));
                     }
                     else
                     {
                         addedViewDisplay = string.Empty;
-                        viewSaverReference.addedTime = (int)0;
-                        UnityEngine.Resources.UnloadUnusedAssets();
+                        viewSaverReference.addedTime = 0;
+                        Resources.UnloadUnusedAssets();
                         System.GC.Collect();
                     }
                 }
                 else
                     addedViewTime = viewSaverReference.addedTime;
-                if (!RuntimeServices.EqualityOperator(addedGenderDisplay, string.Empty) && !(UnityEngine.Time.time - addedGenderTime >= 3))
-                    displayAddedInfo((string)RuntimeServices.Coerce(addedGenderDisplay, typeof(string)), string.Empty);
+                if (addedGenderDisplay != string.Empty && Time.time - addedGenderTime < 3)
+                    displayAddedInfo(addedGenderDisplay, string.Empty);
                 else
                     addedGenderDisplay = string.Empty;
                 if (moreFlag)
-                    displayMore((UnityEngine.Rect)moreRect);
+                    displayMore(moreRect);
                 else
                     if (contactFlag)
                 {
                     if (macAppStore)
-                        displayContactMacAppStore((UnityEngine.Rect)contactRect);
+                        displayContactMacAppStore(contactRect);
                     else
-                        displayContact((UnityEngine.Rect)contactRect);
+                        displayContact(contactRect);
                 }
                 else
                     if (storeFlag)
-                        displayStore((UnityEngine.Rect)storeRect);
+                        displayStore(storeRect);
                 if (showSearch)
                     displaySearchingItems();
                 if (aboutOpen)
                 {
-                    aboutRect = (UnityEngine.Rect)new UnityEngine.Rect((float)0, (float)0, (float)UnityEngine.Screen.width, (float)UnityEngine.Screen.height);
-                    aboutRect = (UnityEngine.Rect)UnityEngine.GUI.Window((int)(99), (UnityEngine.Rect)aboutRect, (UnityEngine.GUI.WindowFunction)new UnityEngine.GUI.WindowFunction(displayAbout), (string)string.Empty);
+                    aboutRect = new Rect(0, 0, Screen.width, Screen.height);
+                    aboutRect = GUI.Window(99, aboutRect, displayAbout, string.Empty);
                 }
-                bottomBarRect = (UnityEngine.Rect)new UnityEngine.Rect((float)0, (float)((int)(((int)(UnityEngine.Screen.height - bottomBarHeight)))), (float)UnityEngine.Screen.width, (float)bottomBarHeight);
-                displayBottomBar((UnityEngine.Rect)bottomBarRect);
+                bottomBarRect = new Rect(0, Screen.height - bottomBarHeight, Screen.width, bottomBarHeight);
+                displayBottomBar(bottomBarRect);
                 // After a gender change the scene area is covered with white for one frame.
-                if (RuntimeServices.ToBool(genderChanged))
+                if (genderChanged)
                 {
-                    UnityEngine.GUI.Box(new UnityEngine.Rect((float)quickviewsTabWidth, (float)topBarHeight, (float)((int)(((int)(UnityEngine.Screen.width - quickviewsTabWidth)))), (float)((int)(((int)(UnityEngine.Screen.height - bottomBarHeight - topBarHeight))))), (string)string.Empty, (UnityEngine.GUIStyle)"whiteBox");
-                    genderChanged = (bool)false;
+                    GUI.Box(new Rect(quickviewsTabWidth, topBarHeight, Screen.width - quickviewsTabWidth, Screen.height - bottomBarHeight - topBarHeight), string.Empty, "whiteBox");
+                    genderChanged = false;
                 }
                 // Once, after loading finishes, the spinner and backdrop textures are released so
                 // they can be unloaded.
-                if (!RuntimeServices.ToBool(loadingComplete))
+                if (!loadingComplete)
                 {
-                    k = (int)(0);
-                    while ((int)k < 8)
+                    int k = 0;
+                    while (k < 8)
                     {
-                        spinnerTextures[k] = (UnityEngine.Texture2D)null;
+                        spinnerTextures[k] = null;
                         k++;
                     }
                     loadingScreenImage = null;
-                    UnityEngine.Resources.UnloadUnusedAssets();
+                    Resources.UnloadUnusedAssets();
                     System.GC.Collect();
-                    loadingComplete = (bool)true;
+                    loadingComplete = true;
                 }
             }
         }
         else
         {
             // The spinner moves to the next of its 8 frames every 0.15 s.
-            if (!(UnityEngine.Time.time - lastTime < 0.15f))
+            if (!(Time.time - lastTime < 0.15f))
             {
-                lastTime = (float)UnityEngine.Time.time;
+                lastTime = Time.time;
                 currentSpinner++;
             }
             if (currentSpinner > 7)
-                currentSpinner = (int)0;
-            if (RuntimeServices.op_Inequality(loadingScreenImageString, "landscape"))
+                currentSpinner = 0;
+            if (loadingScreenImageString != "landscape")
             {
-                loadingScreenImageString = (string)"landscape";
-                loadingScreenImage = UnityEngine.Resources.Load(RuntimeServices.op_Addition((string)RuntimeServices.op_Addition((string)RuntimeServices.op_Addition((string)RuntimeServices.op_Addition("loading/", systemLoadingBarReference.currentLanguage), "/"), "bg_landscape"), retinaString)) as UnityEngine.Texture2D;
-                UnityEngine.Resources.UnloadUnusedAssets();
+                loadingScreenImageString = "landscape";
+                loadingScreenImage = Resources.Load("loading/" + systemLoadingBarReference.currentLanguage + "/" + "bg_landscape" + retinaString) as Texture2D;
+                Resources.UnloadUnusedAssets();
             }
             if (underStandardResolution)
             {
-                if (!((double)((float)UnityEngine.Screen.width / (float)1024) >= (double)((float)UnityEngine.Screen.height / (float)768)))
+                if (Screen.width / 1024f < Screen.height / 768f)
                 {
-                    loadWidth = (int)(UnityEngine.Mathf.Max((float)UnityEngine.Screen.width, (float)800));
-                    loadHeight = (int)((int)(loadWidth / 1024 * 768));
+                    loadWidth = Mathf.Max(Screen.width, 800);
+                    loadHeight = (int)(loadWidth / 1024 * 768);
                 }
                 else
                 {
-                    loadHeight = (int)(UnityEngine.Mathf.Max((float)UnityEngine.Screen.height, (float)600));
-                    loadWidth = (int)((int)(loadHeight / 768 * 1024));
+                    loadHeight = Mathf.Max(Screen.height, 600);
+                    loadWidth = (int)(loadHeight / 768 * 1024);
                 }
             }
             else
             {
-                loadWidth = (int)(1024);
-                loadHeight = (int)(768);
+                loadWidth = 1024;
+                loadHeight = 768;
             }
             // This is the bottom edge of the centered backdrop; the spinner and message are placed
             // above it.
-            loadingYPos = (int)((int)(loadHeight + ((int)(((int)(UnityEngine.Screen.height - loadHeight)))) / 2));
-            UnityEngine.GUI.Box(new UnityEngine.Rect((float)((UnityEngine.Screen.width - loadWidth) / 2), (float)((UnityEngine.Screen.height - loadHeight) / 2), (float)loadWidth, (float)loadHeight), (UnityEngine.Texture)loadingScreenImage, (UnityEngine.GUIStyle)"noBG");
+            loadingYPos = (int)(loadHeight + (int)(Screen.height - loadHeight) / 2);
+            GUI.Box(new Rect((Screen.width - loadWidth) / 2, (Screen.height - loadHeight) / 2, loadWidth, loadHeight), loadingScreenImage, "noBG");
             // The spinner shows only until progress goes above 4 percent.
             if (!(systemLoadingBarReference.percentage > 4))
-                UnityEngine.GUI.Box(new UnityEngine.Rect((float)((int)(((int)(((int)(UnityEngine.Screen.width - 58)))) / 2)), (float)((int)(((int)(((int)(loadingYPos - 123)) - 17)))), (float)58, (float)58), (UnityEngine.Texture)spinnerTextures[currentSpinner], (UnityEngine.GUIStyle)"noBG");
-            guiTextMessageWidth = (int)(UnityEngine.GUI.skin.GetStyle("blueCenteredText").CalcSize(new UnityEngine.GUIContent(systemLoadingBarReference.guiTextMessage)).x);
-            UnityEngine.GUI.Label(new UnityEngine.Rect((float)((int)(((int)(((int)(UnityEngine.Screen.width - guiTextMessageWidth)))) / 2)), (float)((int)(((int)(((int)(loadingYPos - 65)) - 5)))), (float)guiTextMessageWidth, (float)65), systemLoadingBarReference.guiTextMessage, (UnityEngine.GUIStyle)"blueCenteredText");
+                GUI.Box(new Rect((Screen.width - 58) / 2, loadingYPos - 123 - 17, 58, 58), spinnerTextures[currentSpinner], "noBG");
+            guiTextMessageWidth = (int)(GUI.skin.GetStyle("blueCenteredText").CalcSize(new GUIContent(systemLoadingBarReference.guiTextMessage)).x);
+            GUI.Label(new Rect((Screen.width - guiTextMessageWidth) / 2, loadingYPos - 65 - 5, guiTextMessageWidth, 65), systemLoadingBarReference.guiTextMessage, "blueCenteredText");
         }
         // Controls are re-enabled before the prompt so its own buttons work.
         if (macAppStore && rateDialog && applicationOpens > opensBeforeDialog)
-            UnityEngine.GUI.enabled = (bool)true;
+            GUI.enabled = true;
         if (macAppStore && applicationOpens > opensBeforeDialog && rateDialog)
         {
             // The box is 370 px wide but centered as if 350, so it sits 10 px right of center, and
             // the buttons are offset to match.
-            UnityEngine.GUI.Box(new UnityEngine.Rect((float)((int)(((int)(((int)(UnityEngine.Screen.width - 350)))) / 2)), (float)((int)(((int)(((int)(UnityEngine.Screen.height - 200)))) / 2)), (float)370, (float)200), RuntimeServices.op_Addition("\n\n", systemLoadingBarReference.uiTextHash[(object)"please_rate"] as string), (UnityEngine.GUIStyle)"rateUsBox");
-            UnityEngine.GUI.Box(new UnityEngine.Rect((float)((int)(((int)(((int)(UnityEngine.Screen.width - 350)))) / 2)), (float)((int)(((int)(((int)(UnityEngine.Screen.height - 200)))) / 2)), (float)370, (float)30), (string)RuntimeServices.Coerce(systemLoadingBarReference.uiTextHash[(object)"enjoying"], typeof(string)), (UnityEngine.GUIStyle)"rateUsHead");
-            if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)((UnityEngine.Screen.width - 120) / 2 + 10), (float)((int)(((int)(((int)(RuntimeServices.UnboxInt32(UnityEngine.Screen.height - 200) / 2)) + 88)))), (float)120, (float)30), (string)RuntimeServices.Coerce(systemLoadingBarReference.uiTextHash[(object)"rate_it"], typeof(string))))
+            GUI.Box(new Rect((Screen.width - 350) / 2, (Screen.height - 200) / 2, 370, 200), "\n\n" + (systemLoadingBarReference.uiTextHash["please_rate"] as string), "rateUsBox");
+            GUI.Box(new Rect((Screen.width - 350) / 2, (Screen.height - 200) / 2, 370, 30), systemLoadingBarReference.uiTextHash["enjoying"] as string, "rateUsHead");
+            if (GUI.Button(new Rect((Screen.width - 120) / 2 + 10, (Screen.height - 200) / 2 + 88, 120, 30), systemLoadingBarReference.uiTextHash["rate_it"] as string))
             {
                 // Rate it and No thanks store -1 in showRateDialog; Remind me only hides the
                 // prompt for this session.
-                UnityEngine.Application.OpenURL("macappstore://itunes.apple.com/us/app/sample-viewer/id000000000?mt=12");
-                UnityEngine.PlayerPrefs.SetInt("showRateDialog", (int)-1);
-                rateDialog = (bool)false;
+                Application.OpenURL("macappstore://itunes.apple.com/us/app/sample-viewer/id000000000?mt=12");
+                PlayerPrefs.SetInt("showRateDialog", -1);
+                rateDialog = false;
             }
-            if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)((UnityEngine.Screen.width - 120) / 2 + 10), (float)((int)(((int)(((int)(((int)(RuntimeServices.UnboxInt32(UnityEngine.Screen.height - 200) / 2)) + 88)))) + 35)), (float)120, (float)30), (string)RuntimeServices.Coerce(systemLoadingBarReference.uiTextHash[(object)"remind_me"], typeof(string))))
-                rateDialog = (bool)false;
-            if (UnityEngine.GUI.Button(new UnityEngine.Rect((float)((UnityEngine.Screen.width - 120) / 2 + 10), (float)((int)(((int)(((int)(((int)(RuntimeServices.UnboxInt32(UnityEngine.Screen.height - 200) / 2)) + 88)))) + 70)), (float)120, (float)30), (string)RuntimeServices.Coerce(systemLoadingBarReference.uiTextHash[(object)"no_thanks"], typeof(string))))
+            if (GUI.Button(new Rect((Screen.width - 120) / 2 + 10, (Screen.height - 200) / 2 + 88 + 35, 120, 30), systemLoadingBarReference.uiTextHash["remind_me"] as string))
+                rateDialog = false;
+            if (GUI.Button(new Rect((Screen.width - 120) / 2 + 10, (Screen.height - 200) / 2 + 88 + 70, 120, 30), systemLoadingBarReference.uiTextHash["no_thanks"] as string))
             {
-                rateDialog = (bool)false;
-                UnityEngine.PlayerPrefs.SetInt("showRateDialog", (int)-1);
+                rateDialog = false;
+                PlayerPrefs.SetInt("showRateDialog", -1);
             }
         }
     }
