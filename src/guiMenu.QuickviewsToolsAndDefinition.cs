@@ -1,13 +1,10 @@
 using System;
 using System.Collections.Generic;
-using System.Runtime.CompilerServices;
-using Boo.Lang.Runtime;
 
 public partial class guiMenu : UnityEngine.MonoBehaviour
 {
     public virtual void  displayQuickviews()
     {
-        bool isTrue = true;
         string orientationStr = string.Empty;
         string quickviewsBGString = string.Empty;
         // The tab strip is 2 columns (62 px) for the 11 view systems and 1 column (32 px) for the
@@ -51,57 +48,57 @@ public partial class guiMenu : UnityEngine.MonoBehaviour
             }
             else if (selection == "custom")
             {
-                UnityEngine.GUI.Label(new UnityEngine.Rect((float) 5, (float) 0, (float) 300, (float) this.topBarHeight), this.systemLoadingBarReference.uiTextHash["my_views"] as string, "topBarText");
-                UnityEngine.GUI.Box(new UnityEngine.Rect((float) 0, (float) this.topBarHeight, (float) UnityEngine.Screen.width, (float) (UnityEngine.Screen.height - this.topBarHeight - this.bottomBarHeight)), string.Empty, "quickviewsBG");
+                UnityEngine.GUI.Label(new UnityEngine.Rect(5, 0, 300, this.topBarHeight), this.systemLoadingBarReference.uiTextHash["my_views"] as string, "topBarText");
+                UnityEngine.GUI.Box(new UnityEngine.Rect(0, this.topBarHeight, UnityEngine.Screen.width, UnityEngine.Screen.height - this.topBarHeight - this.bottomBarHeight), string.Empty, "quickviewsBG");
                 this.showCustomThumbs();
             }
             else if (selection == "regional")
             {
-                UnityEngine.GUI.Label(new UnityEngine.Rect((float) 5, (float) 0, (float) 300, (float) this.topBarHeight), this.systemLoadingBarReference.uiTextHash["regional_views"] as string, "topBarText");
-                UnityEngine.GUI.Box(new UnityEngine.Rect((float) 0, (float) this.topBarHeight, (float) UnityEngine.Screen.width, (float) (UnityEngine.Screen.height - this.topBarHeight - this.bottomBarHeight)), string.Empty, "quickviewsBG");
+                UnityEngine.GUI.Label(new UnityEngine.Rect(5, 0, 300, this.topBarHeight), this.systemLoadingBarReference.uiTextHash["regional_views"] as string, "topBarText");
+                UnityEngine.GUI.Box(new UnityEngine.Rect(0, this.topBarHeight, UnityEngine.Screen.width, UnityEngine.Screen.height - this.topBarHeight - this.bottomBarHeight), string.Empty, "quickviewsBG");
                 this.showThumbs(this.regionalViews);
             }
             else if (selection == "skeletal")
             {
-                UnityEngine.GUI.Label(new UnityEngine.Rect((float) 5, (float) 0, (float) 300, (float) this.topBarHeight), this.systemLoadingBarReference.uiTextHash["skeletal_views"] as string, "topBarText");
-                UnityEngine.GUI.Box(new UnityEngine.Rect((float) 0, (float) this.topBarHeight, (float) UnityEngine.Screen.width, (float) (UnityEngine.Screen.height - this.topBarHeight - this.bottomBarHeight)), string.Empty, "quickviewsBG");
+                UnityEngine.GUI.Label(new UnityEngine.Rect(5, 0, 300, this.topBarHeight), this.systemLoadingBarReference.uiTextHash["skeletal_views"] as string, "topBarText");
+                UnityEngine.GUI.Box(new UnityEngine.Rect(0, this.topBarHeight, UnityEngine.Screen.width, UnityEngine.Screen.height - this.topBarHeight - this.bottomBarHeight), string.Empty, "quickviewsBG");
                 this.showThumbs(this.skeletalViews);
             }
             else if (selection == "digestive")
             {
-                UnityEngine.GUI.Label(new UnityEngine.Rect((float) 5, (float) 0, (float) 300, (float) this.topBarHeight), this.systemLoadingBarReference.uiTextHash["digestive_views"] as string, "topBarText");
-                UnityEngine.GUI.Box(new UnityEngine.Rect((float) 0, (float) this.topBarHeight, (float) UnityEngine.Screen.width, (float) (UnityEngine.Screen.height - this.topBarHeight - this.bottomBarHeight)), string.Empty, "quickviewsBG");
+                UnityEngine.GUI.Label(new UnityEngine.Rect(5, 0, 300, this.topBarHeight), this.systemLoadingBarReference.uiTextHash["digestive_views"] as string, "topBarText");
+                UnityEngine.GUI.Box(new UnityEngine.Rect(0, this.topBarHeight, UnityEngine.Screen.width, UnityEngine.Screen.height - this.topBarHeight - this.bottomBarHeight), string.Empty, "quickviewsBG");
                 this.showThumbs(this.digestiveViews);
             }
             else if (selection == "circulatory")
             {
-                UnityEngine.GUI.Label(new UnityEngine.Rect((float) 5, (float) 0, (float) 300, (float) this.topBarHeight), this.systemLoadingBarReference.uiTextHash["circulatory_views"] as string, "topBarText");
-                UnityEngine.GUI.Box(new UnityEngine.Rect((float) 0, (float) this.topBarHeight, (float) UnityEngine.Screen.width, (float) (UnityEngine.Screen.height - this.topBarHeight - this.bottomBarHeight)), string.Empty, "quickviewsBG");
+                UnityEngine.GUI.Label(new UnityEngine.Rect(5, 0, 300, this.topBarHeight), this.systemLoadingBarReference.uiTextHash["circulatory_views"] as string, "topBarText");
+                UnityEngine.GUI.Box(new UnityEngine.Rect(0, this.topBarHeight, UnityEngine.Screen.width, UnityEngine.Screen.height - this.topBarHeight - this.bottomBarHeight), string.Empty, "quickviewsBG");
                 this.showThumbs(this.circulatoryViews);
             }
             else if (selection == "nervous")
             {
-                UnityEngine.GUI.Label(new UnityEngine.Rect((float) 5, (float) 0, (float) 300, (float) this.topBarHeight), this.systemLoadingBarReference.uiTextHash["nervous_views"] as string, "topBarText");
-                UnityEngine.GUI.Box(new UnityEngine.Rect((float) 0, (float) this.topBarHeight, (float) UnityEngine.Screen.width, (float) (UnityEngine.Screen.height - this.topBarHeight - this.bottomBarHeight)), string.Empty, "quickviewsBG");
+                UnityEngine.GUI.Label(new UnityEngine.Rect(5, 0, 300, this.topBarHeight), this.systemLoadingBarReference.uiTextHash["nervous_views"] as string, "topBarText");
+                UnityEngine.GUI.Box(new UnityEngine.Rect(0, this.topBarHeight, UnityEngine.Screen.width, UnityEngine.Screen.height - this.topBarHeight - this.bottomBarHeight), string.Empty, "quickviewsBG");
                 this.showThumbs(this.nervousViews);
             }
             else if (selection == "muscular")
             {
-                UnityEngine.GUI.Label(new UnityEngine.Rect((float) 5, (float) 0, (float) 300, (float) this.topBarHeight), this.systemLoadingBarReference.uiTextHash["muscular_views"] as string, "topBarText");
-                UnityEngine.GUI.Box(new UnityEngine.Rect((float) 0, (float) this.topBarHeight, (float) UnityEngine.Screen.width, (float) (UnityEngine.Screen.height - this.topBarHeight - this.bottomBarHeight)), string.Empty, "quickviewsBG");
+                UnityEngine.GUI.Label(new UnityEngine.Rect(5, 0, 300, this.topBarHeight), this.systemLoadingBarReference.uiTextHash["muscular_views"] as string, "topBarText");
+                UnityEngine.GUI.Box(new UnityEngine.Rect(0, this.topBarHeight, UnityEngine.Screen.width, UnityEngine.Screen.height - this.topBarHeight - this.bottomBarHeight), string.Empty, "quickviewsBG");
                 this.showThumbs(this.muscularViews);
             }
             else if (selection == "reproductive")
             {
                 if (this.mainScriptReference.gender == "male")
                 {
-                    UnityEngine.GUI.Label(new UnityEngine.Rect((float) 5, (float) 0, (float) 300, (float) this.topBarHeight), this.systemLoadingBarReference.uiTextHash["reproductive_views_male"] as string, "topBarText");
+                    UnityEngine.GUI.Label(new UnityEngine.Rect(5, 0, 300, this.topBarHeight), this.systemLoadingBarReference.uiTextHash["reproductive_views_male"] as string, "topBarText");
                 }
                 else
                 {
-                    UnityEngine.GUI.Label(new UnityEngine.Rect((float) 5, (float) 0, (float) 300, (float) this.topBarHeight), this.systemLoadingBarReference.uiTextHash["reproductive_views_female"] as string, "topBarText");
+                    UnityEngine.GUI.Label(new UnityEngine.Rect(5, 0, 300, this.topBarHeight), this.systemLoadingBarReference.uiTextHash["reproductive_views_female"] as string, "topBarText");
                 }
-                UnityEngine.GUI.Box(new UnityEngine.Rect((float) 0, (float) this.topBarHeight, (float) UnityEngine.Screen.width, (float) (UnityEngine.Screen.height - this.topBarHeight - this.bottomBarHeight)), string.Empty, "quickviewsBG");
+                UnityEngine.GUI.Box(new UnityEngine.Rect(0, this.topBarHeight, UnityEngine.Screen.width, UnityEngine.Screen.height - this.topBarHeight - this.bottomBarHeight), string.Empty, "quickviewsBG");
                 if (this.mainScriptReference.gender == "male")
                 {
                     this.showThumbs(this.maleReproductiveViews);
@@ -113,7 +110,7 @@ public partial class guiMenu : UnityEngine.MonoBehaviour
                 // The button is centred in the thumbnail area to the right of the tab strip. Its x
                 // is half the remaining width minus half the button, shifted right by the strip
                 // width.
-                if (UnityEngine.GUI.Button(new UnityEngine.Rect((float) (((UnityEngine.Screen.width - this.quickviewsTabWidth) / 2) - (this.navButtonWidth / 2) + this.quickviewsTabWidth), (float) ((UnityEngine.Screen.height / 2) + 74), (float) this.navButtonWidth, (float) this.navButtonHeight), this.systemLoadingBarReference.uiTextHash["switch_gender"] as string))
+                if (UnityEngine.GUI.Button(new UnityEngine.Rect(((UnityEngine.Screen.width - this.quickviewsTabWidth) / 2) - (this.navButtonWidth / 2) + this.quickviewsTabWidth, (UnityEngine.Screen.height / 2) + 74, this.navButtonWidth, this.navButtonHeight), this.systemLoadingBarReference.uiTextHash["switch_gender"] as string))
                 {
                     // Switching gender toggles the stored _load_content value between 0 and 1.
                     // inTabSwitch is then set so the tab change can be handled outside this draw
@@ -131,21 +128,21 @@ public partial class guiMenu : UnityEngine.MonoBehaviour
             }
             else if (selection == "respiratory")
             {
-                UnityEngine.GUI.Label(new UnityEngine.Rect((float) 5, (float) 0, (float) 300, (float) this.topBarHeight), this.systemLoadingBarReference.uiTextHash["respiratory_views"] as string, "topBarText");
-                UnityEngine.GUI.Box(new UnityEngine.Rect((float) 0, (float) this.topBarHeight, (float) UnityEngine.Screen.width, (float) (UnityEngine.Screen.height - this.topBarHeight - this.bottomBarHeight)), string.Empty, "quickviewsBG");
+                UnityEngine.GUI.Label(new UnityEngine.Rect(5, 0, 300, this.topBarHeight), this.systemLoadingBarReference.uiTextHash["respiratory_views"] as string, "topBarText");
+                UnityEngine.GUI.Box(new UnityEngine.Rect(0, this.topBarHeight, UnityEngine.Screen.width, UnityEngine.Screen.height - this.topBarHeight - this.bottomBarHeight), string.Empty, "quickviewsBG");
                 this.showThumbs(this.respiratoryViews);
             }
             else if (selection == "urinary")
             {
                 if (this.mainScriptReference.gender == "male")
                 {
-                    UnityEngine.GUI.Label(new UnityEngine.Rect((float) 5, (float) 0, (float) 300, (float) this.topBarHeight), this.systemLoadingBarReference.uiTextHash["urinary_views_male"] as string, "topBarText");
+                    UnityEngine.GUI.Label(new UnityEngine.Rect(5, 0, 300, this.topBarHeight), this.systemLoadingBarReference.uiTextHash["urinary_views_male"] as string, "topBarText");
                 }
                 else
                 {
-                    UnityEngine.GUI.Label(new UnityEngine.Rect((float) 5, (float) 0, (float) 300, (float) this.topBarHeight), this.systemLoadingBarReference.uiTextHash["urinary_views_female"] as string, "topBarText");
+                    UnityEngine.GUI.Label(new UnityEngine.Rect(5, 0, 300, this.topBarHeight), this.systemLoadingBarReference.uiTextHash["urinary_views_female"] as string, "topBarText");
                 }
-                UnityEngine.GUI.Box(new UnityEngine.Rect((float) 0, (float) this.topBarHeight, (float) UnityEngine.Screen.width, (float) (UnityEngine.Screen.height - this.topBarHeight - this.bottomBarHeight)), string.Empty, "quickviewsBG");
+                UnityEngine.GUI.Box(new UnityEngine.Rect(0, this.topBarHeight, UnityEngine.Screen.width, UnityEngine.Screen.height - this.topBarHeight - this.bottomBarHeight), string.Empty, "quickviewsBG");
                 if (this.mainScriptReference.gender == "male")
                 {
                     this.showThumbs(this.maleUrinaryViews);
@@ -154,7 +151,7 @@ public partial class guiMenu : UnityEngine.MonoBehaviour
                 {
                     this.showThumbs(this.urinaryViews);
                 }
-                if (UnityEngine.GUI.Button(new UnityEngine.Rect((float) (((UnityEngine.Screen.width - this.quickviewsTabWidth) / 2) - (this.navButtonWidth / 2) + this.quickviewsTabWidth), (float) ((UnityEngine.Screen.height / 2) + 74), (float) this.navButtonWidth, (float) this.navButtonHeight), this.systemLoadingBarReference.uiTextHash["switch_gender"] as string))
+                if (UnityEngine.GUI.Button(new UnityEngine.Rect(((UnityEngine.Screen.width - this.quickviewsTabWidth) / 2) - (this.navButtonWidth / 2) + this.quickviewsTabWidth, (UnityEngine.Screen.height / 2) + 74, this.navButtonWidth, this.navButtonHeight), this.systemLoadingBarReference.uiTextHash["switch_gender"] as string))
                 {
                     if (UnityEngine.PlayerPrefs.GetInt("_load_content") != 0)
                     {
@@ -169,14 +166,14 @@ public partial class guiMenu : UnityEngine.MonoBehaviour
             }
             else if (selection == "lymphatic")
             {
-                UnityEngine.GUI.Label(new UnityEngine.Rect((float) 5, (float) 0, (float) 300, (float) this.topBarHeight), this.systemLoadingBarReference.uiTextHash["lymphatic_views"] as string, "topBarText");
-                UnityEngine.GUI.Box(new UnityEngine.Rect((float) 0, (float) this.topBarHeight, (float) UnityEngine.Screen.width, (float) (UnityEngine.Screen.height - this.topBarHeight - this.bottomBarHeight)), string.Empty, "quickviewsBG");
+                UnityEngine.GUI.Label(new UnityEngine.Rect(5, 0, 300, this.topBarHeight), this.systemLoadingBarReference.uiTextHash["lymphatic_views"] as string, "topBarText");
+                UnityEngine.GUI.Box(new UnityEngine.Rect(0, this.topBarHeight, UnityEngine.Screen.width, UnityEngine.Screen.height - this.topBarHeight - this.bottomBarHeight), string.Empty, "quickviewsBG");
                 this.showThumbs(this.lymphaticViews);
             }
             else if (selection == "endocrine")
             {
-                UnityEngine.GUI.Label(new UnityEngine.Rect((float) 5, (float) 0, (float) 300, (float) this.topBarHeight), this.systemLoadingBarReference.uiTextHash["endocrine_views"] as string, "topBarText");
-                UnityEngine.GUI.Box(new UnityEngine.Rect((float) 0, (float) this.topBarHeight, (float) UnityEngine.Screen.width, (float) (UnityEngine.Screen.height - this.topBarHeight - this.bottomBarHeight)), string.Empty, "quickviewsBG");
+                UnityEngine.GUI.Label(new UnityEngine.Rect(5, 0, 300, this.topBarHeight), this.systemLoadingBarReference.uiTextHash["endocrine_views"] as string, "topBarText");
+                UnityEngine.GUI.Box(new UnityEngine.Rect(0, this.topBarHeight, UnityEngine.Screen.width, UnityEngine.Screen.height - this.topBarHeight - this.bottomBarHeight), string.Empty, "quickviewsBG");
                 this.showThumbs(this.endocrineViews);
             }
         }
@@ -270,10 +267,10 @@ public partial class guiMenu : UnityEngine.MonoBehaviour
         // The background spans ceil(count/rows) columns. With 11 tabs and 6 rows that is 2 columns
         // of 32 px, making it 64 px wide, which matches the quickviewsTabWidth of 62 set above. In
         // quiz mode, 8 tabs and 8 rows give 1 column, matching 32.
-        UnityEngine.GUI.Box(new UnityEngine.Rect((float) 0, cY, UnityEngine.Mathf.Ceil(UnityScript.Lang.UnityBuiltins.parseFloat(tabsRef.Count) / numberOfRows) * tabWidth, (float) (numberOfRows * tabHeight)), string.Empty, "quickviewsBG");
+        UnityEngine.GUI.Box(new UnityEngine.Rect(0, cY, UnityEngine.Mathf.Ceil(tabsRef.Count / numberOfRows) * tabWidth, numberOfRows * tabHeight), string.Empty, "quickviewsBG");
         for (int i = 0; i < tabsRef.Count; i++)
         {
-            if (string.Equals(currentQuickviewsSelection, tabsRef[i]) == isTrue)
+            if (currentQuickviewsSelection == tabsRef[i])
             {
                 currentTabStyleString = "qvTabSelected";
                 currentIconImageString = tabsRef[i] + "Text";
@@ -283,11 +280,11 @@ public partial class guiMenu : UnityEngine.MonoBehaviour
                 currentTabStyleString = "qvTab";
                 currentIconImageString = tabsRef[i] + "TextWhite";
             }
-            if (UnityEngine.GUI.Button(new UnityEngine.Rect(cX, cY, (float) tabWidth, tabHeight), string.Empty, currentTabStyleString))
+            if (UnityEngine.GUI.Button(new UnityEngine.Rect(cX, cY, tabWidth, tabHeight), string.Empty, currentTabStyleString))
             {
                 this.switchQuickviews(tabsRef[i]);
             }
-            UnityEngine.GUI.Box(new UnityEngine.Rect((float) (cX + ((tabWidth - iconWidth) / 2)), (float) (cY + ((tabHeight - iconHeight) / 2)), (float) iconWidth, (float) iconHeight), (UnityEngine.Texture) UnityEngine.Resources.Load("tabs/" + this.systemLoadingBarReference.currentLanguage + "/" + currentIconImageString), "noBG");
+            UnityEngine.GUI.Box(new UnityEngine.Rect(cX + ((tabWidth - iconWidth) / 2), cY + ((tabHeight - iconHeight) / 2), iconWidth, iconHeight), (UnityEngine.Texture) UnityEngine.Resources.Load("tabs/" + this.systemLoadingBarReference.currentLanguage + "/" + currentIconImageString), "noBG");
             cY = (cY + tabHeight);
             // Once the next tab would run past the bottom bar (with 5 px of slack), the strip
             // moves to a new column of tabWidth. The 5 px absorbs float rounding when numberOfRows
@@ -318,32 +315,32 @@ public partial class guiMenu : UnityEngine.MonoBehaviour
     {
         UnityEngine.GUI.Box(drawRegion, (UnityEngine.Texture) UnityEngine.Resources.Load("popups/" + this.systemLoadingBarReference.currentLanguage + "/" + this.texFolder + "/actions" + this.bgString));
         UnityEngine.GUI.BeginGroup(drawRegion);
-        if (UnityEngine.GUI.Button(new UnityEngine.Rect((float) 12, (float) 39, (float) this.navButtonWidth, (float) this.navButtonHeight), this.systemLoadingBarReference.uiTextHash["show_all"] as string))
+        if (UnityEngine.GUI.Button(new UnityEngine.Rect(12, 39, this.navButtonWidth, this.navButtonHeight), this.systemLoadingBarReference.uiTextHash["show_all"] as string))
         {
             this.guiFunctionsReference.showAllActive("unity");
             this.toolsFlag = false;
         }
-        if (UnityEngine.GUI.Button(new UnityEngine.Rect((float) 150, (float) 39, (float) this.navButtonWidth, (float) this.navButtonHeight), this.systemLoadingBarReference.uiTextHash["fade_others"] as string))
+        if (UnityEngine.GUI.Button(new UnityEngine.Rect(150, 39, this.navButtonWidth, this.navButtonHeight), this.systemLoadingBarReference.uiTextHash["fade_others"] as string))
         {
             this.guiFunctionsReference.transparentOthers("unity");
             this.toolsFlag = false;
         }
-        if (UnityEngine.GUI.Button(new UnityEngine.Rect((float) 288, (float) 39, (float) this.navButtonWidth, (float) this.navButtonHeight), this.systemLoadingBarReference.uiTextHash["hide_others"] as string))
+        if (UnityEngine.GUI.Button(new UnityEngine.Rect(288, 39, this.navButtonWidth, this.navButtonHeight), this.systemLoadingBarReference.uiTextHash["hide_others"] as string))
         {
             this.guiFunctionsReference.hideOthers("unity");
             this.toolsFlag = false;
         }
-        if (UnityEngine.GUI.Button(new UnityEngine.Rect((float) 12, (float) 75, (float) this.navButtonWidth, (float) this.navButtonHeight), this.systemLoadingBarReference.uiTextHash["refresh_position"] as string))
+        if (UnityEngine.GUI.Button(new UnityEngine.Rect(12, 75, this.navButtonWidth, this.navButtonHeight), this.systemLoadingBarReference.uiTextHash["refresh_position"] as string))
         {
             this.guiFunctionsReference.resetView("unity");
             this.toolsFlag = false;
         }
-        if (UnityEngine.GUI.Button(new UnityEngine.Rect((float) 150, (float) 75, (float) this.navButtonWidth, (float) this.navButtonHeight), this.systemLoadingBarReference.uiTextHash["refresh_view"] as string))
+        if (UnityEngine.GUI.Button(new UnityEngine.Rect(150, 75, this.navButtonWidth, this.navButtonHeight), this.systemLoadingBarReference.uiTextHash["refresh_view"] as string))
         {
             this.guiFunctionsReference.resetAll("unity");
             this.toolsFlag = false;
         }
-        if (UnityEngine.GUI.Button(new UnityEngine.Rect((float) 288, (float) 75, (float) this.navButtonWidth, (float) this.navButtonHeight), this.systemLoadingBarReference.uiTextHash["switch_gender"] as string))
+        if (UnityEngine.GUI.Button(new UnityEngine.Rect(288, 75, this.navButtonWidth, this.navButtonHeight), this.systemLoadingBarReference.uiTextHash["switch_gender"] as string))
         {
             this.quickviewsFlag = true;
             this.quickviewsOffset = 0;
@@ -368,7 +365,7 @@ public partial class guiMenu : UnityEngine.MonoBehaviour
             this.toolsFlag = false;
         }
         // This invisible 45x30 hit area at the popup's top-right corner acts as the close control.
-        if (UnityEngine.GUI.Button(new UnityEngine.Rect((float) 361, (float) 0, (float) 45, (float) 30), string.Empty, "noBG"))
+        if (UnityEngine.GUI.Button(new UnityEngine.Rect(361, 0, 45, 30), string.Empty, "noBG"))
         {
             this.toggleButtons(string.Empty);
         }
@@ -380,7 +377,6 @@ public partial class guiMenu : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual void  displayDefinition(UnityEngine.Rect drawArea)
     {
-        bool isTrue = true;
         string id = string.Empty;
         string definitionStr = string.Empty;
         string structureStr = string.Empty;
@@ -397,12 +393,12 @@ public partial class guiMenu : UnityEngine.MonoBehaviour
         int latinTextHeight = 0;
         // When the quickviews strip is showing, the panel is narrowed and shifted right by the
         // strip width so that it does not cover the tabs.
-        if (this.quickviewsFlag == isTrue)
+        if (this.quickviewsFlag)
         {
             defWidth = (UnityEngine.Screen.width - this.quickviewsTabWidth);
             defStyle = "definitionLandText";
             defHeadingStyle = "definitionHeader";
-            closeButton = new UnityEngine.Rect((float) (UnityEngine.Screen.width - 108), (float) 0, (float) 45, (float) 30);
+            closeButton = new UnityEngine.Rect(UnityEngine.Screen.width - 108, 0, 45, 30);
             iconOffset = this.quickviewsTabWidth;
         }
         else
@@ -410,7 +406,7 @@ public partial class guiMenu : UnityEngine.MonoBehaviour
             defWidth = UnityEngine.Screen.width;
             defStyle = "definitionLandTextLong";
             defHeadingStyle = "definitionHeader";
-            closeButton = new UnityEngine.Rect((float) (UnityEngine.Screen.width - 46), (float) 0, (float) 45, (float) 30);
+            closeButton = new UnityEngine.Rect(UnityEngine.Screen.width - 46, 0, 45, 30);
         }
         UnityEngine.GUI.BeginGroup(this.definitionRect);
         definitionHeadingStyle = new UnityEngine.GUIStyle(defHeadingStyle);
@@ -422,13 +418,7 @@ public partial class guiMenu : UnityEngine.MonoBehaviour
             // a translation exists for this id.
             if (UnityEngine.PlayerPrefs.GetString("_vb_lang") != "en" && this.systemLoadingBarReference.structureNameHash.Contains(id))
             {
-                System.Object tmpObj;
-                tmpObj = this.systemLoadingBarReference.structureNameHash[id];
-                if (!(tmpObj is string))
-                {
-                    tmpObj = RuntimeServices.Coerce(tmpObj, typeof(string));
-                }
-                structureStr = ((string) (tmpObj));
+                structureStr = this.systemLoadingBarReference.structureNameHash[id] as string;
             }
             // Everything from the first '#' onward is dropped from the display name. Square
             // brackets are then shown as parentheses.
@@ -438,50 +428,38 @@ public partial class guiMenu : UnityEngine.MonoBehaviour
             }
             structureStr = structureStr.Replace("[", "(");
             structureStr = structureStr.Replace("]", ")");
-            if (!RuntimeServices.EqualityOperator(this.systemLoadingBarReference.definitionsHash[id], null))
+            if (this.systemLoadingBarReference.definitionsHash[id] != null)
             {
-                System.Object tmpObj1;
-                tmpObj1 = this.systemLoadingBarReference.definitionsHash[id];
-                if (!(tmpObj1 is string))
-                {
-                    tmpObj1 = RuntimeServices.Coerce(tmpObj1, typeof(string));
-                }
-                definitionStr = ((string) (tmpObj1));
+                definitionStr = this.systemLoadingBarReference.definitionsHash[id] as string;
             }
             else
             {
                 definitionStr = this.systemLoadingBarReference.uiTextHash["no_definition_available"] as string;
             }
-            if (!RuntimeServices.EqualityOperator(this.latinHash[id], null))
+            if (this.latinHash[id] != null)
             {
-                System.Object tmpObj2;
-                tmpObj2 = this.latinHash[id];
-                if (!(tmpObj2 is string))
-                {
-                    tmpObj2 = RuntimeServices.Coerce(tmpObj2, typeof(string));
-                }
-                latinStr = ((string) (tmpObj2));
+                latinStr = this.latinHash[id] as string;
                 // The 2 px is added as padding below the Latin line.
-                latinTextHeight = ((int) (UnityEngine.GUI.skin.GetStyle("latinText").CalcHeight(new UnityEngine.GUIContent(latinStr), defWidth) + 2));
+                latinTextHeight = (int) (UnityEngine.GUI.skin.GetStyle("latinText").CalcHeight(new UnityEngine.GUIContent(latinStr), defWidth) + 2);
             }
             // The panel height covers the wrapped definition, the bottom bar and any Latin line.
             // The panel's bottom edge sits on top of the bottom bar.
             defHeight = (UnityEngine.GUI.skin.GetStyle(defStyle).CalcHeight(new UnityEngine.GUIContent(definitionStr), defWidth) + this.bottomBarHeight + latinTextHeight);
-            this.definitionRect = new UnityEngine.Rect((float) (0 + iconOffset), (float) UnityEngine.Screen.height - this.bottomBarHeight - defHeight, defWidth, defHeight);
-            UnityEngine.GUI.Box(new UnityEngine.Rect((float) 70, (float) 0, (float) (defWidth - 140), (float) latinHeight), string.Empty, "blueBoxSolid");
-            UnityEngine.GUI.Box(new UnityEngine.Rect((float) 0, (float) 0, (float) (defWidth - 140), (float) latinHeight), (UnityEngine.Texture) UnityEngine.Resources.Load("popups/global/" + this.texFolder + "/bar_left" + this.bgString));
-            UnityEngine.GUI.Box(new UnityEngine.Rect((float) (defWidth - 70), (float) 0, (float) (defWidth - 140), (float) latinHeight), (UnityEngine.Texture) UnityEngine.Resources.Load("popups/" + this.systemLoadingBarReference.currentLanguage + "/" + this.texFolder + "/bar_right" + this.bgString));
-            UnityEngine.GUI.Box(new UnityEngine.Rect((float) 0, (float) 0, (float) defWidth, (float) latinHeight), structureStr, definitionHeadingStyle);
+            this.definitionRect = new UnityEngine.Rect(0 + iconOffset, UnityEngine.Screen.height - this.bottomBarHeight - defHeight, defWidth, defHeight);
+            UnityEngine.GUI.Box(new UnityEngine.Rect(70, 0, defWidth - 140, latinHeight), string.Empty, "blueBoxSolid");
+            UnityEngine.GUI.Box(new UnityEngine.Rect(0, 0, defWidth - 140, latinHeight), (UnityEngine.Texture) UnityEngine.Resources.Load("popups/global/" + this.texFolder + "/bar_left" + this.bgString));
+            UnityEngine.GUI.Box(new UnityEngine.Rect(defWidth - 70, 0, defWidth - 140, latinHeight), (UnityEngine.Texture) UnityEngine.Resources.Load("popups/" + this.systemLoadingBarReference.currentLanguage + "/" + this.texFolder + "/bar_right" + this.bgString));
+            UnityEngine.GUI.Box(new UnityEngine.Rect(0, 0, defWidth, latinHeight), structureStr, definitionHeadingStyle);
             if (latinStr != string.Empty)
             {
-                UnityEngine.GUI.Box(new UnityEngine.Rect((float) 0, (float) latinHeight, (float) defWidth, (float) latinTextHeight), latinStr, "latinText");
+                UnityEngine.GUI.Box(new UnityEngine.Rect(0, latinHeight, defWidth, latinTextHeight), latinStr, "latinText");
                 // When a Latin line is present, the definition moves down by the Latin text
                 // height, starting from latinYPos (50).
-                UnityEngine.GUI.Box(new UnityEngine.Rect((float) 0, (float) (latinYPos + latinTextHeight), (float) defWidth, (float) defHeight), definitionStr, defStyle);
+                UnityEngine.GUI.Box(new UnityEngine.Rect(0, latinYPos + latinTextHeight, defWidth, defHeight), definitionStr, defStyle);
             }
             else
             {
-                UnityEngine.GUI.Box(new UnityEngine.Rect((float) 0, (float) latinYPos, (float) defWidth, (float) defHeight), definitionStr, defStyle);
+                UnityEngine.GUI.Box(new UnityEngine.Rect(0, latinYPos, defWidth, defHeight), definitionStr, defStyle);
             }
             if (UnityEngine.GUI.Button(closeButton, string.Empty, "noBG"))
             {
@@ -491,12 +469,12 @@ public partial class guiMenu : UnityEngine.MonoBehaviour
         else
         {
             defHeight = (UnityEngine.GUI.skin.GetStyle(defStyle).CalcHeight(new UnityEngine.GUIContent(definitionStr), defWidth) + this.bottomBarHeight);
-            this.definitionRect = new UnityEngine.Rect((float) (0 + iconOffset), (float) UnityEngine.Screen.height - this.bottomBarHeight - defHeight, defWidth, defHeight);
-            UnityEngine.GUI.Box(new UnityEngine.Rect((float) 70, (float) 0, (float) (defWidth - 140), (float) latinHeight), string.Empty, "blueBoxSolid");
-            UnityEngine.GUI.Box(new UnityEngine.Rect((float) 0, (float) 0, (float) (defWidth - 140), (float) latinHeight), (UnityEngine.Texture) UnityEngine.Resources.Load("popups/global/" + this.texFolder + "/bar_left" + this.bgString));
-            UnityEngine.GUI.Box(new UnityEngine.Rect((float) (defWidth - 70), (float) 0, (float) (defWidth - 140), (float) latinHeight), (UnityEngine.Texture) UnityEngine.Resources.Load("popups/" + this.systemLoadingBarReference.currentLanguage + "/" + this.texFolder + "/bar_right" + this.bgString));
-            UnityEngine.GUI.Box(new UnityEngine.Rect((float) 0, (float) 0, (float) defWidth, (float) latinHeight), this.systemLoadingBarReference.uiTextHash["no_structure_selected"] as string, definitionHeadingStyle);
-            UnityEngine.GUI.Box(new UnityEngine.Rect((float) 0, (float) latinYPos, (float) defWidth, (float) defHeight), this.systemLoadingBarReference.uiTextHash["select_structure_definition"] as string, defStyle);
+            this.definitionRect = new UnityEngine.Rect(0 + iconOffset, UnityEngine.Screen.height - this.bottomBarHeight - defHeight, defWidth, defHeight);
+            UnityEngine.GUI.Box(new UnityEngine.Rect(70, 0, defWidth - 140, latinHeight), string.Empty, "blueBoxSolid");
+            UnityEngine.GUI.Box(new UnityEngine.Rect(0, 0, defWidth - 140, latinHeight), (UnityEngine.Texture) UnityEngine.Resources.Load("popups/global/" + this.texFolder + "/bar_left" + this.bgString));
+            UnityEngine.GUI.Box(new UnityEngine.Rect(defWidth - 70, 0, defWidth - 140, latinHeight), (UnityEngine.Texture) UnityEngine.Resources.Load("popups/" + this.systemLoadingBarReference.currentLanguage + "/" + this.texFolder + "/bar_right" + this.bgString));
+            UnityEngine.GUI.Box(new UnityEngine.Rect(0, 0, defWidth, latinHeight), this.systemLoadingBarReference.uiTextHash["no_structure_selected"] as string, definitionHeadingStyle);
+            UnityEngine.GUI.Box(new UnityEngine.Rect(0, latinYPos, defWidth, defHeight), this.systemLoadingBarReference.uiTextHash["select_structure_definition"] as string, defStyle);
             if (UnityEngine.GUI.Button(closeButton, string.Empty, "noBG"))
             {
                 this.definitionFlag = false;
@@ -504,14 +482,13 @@ public partial class guiMenu : UnityEngine.MonoBehaviour
         }
         // A full-size empty button, drawn last, takes clicks anywhere on the panel so they do not
         // pass through to elements beneath it.
-        if (UnityEngine.GUI.Button(new UnityEngine.Rect((float) 0, (float) 0, (float) defWidth, (float) defHeight), string.Empty, "noBG"))
+        if (UnityEngine.GUI.Button(new UnityEngine.Rect(0, 0, defWidth, defHeight), string.Empty, "noBG"))
         {
         }
         UnityEngine.GUI.EndGroup();
     }
     public virtual bool  touchingSearchResults()
     {
-        bool isTrue = true;
         bool mouseDown = false;
         if (UnityEngine.Input.GetMouseButtonDown(0))
         {
@@ -522,7 +499,7 @@ public partial class guiMenu : UnityEngine.MonoBehaviour
         // position is used instead.
         if (UnityEngine.Input.touchCount == 1)
         {
-            touchInput = (UnityEngine.Vector3) UnityEngine.Input.touches[0].position;
+            touchInput = UnityEngine.Input.touches[0].position;
         }
         else
         {
@@ -531,7 +508,7 @@ public partial class guiMenu : UnityEngine.MonoBehaviour
         // The frame after a touch during searching lifts (touchCount back to 0) is still reported
         // as touching search, and the flag is then cleared. This keeps the release of that touch
         // from reaching the scene.
-        if (this.touchWhileSearching == isTrue && UnityEngine.Input.touchCount == 0)
+        if (this.touchWhileSearching && UnityEngine.Input.touchCount == 0)
         {
             this.touchWhileSearching = false;
             if (mouseDown)
@@ -544,7 +521,7 @@ public partial class guiMenu : UnityEngine.MonoBehaviour
         {
             // While a search is running, every input is claimed. The flag is set so that the
             // release frame that follows is also claimed.
-            if (this.searchFunctionsReference.isSearching() == isTrue)
+            if (this.searchFunctionsReference.isSearching())
             {
                 this.touchWhileSearching = true;
                 if (mouseDown)
@@ -598,7 +575,7 @@ public partial class guiMenu : UnityEngine.MonoBehaviour
         // needs exactly one.
         if (UnityEngine.Input.touchCount >= 1)
         {
-            touchInput = (UnityEngine.Vector3) UnityEngine.Input.touches[0].position;
+            touchInput = UnityEngine.Input.touches[0].position;
         }
         else
         {
@@ -608,6 +585,6 @@ public partial class guiMenu : UnityEngine.MonoBehaviour
         // no lower bound is checked. The panels are taken to rise from the bottom bar, so any
         // point from the screen bottom up to bar height plus panel height counts as inside. Each
         // panel is tested only while its flag is set.
-        return (this.helpFlag && touchInput.x >= this.helpRect.x && touchInput.x <= this.helpRect.x + this.helpRect.width && touchInput.y <= this.bottomBarRect.height + this.helpRect.height) || (this.moreFlag && touchInput.x >= this.moreRect.x && touchInput.x <= this.moreRect.x + this.moreRect.width && touchInput.y <= this.bottomBarRect.height + this.moreRect.height) || (this.contactFlag && touchInput.x >= this.contactRect.x && touchInput.x <= this.contactRect.x + this.contactRect.width && touchInput.y <= this.bottomBarRect.height + this.contactRect.height) || (this.storeFlag && touchInput.x >= this.storeRect.x && touchInput.x <= this.storeRect.x + this.storeRect.width && touchInput.y <= this.bottomBarRect.height + this.storeRect.height) ? true : false;
+        return (this.helpFlag && touchInput.x >= this.helpRect.x && touchInput.x <= this.helpRect.x + this.helpRect.width && touchInput.y <= this.bottomBarRect.height + this.helpRect.height) || (this.moreFlag && touchInput.x >= this.moreRect.x && touchInput.x <= this.moreRect.x + this.moreRect.width && touchInput.y <= this.bottomBarRect.height + this.moreRect.height) || (this.contactFlag && touchInput.x >= this.contactRect.x && touchInput.x <= this.contactRect.x + this.contactRect.width && touchInput.y <= this.bottomBarRect.height + this.contactRect.height) || (this.storeFlag && touchInput.x >= this.storeRect.x && touchInput.x <= this.storeRect.x + this.storeRect.width && touchInput.y <= this.bottomBarRect.height + this.storeRect.height);
     }
 }
