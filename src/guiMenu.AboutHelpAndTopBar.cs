@@ -48,39 +48,35 @@ public partial class guiMenu : MonoBehaviour {
 	}
 	
 	public virtual void displayHelp(Rect drawRegion){
-		bool yesWeAreInLandscape = true;
 		float helpWidth;
 		float entireHelpMenuHeight = 61;
 		float helpMenuExpanse = 0;
 		string helpTitle = String.Empty;
-		string helpText = String.Empty;
 		Rect closeHelp;
 		float helpExpanse = 0;
-		float lancelotTheIncredibleHeight = 0;
-		string thisString = String.Empty;
+		string helpText = String.Empty;
 		int tabBarHeight=61;
 		int linkBorderMinorHeight = 2;
 		Rect viewsHelpTab;
 		Rect adjustViewsHelpTab;
 		Rect selectStructureHelpTab;
 		Rect showFadeHelpTab;
-		Rect doodleHelpTab;
+		Rect saveViewsHelpTab;
 		Rect searchHelpTab;
 		Rect faqHelpTab;
 		
-		string MYSTERY_STRING = string.Empty;
+		string skinModeExtender = string.Empty;
 		
 		// Help textures for the dark skin carry a "_dark" suffix on the file name.
 		if(skinMode == "DARK"){
-			MYSTERY_STRING = "_dark";
+			skinModeExtender = "_dark";
 		}else{
-			MYSTERY_STRING = string.Empty;
+			skinModeExtender = string.Empty;
 		}
 		GUI.BeginGroup(drawRegion);
 		// The landscape layouts are used when either the real flag or the test flag is set.
-		if(landscapeFlag == yesWeAreInLandscape || testLandscape == yesWeAreInLandscape){  
-			// yesWeAreInLandscape is just the constant true, so this tests quickviewsFlag == true.
-			if(quickviewsFlag == yesWeAreInLandscape){ 
+		if(landscapeFlag || testLandscape){  
+			if(quickviewsFlag){ 
 				helpWidth = 962;
 				helpTitle = "definitionLandText";
 				closeHelp = new Rect(919,0,45,30);
@@ -92,7 +88,7 @@ public partial class guiMenu : MonoBehaviour {
 				adjustViewsHelpTab = new Rect(137+helpMenuExpanse,31,138,30);
 				selectStructureHelpTab = new Rect(275+helpMenuExpanse,31,139,30);
 				showFadeHelpTab = new Rect(414+helpMenuExpanse,31,138,30);
-				doodleHelpTab = new Rect(552+helpMenuExpanse,31,137,30);
+				saveViewsHelpTab = new Rect(552+helpMenuExpanse,31,137,30);
 				searchHelpTab = new Rect(689+helpMenuExpanse,31,136,30);
 				faqHelpTab = new Rect(825+helpMenuExpanse,31,137,30);  
 			}else{ 
@@ -105,12 +101,12 @@ public partial class guiMenu : MonoBehaviour {
 				adjustViewsHelpTab = new Rect(149+helpMenuExpanse,31,146,30);
 				selectStructureHelpTab = new Rect(295+helpMenuExpanse,31,146,30);
 				showFadeHelpTab = new Rect(441+helpMenuExpanse,31,148,30);
-				doodleHelpTab = new Rect(589+helpMenuExpanse,31,146,30);
+				saveViewsHelpTab = new Rect(589+helpMenuExpanse,31,146,30);
 				searchHelpTab = new Rect(735+helpMenuExpanse,31,146,30);
 				faqHelpTab = new Rect(881+helpMenuExpanse,31,143,30);
 			}
 		}else{
-			if(quickviewsFlag == yesWeAreInLandscape){
+			if(quickviewsFlag){
 				helpWidth = 733;
 				helpTitle = "definitionPortText";
 				closeHelp = new Rect(689,0,45,30);
@@ -120,7 +116,7 @@ public partial class guiMenu : MonoBehaviour {
 				adjustViewsHelpTab = new Rect(78+helpMenuExpanse,31,91,30);
 				selectStructureHelpTab = new Rect(169+helpMenuExpanse,31,111,30);
 				showFadeHelpTab = new Rect(280+helpMenuExpanse,31,111,30);
-				doodleHelpTab = new Rect(391+helpMenuExpanse,31,108,30);
+				saveViewsHelpTab = new Rect(391+helpMenuExpanse,31,108,30);
 				searchHelpTab = new Rect(499+helpMenuExpanse,31,122,30);
 				faqHelpTab = new Rect(621+helpMenuExpanse,31,112,30);
 			}else{
@@ -132,35 +128,35 @@ public partial class guiMenu : MonoBehaviour {
 				adjustViewsHelpTab = new Rect(92+helpMenuExpanse,31,92,30);
 				selectStructureHelpTab = new Rect(184+helpMenuExpanse,31,117,30);
 				showFadeHelpTab = new Rect(301+helpMenuExpanse,31,118,30);
-				doodleHelpTab = new Rect(419+helpMenuExpanse,31,113,30);
+				saveViewsHelpTab = new Rect(419+helpMenuExpanse,31,113,30);
 				searchHelpTab = new Rect(532+helpMenuExpanse,31,119,30);
 				faqHelpTab = new Rect(651+helpMenuExpanse,31,117,30);
 			}
 		}
 		
 		switch(activeHelpTab){
-		case "use_views": thisString = (systemLoadingBarReference.helpHash["use_views"] as String);
+		case "use_views": helpText = (systemLoadingBarReference.helpHash["use_views"] as String);
 			break;
-		case "adjust_views": thisString = (systemLoadingBarReference.helpHash["adjust_views"] as String);
+		case "adjust_views": helpText = (systemLoadingBarReference.helpHash["adjust_views"] as String);
 			break;
-		case "select_structures": thisString = (systemLoadingBarReference.helpHash["select_structures"] as String);
+		case "select_structures": helpText = (systemLoadingBarReference.helpHash["select_structures"] as String);
 			break;
-		case "show_fade_hide": thisString = (systemLoadingBarReference.helpHash["show_fade_hide"] as String);
+		case "show_fade_hide": helpText = (systemLoadingBarReference.helpHash["show_fade_hide"] as String);
 			break;
-		case "save_views": thisString = (systemLoadingBarReference.helpHash["save_views"] as String);
+		case "save_views": helpText = (systemLoadingBarReference.helpHash["save_views"] as String);
 			break;
-		case "search_definitions": thisString = (systemLoadingBarReference.helpHash["search_definitions"] as String);
+		case "search_definitions": helpText = (systemLoadingBarReference.helpHash["search_definitions"] as String);
 			break;
-		case "support": thisString = (systemLoadingBarReference.helpHash["support"] as String);
+		case "support": helpText = (systemLoadingBarReference.helpHash["support"] as String);
 			break;
 		default:
-			thisString = (systemLoadingBarReference.helpHash["use_views"] as String);
+			helpText = (systemLoadingBarReference.helpHash["use_views"] as String);
 			break;
 		}
 		
 		// The text height is measured at helpWidth, so the panel grows with the length of the
 		// chosen help text.
-		helpExpanse = GUI.skin.GetStyle("helpText").CalcHeight(new GUIContent(thisString), helpWidth) + bottomBarHeight + linkBorderMinorHeight;
+		helpExpanse = GUI.skin.GetStyle("helpText").CalcHeight(new GUIContent(helpText), helpWidth) + bottomBarHeight + linkBorderMinorHeight;
 		// The x term always cancels to 0. The panel sits directly above the bottom bar, and its
 		// height is the text height plus bottomBarHeight plus the 2-pixel border.
 		helpRect = new Rect(0+helpMenuExpanse-helpMenuExpanse,Screen.height-bottomBarHeight-helpExpanse,helpWidth+helpMenuExpanse,helpExpanse);
@@ -170,9 +166,9 @@ public partial class guiMenu : MonoBehaviour {
 			// help/1924/use_views_dark for the 962 layout. The file name is the raw activeHelpTab
 			// value, so it must match a texture name even when the switch falls back to the
 			// use_views text.
-			GUI.Box(new Rect(0,0,helpWidth+helpMenuExpanse,entireHelpMenuHeight), Resources.Load("help/" + (helpWidth*2) + "/" + activeHelpTab + MYSTERY_STRING) as Texture2D);
+			GUI.Box(new Rect(0,0,helpWidth+helpMenuExpanse,entireHelpMenuHeight), Resources.Load("help/" + (helpWidth*2) + "/" + activeHelpTab + skinModeExtender) as Texture2D);
 		}else{
-			GUI.Box(new Rect(0,0,helpWidth+helpMenuExpanse,entireHelpMenuHeight), Resources.Load("help/" + helpWidth + "/" + activeHelpTab + MYSTERY_STRING) as Texture2D);
+			GUI.Box(new Rect(0,0,helpWidth+helpMenuExpanse,entireHelpMenuHeight), Resources.Load("help/" + helpWidth + "/" + activeHelpTab + skinModeExtender) as Texture2D);
 		}
 		
 		if(GUI.Button(viewsHelpTab,String.Empty, "noBG")){ //Views Help Tab
@@ -187,7 +183,7 @@ public partial class guiMenu : MonoBehaviour {
 		if(GUI.Button(showFadeHelpTab, String.Empty, "noBG")){ //Show / Fade up/ Hide Help Tab
 			activeHelpTab = "show_fade_hide";
 		} 
-		if(GUI.Button(doodleHelpTab, String.Empty, "noBG")){ //Save Views Help Tab
+		if(GUI.Button(saveViewsHelpTab, String.Empty, "noBG")){ //Save Views Help Tab
 			activeHelpTab = "save_views";
 		}
 		if(GUI.Button(searchHelpTab, String.Empty, "noBG")){ //Search Structures Help Tab
@@ -196,7 +192,7 @@ public partial class guiMenu : MonoBehaviour {
 		if(GUI.Button(faqHelpTab, String.Empty, "noBG")){ //support / faq Help Tab tab
 			activeHelpTab = "support"; 
 		}
-		GUI.Box(new Rect(0+helpMenuExpanse,tabBarHeight,helpWidth+helpMenuExpanse,helpExpanse-tabBarHeight), thisString, "helpText");
+		GUI.Box(new Rect(0+helpMenuExpanse,tabBarHeight,helpWidth+helpMenuExpanse,helpExpanse-tabBarHeight), helpText, "helpText");
 		if(GUI.Button(closeHelp,String.Empty, "noBG")){ // X close Help menu
 			helpFlag = false; 
 			helpRect = new Rect(0, Screen.height, 0, 0);
@@ -214,52 +210,51 @@ public partial class guiMenu : MonoBehaviour {
 	}
 	
 	public virtual void displayAddedInfo(string objName, string phrase){
-		int searchResultsHeight = 0;
-		string searchResultsText = objName + phrase;
-		float searchResultsWidth = this.searchResultsWidth;
+		int noticeHeight = 0;
+		string noticeText = objName + phrase;
+		float noticeWidth = searchResultsWidth;
 		// The notice is hidden while search results are shown, so the two never overlap at the
 		// bottom-right.
 		if(!showSearchResults){
 			// The 14 pixels are padding added to the measured text height.
-			searchResultsHeight = (int) (GUI.skin.GetStyle("addedObject").CalcHeight(new GUIContent(searchResultsText), searchResultsWidth) + 14);
-			GUI.Box(new Rect(Screen.width-searchResultsWidth, Screen.height-bottomBarHeight - searchResultsHeight, searchResultsWidth, searchResultsHeight), searchResultsText,  "addedObject");	
+			noticeHeight = (int) (GUI.skin.GetStyle("addedObject").CalcHeight(new GUIContent(noticeText), noticeWidth) + 14);
+			GUI.Box(new Rect(Screen.width-noticeWidth, Screen.height-bottomBarHeight - noticeHeight, noticeWidth, noticeHeight), noticeText,  "addedObject");	
 		}
 	}
 	
 	
 	public virtual void displayTopBar(Rect drawRegion){
-		bool yesWeAreInLandscape = true;
 		if(showTopBar && screenshotMode == false){
 			
 			GUI.BeginGroup(drawRegion);
 			
-			int addFlag = 0;
+			int landscapeShift = 0;
 			// In landscape, or when testing landscape, the right-hand buttons shift 10 pixels
 			// further left. The colour toggle shifts twice as far.
 			if(ppOrientation >= 2 || testLandscape){
-				addFlag = 10;
+				landscapeShift = 10;
 			}else{
-				addFlag = 0;
+				landscapeShift = 0;
 			}
 				
 			
 			string logoTexturePath;
-			int productLogoHeight;
+			int productLogoWidth;
 			
 			if(screenMode == "MAX"){
 				GUI.Box(new Rect(0,0,drawRegion.width,drawRegion.height), String.Empty, "topBarBackground");
 				
 				//Add color toggle button
 				if(skinMode == "DARK"){
-					GUI.Box(new Rect((drawRegion.width-299-addFlag*2), 7, 31, 31),String.Empty, "colorToggleBW");	
+					GUI.Box(new Rect((drawRegion.width-299-landscapeShift*2), 7, 31, 31),String.Empty, "colorToggleBW");	
 				}else{ 
-					GUI.Box(new Rect((drawRegion.width-299-addFlag*2), 7, 31, 31),String.Empty, "colorToggleWB");
+					GUI.Box(new Rect((drawRegion.width-299-landscapeShift*2), 7, 31, 31),String.Empty, "colorToggleWB");
 				}
 				
 				
 				// This 50x50 hit area encloses the 31x31 icon drawn at width-299, leaving a
 				// 10-pixel margin on the left.
-				if(GUI.Button(new Rect((drawRegion.width-309-addFlag*2), 0, 50, 50),String.Empty, "noBG")){
+				if(GUI.Button(new Rect((drawRegion.width-309-landscapeShift*2), 0, 50, 50),String.Empty, "noBG")){
 					// Each click flips to the other skin, together with the camera background
 					// colour and the wheel texture.
 					if(skinMode == "DARK"){
@@ -315,7 +310,7 @@ public partial class guiMenu : MonoBehaviour {
 					Resources.UnloadUnusedAssets();
 					System.GC.Collect();
 				}
-				if(mainScriptReference.shiftDown == yesWeAreInLandscape || mainScriptReference.guiShiftDown == yesWeAreInLandscape){
+				if(mainScriptReference.shiftDown || mainScriptReference.guiShiftDown){
 					GUI.Label(new Rect(((drawRegion.width-137)/2), 0, 137, topBarHeight), systemLoadingBarReference.uiTextHash["multiple_select_on"] as string, "topBarTextRed");
 				}
 				if(isQuizModeActive == false){
@@ -369,7 +364,7 @@ public partial class guiMenu : MonoBehaviour {
 					GUI.Box(new Rect(10,9,152,26), Resources.Load(logoTexturePath) as Texture);
 					
 					
-					if(GUI.Button(new Rect((drawRegion.width-255)-addFlag, 4, 35, 35), String.Empty, "minimize")){ 
+					if(GUI.Button(new Rect((drawRegion.width-255)-landscapeShift, 4, 35, 35), String.Empty, "minimize")){ 
 						// The screen size cannot change while drawing is active; a warning popup
 						// is shown instead.
 						if(!drawFlag){
@@ -404,7 +399,7 @@ public partial class guiMenu : MonoBehaviour {
 					}
 					GUI.Box(new Rect(10,9,152,26), Resources.Load(logoTexturePath) as Texture);
 					
-					if(GUI.Button(new Rect((drawRegion.width-255)-addFlag, 4, 35, 35), String.Empty, "maximize")){
+					if(GUI.Button(new Rect((drawRegion.width-255)-landscapeShift, 4, 35, 35), String.Empty, "maximize")){
 						if(!drawFlag){
 							screenMode = "MIN";
 							mainScriptReference.readyForGUI = false;
@@ -427,11 +422,11 @@ public partial class guiMenu : MonoBehaviour {
 				// The French logo artwork is narrower. The logo is right-aligned with a 5-pixel
 				// margin.
 				if(systemLoadingBarReference.currentLanguage == "fr"){
-					productLogoHeight = 170;
+					productLogoWidth = 170;
 				}else{
-					productLogoHeight = 181;
+					productLogoWidth = 181;
 				}
-				GUI.Box(new Rect(drawRegion.width-productLogoHeight-5, 9,productLogoHeight, 26), String.Empty, "productLogo");
+				GUI.Box(new Rect(drawRegion.width-productLogoWidth-5, 9,productLogoWidth, 26), String.Empty, "productLogo");
 			}
 			
 			GUI.EndGroup();

@@ -9,8 +9,6 @@ public partial class guiMenu : MonoBehaviour
 	
 	 	public virtual void displayBottomBar (Rect drawRegion)
 		{
-		bool backTrue = true;
-
 		if(screenMode == "MAX" && !hasQuizBeenChosen)
 		{
 			GUI.BeginGroup(drawRegion);
@@ -101,7 +99,7 @@ public partial class guiMenu : MonoBehaviour
 			    // The popup anchors (toolsRect, drawRect, screenshotRect, searchTypeRect,
 			    // moreRect) are recomputed every frame from the button's slot. This keeps each
 			    // bubble above its button when the screen width changes.
-			    toolsRect = new Rect(drawRegion.x + xPos -  (184), drawRegion.y - 165, 417, 165);
+			    toolsRect = new Rect(drawRegion.x + xPos - 184, drawRegion.y - 165, 417, 165);
 				if(quickviewsSelection == string.Empty)
 				{
 					if(GUI.Button(new Rect(xPos-((45-buttonNonInteractWidth)/2),yPos,buttonNonInteractWidth, buttonNonInteractHeight),"" ,"actionsBtn") || GUI.Button(new Rect(xPos-((45-buttonNonInteractWidth)/2)-buttonInteractOffset, yPos,buttonNonInteractWidth + (buttonInteractOffset*2), buttonNonInteractHeight), "", "noBG" ))
@@ -141,7 +139,7 @@ public partial class guiMenu : MonoBehaviour
 						toggleButtons("save");
 						// The saved-view list is capped at 72 entries; at the cap the "too many
 						// saved" notice is shown instead.
-						if(viewSaverReference.viewList.Count < (72))
+						if(viewSaverReference.viewList.Count < 72)
 						{
 							openSaveViewFlag = true;
 							// Requests keyboard focus for the name field and clears any previous
@@ -186,7 +184,7 @@ public partial class guiMenu : MonoBehaviour
 							refMan.telestrater().addOffLimitZone("bottomBar",new Rect(0,Screen.height - bottomBarHeight,Screen.width,bottomBarHeight));
 							quickviewsFlag = false;
 							// Collapses the quickviews panel to its 35 wide tab while drawing.
-							quickviewsOffset = ((35) - 0) ;	
+							quickviewsOffset = 35;	
 							
 							// ppOrientation of 2 or more, or testLandscape, counts as landscape,
 							// which shifts content by 27.
@@ -289,11 +287,11 @@ public partial class guiMenu : MonoBehaviour
 					viewsBtnStyleString = "myViewsSelected";
 			
 				///////******* QUICKVIEWS BTN ***********///////
-				if(quickviewsFlag == backTrue && !isQuizModeActive)
+				if(quickviewsFlag && !isQuizModeActive)
 				{
 				// The quickviews tab is shown only while quickviewsFlag is set and no quiz is
 				// active.
-				if(GUI.Button (new Rect (3, Screen.height-(58), 29, 58),"","" + viewsBtnStyleString) || GUI.Button( new Rect ( 0, Screen.height - 58, 55,58),"","noBG" )) 	//expanded button
+				if(GUI.Button (new Rect (3, Screen.height-(58), 29, 58),"", viewsBtnStyleString) || GUI.Button( new Rect ( 0, Screen.height - 58, 55,58),"","noBG" )) 	//expanded button
 				{
 					if(quickviewsSelection != "custom")
 					{
@@ -341,8 +339,6 @@ public partial class guiMenu : MonoBehaviour
 		// Display breadcrumb frame with a button for each ancestor of the selected object
 	public virtual void displayBreadcrumb(GameObject obj)
 	{
-		bool backTrue = true;
-		
 			float bcHOffset = 0;
 			bool soundExists = false;
 			if(obj != null && !isQuizModeActive)
@@ -356,7 +352,7 @@ public partial class guiMenu : MonoBehaviour
 				
 				// When the quickviews panel is open, the breadcrumb frame is shifted by
 				// quickviewsOffset instead of the tab width.
-				if(quickviewsFlag == backTrue)
+				if(quickviewsFlag)
 					bcHOffset = quickviewsOffset;
 				else
 					bcHOffset = quickviewsTabWidth;
@@ -367,7 +363,7 @@ public partial class guiMenu : MonoBehaviour
 	 {
 			lastBreadcrumbWidth = Screen.width;
 
-			if(landscapeFlag == backTrue || testLandscape == true)
+			if(landscapeFlag || testLandscape)
 		 		quickviewsTabWidth = 62;
 			else
 		 		quickviewsTabWidth = 35;
@@ -432,7 +428,7 @@ public partial class guiMenu : MonoBehaviour
 		
 		// The definitions button sits just right of the last crumb's sound slot. Its style gets a
 		// "Selected" suffix while the definition panel is open.
-		if(GUI.Button (new Rect (bcRect[0].x + bcRect[0].width - 22 + ((soundExists) ? 26 : 26), bcRect[0].y, 25, 18), "", "breadDefinitions" + ((definitionFlag == false) ? "" : "Selected")))
+		if(GUI.Button (new Rect (bcRect[0].x + bcRect[0].width - 22 + 26, bcRect[0].y, 25, 18), "", "breadDefinitions" + ((definitionFlag == false) ? "" : "Selected")))
 		 {
 		 	// Opening or closing definitions also closes the More, tools and search panels.
 		 	definitionFlag = ! definitionFlag;
@@ -473,8 +469,6 @@ public partial class guiMenu : MonoBehaviour
 		// This is where the breadcrumb buttons are parsed and their sizes are determined
 	public virtual void establishBreadcrumbTrail(GameObject obj, bool soundExists)
 		{
-			bool backTrue = true;
-			
 			 int bcWidth;
 			 float bcPadding = 16;	//horizontal space between breadcrumbs
 			 float hOffset = 0;
@@ -505,7 +499,7 @@ public partial class guiMenu : MonoBehaviour
 					lastBreadcrumbObj = obj;
 				}
 				
-				if(quickviewsFlag == backTrue)
+				if(quickviewsFlag)
 					hOffset = quickviewsTabWidth;
 				else
 					hOffset = 0;
@@ -514,9 +508,7 @@ public partial class guiMenu : MonoBehaviour
 				
 				hOffset += 3;
 				 
-				 int addedLines;
-				 
-		 		 addedLines = 0;
+				 int addedLines = 0;
 			  	
 			  	// initialize empty rectangle array for placing breadcrumbs in the right place
 			     bcRect = new Rect[ancestorList.length];
@@ -557,14 +549,13 @@ public partial class guiMenu : MonoBehaviour
 					}
 					
 					
-					 int bcButtonWidth = 0;
-				 bcButtonWidth = 26;
+					 int bcButtonWidth = 26;
 					// increment the x and y offsets based on the dimensions of the previous breadcrumb to position of the next one
 					if(hOffset + bcWidth + bcPadding + bcButtonWidth > Screen.width-3)
 					 {
 					 	addedLines++;
 					 	
-					 	if(quickviewsFlag == backTrue)
+					 	if(quickviewsFlag)
 							hOffset = quickviewsTabWidth;
 						else
 							hOffset = 0;
@@ -574,8 +565,7 @@ public partial class guiMenu : MonoBehaviour
 					 }
 					 
    		    	    // place new button rectangle array item
-		            Rect tmpRect = new Rect(hOffset,vOffset, bcWidth,breadcrumbHeight); 
-		             bcRect[i] = tmpRect;
+		            bcRect[i] = new Rect(hOffset,vOffset, bcWidth,breadcrumbHeight);
 		            
 		            bcText[i] = lsName;
 		
@@ -603,14 +593,12 @@ public partial class guiMenu : MonoBehaviour
 	public virtual void establishGUITextures()
 		{
 		int i;
-		bool backTrue = true;
-		
 		string landOrPort = string.Empty;
 		string resolution = string.Empty;
 		
 		
 		// Landscape uses a wider, shorter quickviews tab and "_land" tab images.
-		if(landscapeFlag == backTrue || testLandscape == true)
+		if(landscapeFlag || testLandscape)
 			{
 			quickviewsTabWidth = 62;
 			quickviewsTabHeight = 666;
@@ -642,8 +630,7 @@ public partial class guiMenu : MonoBehaviour
 		else
 		{
 			tabImageString = "tabs/" + systemLoadingBarReference.currentLanguage + "/" + "tab_" + quickviewsSelection + landOrPort;
-			string qs = quickviewsSelection;
-			switch(qs)
+			switch(quickviewsSelection)
 			{
 			case "regional":
 	 			if(mainScriptReference.gender == "male")

@@ -5,8 +5,6 @@ using Boo.Lang.Runtime;
 public partial class guiMenu : MonoBehaviour {
 
 	public virtual void displayContactMacAppStore(Rect drawRegion){
-		bool landscapeDisplay = true;
-
 		Rect contactCloseRegion = new Rect();
 
 		float dropShadowWidth = 0;
@@ -60,12 +58,12 @@ public partial class guiMenu : MonoBehaviour {
 
 		// viewportOffset shifts every section vertically. At 0, the sections sit at their fixed Y
 		// values.
-		viewportOffset = (int) 0;
+		viewportOffset = 0;
 		displayContactIntro = systemLoadingBarReference.uiTextHash["contact_us_intro"] as string;
 
 		// With quickviews showing, the panel narrows by the tab width and shifts right by the same
 		// amount (dropShadowWidth), so the tab stays uncovered.
-		if(quickviewsFlag == landscapeDisplay){
+		if(quickviewsFlag){
 			contactRegionWidth = Screen.width-quickviewsTabWidth;
 
 			contactFontStyleName = "contactText";
@@ -193,8 +191,6 @@ public partial class guiMenu : MonoBehaviour {
 	}
 
 	public virtual void displayContact(Rect drawRegion){
-		bool landscapeDisplay = true;
-
 		Rect contactCloseRegion = new Rect();
 
 		float dropShadowWidth = 0;
@@ -245,10 +241,10 @@ public partial class guiMenu : MonoBehaviour {
 			skinModeExtender = "";
 
 
-		viewportOffset = (int) 0;
+		viewportOffset = 0;
 		displayContactIntro = systemLoadingBarReference.uiTextHash["contact_us_intro"] as string;
 
-		if(quickviewsFlag == landscapeDisplay){
+		if(quickviewsFlag){
 			contactRegionWidth = Screen.width-quickviewsTabWidth;
 
 			contactFontStyleName = "contactText";

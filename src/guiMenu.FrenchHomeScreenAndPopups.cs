@@ -9,16 +9,16 @@ public partial class guiMenu : MonoBehaviour {
 	public virtual void displayHomeScreenFrench() {
 		GUI.skin = homeScreenSkin;
 		
-		string _FolderPath = null;
+		string _Suffix = null;
 		// Retina textures are stored under the same name with an "@2x" suffix.
-		if(retinaDisplay) _FolderPath= "@2x";
-		else _FolderPath = string.Empty;
+		if(retinaDisplay) _Suffix= "@2x";
+		else _Suffix = string.Empty;
 				
 		 // OnGUI runs every frame, so the texture is loaded only when the cached name changes. The
 		 // unload then frees the previously held image.
 		 if(homeScreenImageString!="landscape") {
 			homeScreenImageString="landscape";
-			homeScreenImage = Resources.Load("home/"+systemLoadingBarReference.currentLanguage+"/"+texFolder+"/VB-for-iPad-Landscape"+_FolderPath) as Texture2D;
+			homeScreenImage = Resources.Load("home/"+systemLoadingBarReference.currentLanguage+"/"+texFolder+"/VB-for-iPad-Landscape"+_Suffix) as Texture2D;
 			Resources.UnloadUnusedAssets();
 		}
 		
@@ -384,10 +384,6 @@ public partial class guiMenu : MonoBehaviour {
 		int _XPadding = 20;
 		int _YPadding = 20;
 		string _Skin = string.Empty;
-		string _Px = string.Empty;
-		
-		if(retinaDisplay) _Px = "retina";
-		else _Px = "standard";
 		
 		if(skinMode == "DARK")
 			_Skin = "_dark";

@@ -7,7 +7,6 @@ public partial class guiMenu : MonoBehaviour {
 		/// true.
 		/// </summary>
 		public virtual void  reposition ( bool forceReposition  ){
-		bool isQuickViewFlagActive = true;
 		float giveWidth;
 		float giveHeight;
 		if ((lastHeight != Screen.height || lastWidth != Screen.width || quickviewsFlag != lastQuickviewsFlag || quickviewsTabWidth != lastQuickviewsTabWidth || forceReposition )){
@@ -38,14 +37,11 @@ public partial class guiMenu : MonoBehaviour {
 				Quaternion rotation = Quaternion.Euler(0,0,0);
 				Vector3 scale = new Vector3(scaleRatioX,scaleRatioY,1);
 				transformMat = Matrix4x4.TRS(position, rotation, scale);
-				float topBarHeightRatio;
-				topBarHeightRatio = topBarHeight/float.Parse(Screen.height.ToString());
-				float bottomBarHeightRatio;
-				bottomBarHeightRatio = bottomBarHeight/float.Parse(Screen.height.ToString());
-				float quickviewsTabWidthRatio;
-				quickviewsTabWidthRatio = quickviewsTabWidth/float.Parse(Screen.width.ToString());
+				float topBarHeightRatio = topBarHeight/(float)Screen.height;
+				float bottomBarHeightRatio = bottomBarHeight/(float)Screen.height;
+				float quickviewsTabWidthRatio = quickviewsTabWidth/(float)Screen.width;
 				if(screenMode == "MAX"){
-					if (quickviewsFlag == isQuickViewFlagActive && isQuizModeActive==false){
+					if (quickviewsFlag && isQuizModeActive==false){
 
 						// Camera rect is normalized, so bar heights and tab width are divided by
 						// screen size; the view starts right of the tab and between the bars.

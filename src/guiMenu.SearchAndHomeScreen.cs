@@ -36,12 +36,9 @@ public partial class guiMenu : MonoBehaviour
         {
             this.toggleButtons(string.Empty);
         }
-        float fieldHeight = 0;
-        Rect position = new Rect();
-        Rect searchButtonRect = new Rect();
-        fieldHeight = 20;
-        position = new Rect(30, 45, drawRegion.width - 80, fieldHeight);
-        searchButtonRect = new Rect(drawRegion.width - 50, 45, 20, fieldHeight);
+        float fieldHeight = 20;
+        Rect position = new Rect(30, 45, drawRegion.width - 80, fieldHeight);
+        Rect searchButtonRect = new Rect(drawRegion.width - 50, 45, 20, fieldHeight);
         GUI.Box(new Rect(position.x - 1, position.y - 1, position.width + 2, position.height + 2), "", "blueBox");
         if (this.searchString == string.Empty)
         {
@@ -92,7 +89,6 @@ public partial class guiMenu : MonoBehaviour
 
     public virtual void  displaySearchingItems()
     {
-        bool isTrue = true;
         int searchIndicatorYOffset = 14;
         if (this.triggeredSearch)
         {
@@ -113,7 +109,7 @@ public partial class guiMenu : MonoBehaviour
                 this.stringTooSmall = true;
             }
         }
-        this.searchResultsRect = new Rect((float) (Screen.width - (this.searchResultsWidth + 0x15)), (Screen.height - (this.searchItemHeight * (this.resultsPerPage + 1f))) - this.bottomBarHeight, (float) this.searchResultsWidth, (float) (this.searchItemHeight * (this.resultsPerPage + 1f)));
+        this.searchResultsRect = new Rect((float) (Screen.width - (this.searchResultsWidth + 21)), (Screen.height - (this.searchItemHeight * (this.resultsPerPage + 1f))) - this.bottomBarHeight, (float) this.searchResultsWidth, (float) (this.searchItemHeight * (this.resultsPerPage + 1f)));
         this.searchResultsHeight = this.searchResultsRect.height;
         // While a search runs, the indicator gains a dot every 0.15 seconds and resets to the base
         // text once it reaches 32 characters, and paging is reset to the first page.
@@ -127,7 +123,7 @@ public partial class guiMenu : MonoBehaviour
             else if ((Time.time - this.lastSearchTime) >= 0.15f)
             {
                 this.lastSearchTime = Time.time;
-                if (this.searchingIndicator.Length < 0x20)
+                if (this.searchingIndicator.Length < 32)
                 {
                     this.searchingIndicator = this.searchingIndicator + ".";
                 }
@@ -178,7 +174,7 @@ public partial class guiMenu : MonoBehaviour
                     }
                     this.searchResultsHeight = counter * this.searchItemHeight;
                 }
-                this.searchResultsRect = new Rect((float) (Screen.width - (this.searchResultsWidth + 0x15)), (float) ((Screen.height - this.searchResultsHeight) - this.bottomBarHeight), (float) this.searchResultsWidth, (float) this.searchResultsHeight);
+                this.searchResultsRect = new Rect((float) (Screen.width - (this.searchResultsWidth + 21)), (float) ((Screen.height - this.searchResultsHeight) - this.bottomBarHeight), (float) this.searchResultsWidth, (float) this.searchResultsHeight);
                 // The scroll content height is the page height times the whole number of pages;
                 // with 25 results and 10 per page this is two pages because the division
                 // truncates.
@@ -202,11 +198,9 @@ public partial class guiMenu : MonoBehaviour
                     lastIndex = (int) Mathf.Clamp((float) (counter + (this.resultsPerPage * 2)), 0f, (float) (results.length - 1));
                     for (int i = firstIndex; i <= lastIndex; i++)
                     {
-                        int row;
-                        row = i;
-                        GameObject gameObject = null;
+                        int row = i;
                         bool isVisible = true;
-                        gameObject = (GameObject) this.refMan.xmlFunctions().gameobjectIDHash[(results[i] as ResultObject).val];
+                        GameObject gameObject = (GameObject) this.refMan.xmlFunctions().gameobjectIDHash[(results[i] as ResultObject).val];
                         int groupVisibility;
                         if (gameObject == null)
                         {
@@ -214,7 +208,6 @@ public partial class guiMenu : MonoBehaviour
                         }
                         else if (gameObject.transform.renderer == null)
                         {
-                            groupVisibility = 0;
                             groupVisibility = this.refMan.utilityFunctions().findGroupVisibility(gameObject);
                             // An object without its own renderer is treated as hidden only if its
                             // group visibility is zero and it is not listed among the added
@@ -250,11 +243,11 @@ public partial class guiMenu : MonoBehaviour
                             // Circulatory results get a vein or artery suffix depending on which
                             // loaded tree the object descends from; veins are checked first, so an
                             // object under both gets the vein suffix.
-                            if (isVein == isTrue)
+                            if (isVein)
                             {
                                 displayName = displayName + " " + this.systemLoadingBarReference.uiTextHash["vein_search_addition"];
                             }
-                            else if (isArtery == isTrue)
+                            else if (isArtery)
                             {
                                 displayName = displayName + " " + this.systemLoadingBarReference.uiTextHash["artery_search_addition"];
                             }
@@ -320,7 +313,7 @@ public partial class guiMenu : MonoBehaviour
                 {
                     GUI.Box(new Rect((float) this.searchResultsRect.x, (float) this.searchResultsRect.y, (float) this.searchResultsRect.width, 1f), string.Empty, "blueBoxSolid");
                 }
-                if (this.showSearchAZIndex == isTrue)
+                if (this.showSearchAZIndex)
                 {
                     UnityScript.Lang.Array values = (UnityScript.Lang.Array) new string[] { "A", "B", "C", "D", "E", "F", "G", "H", "I", "J", "K", "L", "M", "N", "O", "P", "Q", "R", "S", "T", "U", "V", "W", "X", "Y", "Z", "0" };
                     // Each index letter gets the results height divided by 27 entries, clamped

@@ -133,30 +133,30 @@ public partial class guiMenu : MonoBehaviour{
 				// Thumbs under an open overlay are drawn as plain Boxes so a click meant for the
 				// overlay does not load a view.
 				if (contactFlag && (thumbY + tH >= contactRect.y)){
-					GUI.Box(new Rect(thumbX, thumbY, tW, tH), new GUIContent((views[i] as quickviewsObject).shortName.ToString(), thumbTexArray[i - (regionalPage * 36)]), "quickviewsThumb");
+					GUI.Box(new Rect(thumbX, thumbY, tW, tH), new GUIContent(views[i].shortName, thumbTexArray[i - (regionalPage * 36)]), "quickviewsThumb");
 				}
 				else if(storeFlag && (thumbY + tH >= storeRect.y)){
-					GUI.Box(new Rect(thumbX, thumbY, tW, tH), new GUIContent((views[i] as quickviewsObject).shortName.ToString(), thumbTexArray[i - (regionalPage * 36)]), "quickviewsThumb");
+					GUI.Box(new Rect(thumbX, thumbY, tW, tH), new GUIContent(views[i].shortName, thumbTexArray[i - (regionalPage * 36)]), "quickviewsThumb");
 				}
 				else if (helpFlag && (thumbY + tH >= helpRect.y)){
-					GUI.Box(new Rect(thumbX, thumbY, tW, tH), new GUIContent((views[i] as quickviewsObject).shortName.ToString(), thumbTexArray[i - (regionalPage * 36)]), "quickviewsThumb");
+					GUI.Box(new Rect(thumbX, thumbY, tW, tH), new GUIContent(views[i].shortName, thumbTexArray[i - (regionalPage * 36)]), "quickviewsThumb");
 				}
 				else if(moreFlag && (thumbY + tH >= moreRect.y) && (thumbX + tW >= moreRect.x)){
-					GUI.Box(new Rect(thumbX, thumbY, tW, tH), new GUIContent((views[i] as quickviewsObject).shortName.ToString(), thumbTexArray[i - (regionalPage * 36)]), "quickviewsThumb");
+					GUI.Box(new Rect(thumbX, thumbY, tW, tH), new GUIContent(views[i].shortName, thumbTexArray[i - (regionalPage * 36)]), "quickviewsThumb");
 				}
-				else if(GUI.Button(new Rect(thumbX, thumbY, tW, tH), new GUIContent((views[i] as quickviewsObject).shortName.ToString(), thumbTexArray[i - (regionalPage * 36)]), "quickviewsThumb") && !touchingHelp()){
+				else if(GUI.Button(new Rect(thumbX, thumbY, tW, tH), new GUIContent(views[i].shortName, thumbTexArray[i - (regionalPage * 36)]), "quickviewsThumb") && !touchingHelp()){
 					
 					//on thumb select, set proper values and render new rig
-					quickviewsScale = (views[i] as quickviewsObject).originalSize;
+					quickviewsScale = views[i].originalSize;
 					//sets timeline to be just the value of the selected thumb
-					quickviewsTimeline = ((views[i] as quickviewsObject).timeline as String);
+					quickviewsTimeline = views[i].timeline;
 					// The timeline loads as a coroutine, so the rig updates over the following
 					// frames.
 					StartCoroutine(timelineManagerFunctionsReference.initTimeline(quickviewsTimeline));
 					// The previous selection is kept before clearing. The close button below
 					// depends on it being non-empty.
 					lastQuickviewsSelection = quickviewsSelection;
-					quickviewsFullName = (views[i] as quickviewsObject).fullName;
+					quickviewsFullName = views[i].fullName;
 					quickviewsSelection = "";
 					showLogo = true;
 					// Thumb textures are released once a view is chosen, because the panel closes.
@@ -185,8 +185,7 @@ public partial class guiMenu : MonoBehaviour{
 		int thumbY = 0;
 		string path = "";
 		int i = 0;
-		string scText = "";
-		scText = "savedviews/" + systemLoadingBarReference.currentLanguage + "/standard/";
+		string savedViewsFolder = "savedviews/" + systemLoadingBarReference.currentLanguage + "/standard/";
 		
 		float tW = 72f; // width of the button
 		float tH = 100f; // height of the button
@@ -209,15 +208,15 @@ public partial class guiMenu : MonoBehaviour{
 		// the order that is not currently in use. A sort can bring views onto the page whose
 		// thumbs are not loaded, so the page's thumbs are loaded again.
 		if (!editScreensMode){
-			if (GUI.Button(new Rect(90,1,98,40),(Resources.Load(scText + skinMode.ToLower() + "/" + "Edit-My-Views") as Texture2D),"noBG")) editScreensMode = true;
+			if (GUI.Button(new Rect(90,1,98,40),(Resources.Load(savedViewsFolder + skinMode.ToLower() + "/" + "Edit-My-Views") as Texture2D),"noBG")) editScreensMode = true;
 			
 			if (viewSaverReference.sortBy == "alpha"){
-				if(GUI.Button(new Rect(200,1,98,40), (Resources.Load(scText + skinMode.ToLower() + "/" + "Sort-By-Date") as Texture2D),"noBG")) { viewSaverReference.timeSort(); customThumbsLoaded = false; }
+				if(GUI.Button(new Rect(200,1,98,40), (Resources.Load(savedViewsFolder + skinMode.ToLower() + "/" + "Sort-By-Date") as Texture2D),"noBG")) { viewSaverReference.timeSort(); customThumbsLoaded = false; }
 			}else{
-				if(GUI.Button(new Rect(200,1,98,40), (Resources.Load(scText + skinMode.ToLower() + "/" + "Sort-By-Name") as Texture2D),"noBG")) { viewSaverReference.alphaSort(); customThumbsLoaded = false; }
+				if(GUI.Button(new Rect(200,1,98,40), (Resources.Load(savedViewsFolder + skinMode.ToLower() + "/" + "Sort-By-Name") as Texture2D),"noBG")) { viewSaverReference.alphaSort(); customThumbsLoaded = false; }
 			}
 		}else{
-			if (GUI.Button(new Rect(90,1,98,40), (Resources.Load(scText + skinMode.ToLower() + "/" + "Done") as Texture2D),"noBG")) editScreensMode = false;
+			if (GUI.Button(new Rect(90,1,98,40), (Resources.Load(savedViewsFolder + skinMode.ToLower() + "/" + "Done") as Texture2D),"noBG")) editScreensMode = false;
 		}
 		
 
@@ -346,23 +345,23 @@ public partial class guiMenu : MonoBehaviour{
 			Texture2D tex = null;
 			// A view whose thumb is not loaded yet falls back to the default circle texture.
 			if (i < customViews.Count){
-					if ((customViews[i] as CustomView).thumb != null) tex = (customViews[i] as CustomView).thumb;
+					if (customViews[i].thumb != null) tex = customViews[i].thumb;
 					else tex = (Resources.Load(path) as Texture2D);
 
 					if (!editScreensMode){
 						if (contactFlag && (thumbY + tH >= contactRect.y)){
-							GUI.Box(new Rect(thumbX, thumbY, tW, tH), new GUIContent((customViews[i] as CustomView).name, tex), "quickviewsThumb");
+							GUI.Box(new Rect(thumbX, thumbY, tW, tH), new GUIContent(customViews[i].name, tex), "quickviewsThumb");
 						}
 						else if(storeFlag && (thumbY + tH >= storeRect.y)){
-							GUI.Box(new Rect(thumbX, thumbY, tW, tH), new GUIContent((customViews[i] as CustomView).name, tex), "quickviewsThumb");
+							GUI.Box(new Rect(thumbX, thumbY, tW, tH), new GUIContent(customViews[i].name, tex), "quickviewsThumb");
 						}
 						else if (helpFlag && (thumbY + tH >= helpRect.y)){
-							GUI.Box(new Rect(thumbX, thumbY, tW, tH), new GUIContent((customViews[i] as CustomView).name, tex), "quickviewsThumb");
+							GUI.Box(new Rect(thumbX, thumbY, tW, tH), new GUIContent(customViews[i].name, tex), "quickviewsThumb");
 						}
 						else if(moreFlag && (thumbY + tH >= moreRect.y) && (thumbX + tW >= moreRect.x)){
-							GUI.Box(new Rect(thumbX, thumbY, tW, tH), new GUIContent((customViews[i] as CustomView).name, tex), "quickviewsThumb");
+							GUI.Box(new Rect(thumbX, thumbY, tW, tH), new GUIContent(customViews[i].name, tex), "quickviewsThumb");
 						}
-						else if (GUI.Button(new Rect(thumbX, thumbY, tW, tH), new GUIContent((customViews[i] as CustomView).name, tex), "quickviewsThumb") && !touchingHelp()){
+						else if (GUI.Button(new Rect(thumbX, thumbY, tW, tH), new GUIContent(customViews[i].name, tex), "quickviewsThumb") && !touchingHelp()){
 							//if gender mismatch, perform gender swap
 							if(customViews[i].gender != mainScriptReference.gender){
 								mainScriptReference.gender = customViews[i].gender;
@@ -398,10 +397,10 @@ public partial class guiMenu : MonoBehaviour{
 							// Saved views always load at scale 850. Preset views use their stored
 							// originalSize.
 							quickviewsScale = 850;
-							quickviewsTimeline = (customViews[i] as CustomView).timeline;
+							quickviewsTimeline = customViews[i].timeline;
 							StartCoroutine(timelineManagerFunctionsReference.initTimeline(quickviewsTimeline));
 							lastQuickviewsSelection = quickviewsSelection;
-							quickviewsFullName = (customViews[i] as CustomView).name;
+							quickviewsFullName = customViews[i].name;
 							quickviewsSelection = "";
 							showLogo = true;
 							// Thumbnails are dropped and reloaded the next time the panel draws.
@@ -444,14 +443,14 @@ public partial class guiMenu : MonoBehaviour{
 						}
 						
 						//invisible text area
-						viewNameString = (customViews[i] as CustomView).name;
+						viewNameString = customViews[i].name;
 						// The field is rebuilt from the stored name every frame, so an edit shows
 						// only because it is written back into the view right away. A longer name
 						// given by the program ("Vue enregistrée 1") is not cut to the typing limit.
-						viewNameString = GUI.TextField(textBoxLabelPosition, viewNameString, Mathf.Max(maxViewNameLength, (customViews[i] as CustomView).name.Length), editBoxStyle);
-						if (viewNameString != (customViews[i] as CustomView).name) {
-							previousNameString = (customViews[i] as CustomView).name;
-							(customViews[i] as CustomView).name = viewNameString;
+						viewNameString = GUI.TextField(textBoxLabelPosition, viewNameString, Mathf.Max(maxViewNameLength, customViews[i].name.Length), editBoxStyle);
+						if (viewNameString != customViews[i].name) {
+							previousNameString = customViews[i].name;
+							customViews[i].name = viewNameString;
 							needRename = true;
 							renameScreensTarget = i;
 							// Every changed keystroke adds an entry with the index, the new name

@@ -21,7 +21,7 @@ public partial class guiMenu : MonoBehaviour
 			// With two or more touches this falls back to the mouse position rather than any
 			// touch, so only a single finger is tested against the rects.
 			if( Input.touchCount == 1 )
-					clickPosition = (Vector3)Input.touches[0].position;
+					clickPosition = Input.touches[0].position;
 				else
 					clickPosition = Input.mousePosition;
 				// Input reports y from the bottom of the screen but the menu rects are GUI
@@ -312,13 +312,13 @@ public partial class guiMenu : MonoBehaviour
 		GUI.BeginGroup( quizRect );
 		
 		//Boxes
-		GUI.Box( new Rect(70, 0, quizRect.width - 140, 30), string.Empty, (GUIStyle)"blueBoxSolid");
+		GUI.Box( new Rect(70, 0, quizRect.width - 140, 30), string.Empty, "blueBoxSolid");
 		GUI.Box( new Rect(       0, 0, quizRect.width - 140,   30), (Texture2D)Resources.Load("popups/global/" + texFolder + "/bar_left" + bgString));
 		GUI.Box(new Rect(quizRect.width - 70, 0, quizRect.width - 140, 30), (Texture2D)Resources.Load("popups/" + systemLoadingBarReference.currentLanguage + "/" + texFolder + "/bar_right" + bgString));
-		GUI.Box( new Rect( 0, 0, quizRect.width, 30), refMan.quizManager().chosenQuiz.fullName, (GUIStyle)"definitionHeader" );
+		GUI.Box( new Rect( 0, 0, quizRect.width, 30), refMan.quizManager().chosenQuiz.fullName, "definitionHeader" );
 		
-		GUI.Box( new Rect( 0, 30, quizRect.width, 140 ), string.Empty, (GUIStyle)"whiteBox" );
-		GUI.Box(new Rect(0, 35, quizRect.width, 30), "You got " + refMan.quizManager().correctQuestions + " of " + refMan.quizManager().chosenQuiz.questions.Count + " questions correct.", (GUIStyle)"quizText");
+		GUI.Box( new Rect( 0, 30, quizRect.width, 140 ), string.Empty, "whiteBox" );
+		GUI.Box(new Rect(0, 35, quizRect.width, 30), "You got " + refMan.quizManager().correctQuestions + " of " + refMan.quizManager().chosenQuiz.questions.Count + " questions correct.", "quizText");
 		
 		//Buttons
 		if( GUI.Button( new Rect(quizRect.width - 50, 0, 50, 30), string.Empty, "noBG" ) )
@@ -363,14 +363,14 @@ public partial class guiMenu : MonoBehaviour
 		QuizQuestion currentQuestion = refMan.quizManager().getCurrentQuestion();
 		
 		//Boxes and Labels
-		GUI.Box( new Rect(70, 0, quizRect.width - 140, 30), string.Empty, (GUIStyle)"blueBoxSolid");
+		GUI.Box( new Rect(70, 0, quizRect.width - 140, 30), string.Empty, "blueBoxSolid");
 		GUI.Box( new Rect(       0, 0, quizRect.width - 140,   30), (Texture2D)Resources.Load("popups/global/" + texFolder + "/bar_left" + bgString));
 		GUI.Box(new Rect(quizRect.width - 70, 0, quizRect.width - 140, 30), (Texture2D)Resources.Load("popups/" + systemLoadingBarReference.currentLanguage + "/" + texFolder + "/bar_right" + bgString));
-		GUI.Box( new Rect( 0, 0, quizRect.width, 30), refMan.quizManager().chosenQuiz.fullName, (GUIStyle)"definitionHeader" );
+		GUI.Box( new Rect( 0, 0, quizRect.width, 30), refMan.quizManager().chosenQuiz.fullName, "definitionHeader" );
 		// questionIdx is zero-based, so 1 is added for display.
-		GUI.Box( new Rect(0, 0, 70, 30), (refMan.quizManager().questionIdx + 1) + " of " + refMan.quizManager().chosenQuiz.questions.Count, (GUIStyle)"definitionHeader" );
+		GUI.Box( new Rect(0, 0, 70, 30), (refMan.quizManager().questionIdx + 1) + " of " + refMan.quizManager().chosenQuiz.questions.Count, "definitionHeader" );
 		
-		GUI.Box( new Rect( 0, 30, quizRect.width, 140 ), string.Empty, (GUIStyle)"whiteBox" );
+		GUI.Box( new Rect( 0, 30, quizRect.width, 140 ), string.Empty, "whiteBox" );
 
 		//Button to return to quiz menu
 		if( GUI.Button( new Rect(quizRect.width - 50, 0, 50, 30), string.Empty, "noBG" ) )
@@ -387,7 +387,7 @@ public partial class guiMenu : MonoBehaviour
 		// the answer.
 		if( refMan.quizManager().showingFeedback )
 		{
-			GUI.Box(new Rect(0, 35, quizRect.width, 30), currentQuestion.prompt + " (" + refMan.quizManager().remainingTries + " tries left)", (GUIStyle)"quizText");
+			GUI.Box(new Rect(0, 35, quizRect.width, 30), currentQuestion.prompt + " (" + refMan.quizManager().remainingTries + " tries left)", "quizText");
 			
 			if( refMan.quizManager().lastQuestionCorrect )
 			{
@@ -442,7 +442,7 @@ public partial class guiMenu : MonoBehaviour
 			}
 		} else
 		{
-			GUI.Box(new Rect(0, 35, quizRect.width, 30), currentQuestion.prompt + " (" + refMan.quizManager().remainingTries + " tries left)", (GUIStyle)"quizText");
+			GUI.Box(new Rect(0, 35, quizRect.width, 30), currentQuestion.prompt + " (" + refMan.quizManager().remainingTries + " tries left)", "quizText");
 			if( GUI.Button( new Rect((quizRect.width - 110) / 2, 65, 110, 30), "Submit" ) )
 				refMan.quizManager().gradeCurrentQuestion();
 		}
@@ -506,7 +506,7 @@ public partial class guiMenu : MonoBehaviour
 	{
 		// True only while the More panel is open and the thumbnail's bottom-right corner reaches
 		// past moreRect's top-left corner.
-		return ((moreFlag && rowY + thumbHeight >= moreRect.y && rowX + thumbWidth >= moreRect.x) ? 1 : 0) != 0;
+		return moreFlag && rowY + thumbHeight >= moreRect.y && rowX + thumbWidth >= moreRect.x;
 	}
 	
 	public virtual bool shouldThumbsBeDisabled()

@@ -177,10 +177,9 @@ public partial class guiMenu : MonoBehaviour {
 
     public virtual void Awake() {
         Debug.Log("Language is: " + Application.systemLanguage);
-        GameObject mainCamera = null; 
         // Needs objects named "Main Camera", "RefMan", "systemLoadBarFill" and "GUI/Wheel" in the
         // scene. If one is missing, the lookups below throw.
-        mainCamera = GameObject.Find("Main Camera");
+        GameObject mainCamera = GameObject.Find("Main Camera");
         timelineManagerFunctionsReference = (TimelineManagerFunctions) GetComponent("TimelineManagerFunctions");
         objectInspectionScript = (ObjectInspectionCamera) mainCamera.GetComponent("ObjectInspectionCamera");
         guiFunctionsReference = (GUIFunctions) GetComponent("GUIFunctions");
@@ -211,8 +210,7 @@ public partial class guiMenu : MonoBehaviour {
         moreRect = new Rect(0,0,0,0);
         quizRect = new Rect(0,0,0,0);
 
-        GameObject systemLoadBar = null;
-        systemLoadBar = GameObject.Find("systemLoadBarFill");
+        GameObject systemLoadBar = GameObject.Find("systemLoadBarFill");
         systemLoadingBarReference = (systemLoadingBar) systemLoadBar.GetComponent("systemLoadingBar");
 
         // Counts launches in PlayerPrefs, where a missing key reads as 0, so the first launch
@@ -414,7 +412,6 @@ public partial class guiMenu : MonoBehaviour {
     }
 
     public virtual void Update() {
-        bool testBool = true;
         // Rechecked each frame because the window or orientation can change after Awake; the
         // longer side is held to 1024 and the shorter to 768.
         if (Mathf.Max(Screen.width, Screen.height) < 1024 || Mathf.Min(Screen.width, Screen.height) < 768) //this is the standard resolution on a iPad.
@@ -433,7 +430,7 @@ public partial class guiMenu : MonoBehaviour {
 
         // Runs the live menu logic only once the timeline manager reports it is initialized;
         // before that the camera is reset to full screen and the controls are hidden.
-        if(timelineManagerFunctionsReference.initialized == testBool) {
+        if(timelineManagerFunctionsReference.initialized) {
             establishGUITextures();
             showTopBar = true;
             // && binds tighter than ||, so quiz mode only matters for "muscular". "regional" and
@@ -541,12 +538,11 @@ public partial class guiMenu : MonoBehaviour {
         // the cursor is not reassigned every frame.
         if(drawFlag) {
             // Mouse y is bottom-up, while drawRect is in GUI top-down space, hence Screen.height
-            // minus y. The lower 49 pixels of the popup count as the drawing area. The bottom band
-            // test uses 59, which matches bottomBarHeight as set in Awake.
+            // minus y. The lower 49 pixels of the popup count as the drawing area.
             if((Input.mousePosition.x >= drawRect.x && Input.mousePosition.x <= drawRect.x + drawRect.width &&
                Mathf.Abs(Screen.height - Input.mousePosition.y) >= drawRect.y && Mathf.Abs(Screen.height - Input.mousePosition.y) <= (drawRect.y + drawRect.height - 49)) ||
-               (Input.mousePosition.y <= 59 && Input.mousePosition.y >= 0)) {
-                   if(refMan.telestrater().showCustomCursor == testBool) {
+               (Input.mousePosition.y <= bottomBarHeight && Input.mousePosition.y >= 0)) {
+                   if(refMan.telestrater().showCustomCursor) {
                        refMan.telestrater().showCustomCursor = false;
                        Screen.showCursor = true;
                    }
