@@ -46,9 +46,8 @@ public class ExternalAssetFunctions : MonoBehaviour {
 
 		
 		// Systeam Loading
-		GameObject currentObject2 = null;
-		currentObject2 = GameObject.Find("systemLoadBarFill");
-		systemLoadingBarReference = (systemLoadingBar) currentObject2.GetComponent("systemLoadingBar");
+		GameObject systemLoadBar = GameObject.Find("systemLoadBarFill");
+		systemLoadingBarReference = (systemLoadingBar) systemLoadBar.GetComponent("systemLoadingBar");
 		
 
 		// Show Atlas Ads

@@ -26,8 +26,7 @@ public class XMLFunctions : MonoBehaviour
         mainScriptReference = (Main_VB) GetComponent("Main_VB");
         loadingFunctionsReference = (LoadingFunctions) GetComponent("LoadingFunctions");
         utilityFunctionsReference = (UtilityFunctions) GetComponent("UtilityFunctions");
-        GameObject mainProgressBar = null;
-        mainProgressBar = GameObject.Find("systemLoadBarFill");
+        GameObject mainProgressBar = GameObject.Find("systemLoadBarFill");
         // GameObject.Find returns null when no object is named "systemLoadBarFill". In that case
         // this line throws and the remaining setup in Awake is skipped.
         systemLoadingBarReference = (systemLoadingBar) mainProgressBar.GetComponent("systemLoadingBar");

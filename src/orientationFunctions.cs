@@ -33,24 +33,23 @@ public class orientationFunctions : MonoBehaviour
 		guiMenuReference = gameObject.GetComponent("guiMenu") as guiMenu;
 		movieImageAssetFunctionsReference = gameObject.GetComponent("MovieImageAssetFunctions") as MovieImageAssetFunctions;
 		cameraFunctionsReference = gameObject.GetComponent("CameraFunctions") as CameraFunctions;
-		GameObject find_cam_01 = null;
-		find_cam_01 = GameObject.Find("Main Camera");
-		objectInspectionScript = find_cam_01.GetComponent("ObjectInspectionCamera") as ObjectInspectionCamera;
+		GameObject mainCamera = GameObject.Find("Main Camera");
+		objectInspectionScript = mainCamera.GetComponent("ObjectInspectionCamera") as ObjectInspectionCamera;
 	}
 	
 	public virtual void setMenu(System.String inValue)
 	{
 		if(inValue == "landscape") guiMenuReference.landscapeFlag = true;
 		else guiMenuReference.landscapeFlag = false;
-		var locZoom_01 = 0.0f;
+		float zoomFactor;
 		// Portrait divides the distance by the unscaled 768 and landscape multiplies by it, since
 		// quickviewsScale cancels in both. With a scale of 2, portrait gives 462/(384*462) =
 		// 1/384.
-		if(Screen.height > Screen.width) locZoom_01 = 924/guiMenuReference.quickviewsScale/((768/guiMenuReference.quickviewsScale)*(924/guiMenuReference.quickviewsScale));
-		else locZoom_01 = ((768/guiMenuReference.quickviewsScale)*(924/guiMenuReference.quickviewsScale))/(924/guiMenuReference.quickviewsScale);
+		if(Screen.height > Screen.width) zoomFactor = 924/guiMenuReference.quickviewsScale/((768/guiMenuReference.quickviewsScale)*(924/guiMenuReference.quickviewsScale));
+		else zoomFactor = ((768/guiMenuReference.quickviewsScale)*(924/guiMenuReference.quickviewsScale))/(924/guiMenuReference.quickviewsScale);
 		// The zoom is applied to the current distance rather than set, and only when the menu turns
 		// between landscape and portrait, so turning back undoes it.
-		if(inValue != lastMenu) objectInspectionScript.distance = ((objectInspectionScript.distance)*(locZoom_01));
+		if(inValue != lastMenu) objectInspectionScript.distance = ((objectInspectionScript.distance)*(zoomFactor));
 		lastMenu = inValue;
 	}
 	

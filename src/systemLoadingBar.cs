@@ -70,40 +70,39 @@ public class systemLoadingBar : MonoBehaviour
 		loadContent = PlayerPrefs.GetInt("_load_content");
 		loadScene = string.Empty;
 		
-		GameObject find_ref_01 = null;
-		find_ref_01 = GameObject.Find("Body");
-		timelineManagerFunctionsReference = find_ref_01.GetComponent("TimelineManagerFunctions") as TimelineManagerFunctions;
-		cannedAnimationFunctionsReference = find_ref_01.GetComponent("CannedAnimationFunctions") as CannedAnimationFunctions;
-		mainScriptReference = find_ref_01.GetComponent("Main_VB") as Main_VB;
-		guiFunctionsReference = find_ref_01.GetComponent("GUIFunctions") as GUIFunctions;
-		loadingFunctionsReference = find_ref_01.GetComponent("LoadingFunctions") as LoadingFunctions;
-		guiMenuReference = find_ref_01.GetComponent("guiMenu") as guiMenu;
+		GameObject body = GameObject.Find("Body");
+		timelineManagerFunctionsReference = body.GetComponent("TimelineManagerFunctions") as TimelineManagerFunctions;
+		cannedAnimationFunctionsReference = body.GetComponent("CannedAnimationFunctions") as CannedAnimationFunctions;
+		mainScriptReference = body.GetComponent("Main_VB") as Main_VB;
+		guiFunctionsReference = body.GetComponent("GUIFunctions") as GUIFunctions;
+		loadingFunctionsReference = body.GetComponent("LoadingFunctions") as LoadingFunctions;
+		guiMenuReference = body.GetComponent("guiMenu") as guiMenu;
 		
-		xmlFunctionsReference = find_ref_01.GetComponent("XMLFunctions") as XMLFunctions;
-		searchFunctionsReference = find_ref_01.GetComponent("SearchFunctions") as SearchFunctions;
-		utilityFunctionsReference = find_ref_01.GetComponent("UtilityFunctions") as UtilityFunctions;
+		xmlFunctionsReference = body.GetComponent("XMLFunctions") as XMLFunctions;
+		searchFunctionsReference = body.GetComponent("SearchFunctions") as SearchFunctions;
+		utilityFunctionsReference = body.GetComponent("UtilityFunctions") as UtilityFunctions;
 	}
 	
 	public virtual void Start()
 	{
-		System.String locPath_01 = string.Empty;
+		System.String quickviewsFolder = string.Empty;
 		// Only en and fr have quickview folders. For any other language the paths start with
 		// "/qv_", and those views stay empty because Resources.Load finds nothing.
-		if(currentLanguage == "en") locPath_01 = "quickviews/quickviews_en";
-		else if(currentLanguage == "fr") locPath_01 = "quickviews/quickviews_fr";
-		readQuickviews(locPath_01 + "/qv_digestive",guiMenuReference.digestiveViews);
-		readQuickviews(locPath_01 + "/qv_respiratory",guiMenuReference.respiratoryViews);
-		readQuickviews(locPath_01 + "/qv_lymphatic",guiMenuReference.lymphaticViews);
-		readQuickviews(locPath_01 + "/qv_skeletal",guiMenuReference.skeletalViews);
-		readQuickviews(locPath_01 + "/qv_muscular",guiMenuReference.muscularViews);
-		readQuickviews(locPath_01 + "/qv_urinary",guiMenuReference.urinaryViews);
-		readQuickviews(locPath_01 + "/qv_reproductive",guiMenuReference.reproductiveViews);
-		readQuickviews(locPath_01 + "/qv_circulatory",guiMenuReference.circulatoryViews);
-		readQuickviews(locPath_01 + "/qv_nervous",guiMenuReference.nervousViews);
-		readQuickviews(locPath_01 + "/qv_endocrine",guiMenuReference.endocrineViews);
-		readQuickviews(locPath_01 + "/qv_regional",guiMenuReference.regionalViews);
-		readQuickviews(locPath_01 + "/qv_urinary_male",guiMenuReference.maleUrinaryViews);
-		readQuickviews(locPath_01 + "/qv_reproductive_male",guiMenuReference.maleReproductiveViews);
+		if(currentLanguage == "en") quickviewsFolder = "quickviews/quickviews_en";
+		else if(currentLanguage == "fr") quickviewsFolder = "quickviews/quickviews_fr";
+		readQuickviews(quickviewsFolder + "/qv_digestive",guiMenuReference.digestiveViews);
+		readQuickviews(quickviewsFolder + "/qv_respiratory",guiMenuReference.respiratoryViews);
+		readQuickviews(quickviewsFolder + "/qv_lymphatic",guiMenuReference.lymphaticViews);
+		readQuickviews(quickviewsFolder + "/qv_skeletal",guiMenuReference.skeletalViews);
+		readQuickviews(quickviewsFolder + "/qv_muscular",guiMenuReference.muscularViews);
+		readQuickviews(quickviewsFolder + "/qv_urinary",guiMenuReference.urinaryViews);
+		readQuickviews(quickviewsFolder + "/qv_reproductive",guiMenuReference.reproductiveViews);
+		readQuickviews(quickviewsFolder + "/qv_circulatory",guiMenuReference.circulatoryViews);
+		readQuickviews(quickviewsFolder + "/qv_nervous",guiMenuReference.nervousViews);
+		readQuickviews(quickviewsFolder + "/qv_endocrine",guiMenuReference.endocrineViews);
+		readQuickviews(quickviewsFolder + "/qv_regional",guiMenuReference.regionalViews);
+		readQuickviews(quickviewsFolder + "/qv_urinary_male",guiMenuReference.maleUrinaryViews);
+		readQuickviews(quickviewsFolder + "/qv_reproductive_male",guiMenuReference.maleReproductiveViews);
 		
 		readDefinitions("definitions/definitions_" + currentLanguage);
 		readHelp("help/help_" + currentLanguage);
@@ -138,10 +137,10 @@ public class systemLoadingBar : MonoBehaviour
 					sid = localDataReader.GetAttribute("objs");
 					if(sid != null)
 					{
-						char[] splitter_01 = ("|").ToCharArray();
+						char[] separator = ("|").ToCharArray();
 						// One term applies to every id in the pipe-separated objs list. A repeated
 						// id keeps the last term read.
-						string[] sids = sid.Split(splitter_01);
+						string[] sids = sid.Split(separator);
 						for(i = 0; i < sids.Length; i++)
 						{
 							guiMenuReference.latinHash[sids[i]] = latinTerm;
@@ -222,8 +221,8 @@ public class systemLoadingBar : MonoBehaviour
 						if(localDataReader.Read())
 						{
 							definition = localDataReader.Value;
-							char[] splitter_01 = ("|").ToCharArray();
-							string[] canIDs = canID.Split(splitter_01);
+							char[] separator = ("|").ToCharArray();
+							string[] canIDs = canID.Split(separator);
 							for(i = 0; i < canIDs.Length; i++)
 							{
 								// [br] in the source text becomes a newline.
