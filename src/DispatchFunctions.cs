@@ -6,21 +6,21 @@ public class DispatchFunctions : MonoBehaviour {
 
 	public void dispatch(string inValue){
 		
-		char delimiter = "~"[0];
-		Boo.Lang.List list = new Boo.Lang.List(inValue.Split( delimiter));
+		char delimiter = '~';
+		string[] list = inValue.Split( delimiter);
 		
 		GameObject target = null;
 		string methodCall = null;
 		string parameter = null;
 		
-		target = GameObject.Find((string) list[0]);
+		target = GameObject.Find(list[0]);
 
-		if (list.Count > 1){
-			methodCall = (string) list[1];
+		if (list.Length > 1){
+			methodCall = list[1];
 		}
 
-		if (list.Count > 2){
-			parameter = (string) list[2];
+		if (list.Length > 2){
+			parameter = list[2];
 		}
 		
 		if ((target != null) && (parameter != null)){

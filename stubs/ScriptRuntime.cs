@@ -1,42 +1,16 @@
 // Stand-in for the script languages' runtime libraries that the decompiled scripts call directly:
-// Boo.Lang.List, Boo.Lang.Runtime.RuntimeServices (value equality of boxed values, string addition
-// that takes null as empty, coercion) and UnityScript.Lang (the growable Array, late-bound member
-// access, parseFloat).
+// Boo.Lang.Runtime.RuntimeServices (coercion, late-bound operators and property writes) and
+// UnityScript.Lang (the growable Array, late-bound member access, parseFloat).
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Reflection;
 
-namespace Boo.Lang
-{
-	public class List : IEnumerable
-	{
-		readonly System.Collections.Generic.List<object> items = new System.Collections.Generic.List<object>();
-		public List() { }
-		public List(IEnumerable source) { foreach (object o in source) items.Add(o); }
-		public int Count { get { return items.Count; } }
-		public object this[int index] { get { return items[index]; } set { items[index] = value; } }
-		public void Add(object item) { items.Add(item); }
-		public IEnumerator GetEnumerator() { return items.GetEnumerator(); }
-	}
-}
-
 namespace Boo.Lang.Runtime
 {
 	public static class RuntimeServices
 	{
-		/// <summary>Equality by value: boxed numbers compare by their value, strings by their text.</summary>
-		public static bool EqualityOperator(object lhs, object rhs)
-		{
-			if (lhs == null || rhs == null) return lhs == null && rhs == null || (lhs ?? rhs) is UnityEngine.Object o && o == null;
-			if (lhs is IConvertible && rhs is IConvertible && !(lhs is string) && !(rhs is string) && !(lhs is bool) && !(rhs is bool))
-				return Convert.ToDouble(lhs, CultureInfo.InvariantCulture) == Convert.ToDouble(rhs, CultureInfo.InvariantCulture);
-			return lhs.Equals(rhs);
-		}
-		public static string op_Addition(string lhs, string rhs) { return (lhs ?? "") + (rhs ?? ""); }
-		public static bool op_Inequality(string lhs, string rhs) { return lhs != rhs; }
-
 		/// <summary>The value as the type: unchanged when it already is one, null for null, numbers and text converted.</summary>
 		public static object Coerce(object value, Type toType)
 		{
@@ -44,7 +18,6 @@ namespace Boo.Lang.Runtime
 			if (toType == typeof(string)) return value.ToString();
 			return Convert.ChangeType(value, toType, CultureInfo.InvariantCulture);
 		}
-		public static int UnboxInt32(object value) { return Convert.ToInt32(value, CultureInfo.InvariantCulture); }
 		public static bool ToBool(object value)
 		{
 			if (value == null) return false;
@@ -117,8 +90,6 @@ namespace UnityScript.Lang
 				if (float.TryParse(s.Substring(0, n), NumberStyles.Float, CultureInfo.InvariantCulture, out float f)) return f;
 			return float.NaN;
 		}
-		public static float parseFloat(int value) { return value; }
-		public static float parseFloat(float value) { return value; }
 	}
 
 	public static class UnityRuntimeServices
