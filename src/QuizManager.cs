@@ -347,7 +347,7 @@ public class QuizManager : UnityEngine.MonoBehaviour {
 	public virtual QuizQuestion getCurrentQuestion() {
 		// Only valid while 0 <= questionIdx < randomQuestions.Count. After the last
 		// advanceQuestion, questionIdx equals Count and this would throw.
-		return (QuizQuestion)(((QuizQuestion)randomQuestions[questionIdx]));
+		return randomQuestions[questionIdx];
 	}
 	
 	
@@ -430,9 +430,9 @@ public class QuizManager : UnityEngine.MonoBehaviour {
 			// Random.value can return exactly 1.0, which would give an index equal to Count, so
 			// Min clamps it to Count - 1. With 4 questions left, 1.0 * 4 = 4 becomes 3, and 0.6 *
 			// 4 = 2.4 truncates to 2.
-			var randRand = (int)(UnityEngine.Mathf.Min(UnityEngine.Random.value * (tmpRandomQuestions.Count), tmpRandomQuestions.Count - 1));
-			randomQuestions.Add((QuizQuestion)(((QuizQuestion)tmpRandomQuestions[randRand])));
-			tmpRandomQuestions.RemoveAt(randRand);
+			var randomIndex = (int)(UnityEngine.Mathf.Min(UnityEngine.Random.value * (tmpRandomQuestions.Count), tmpRandomQuestions.Count - 1));
+			randomQuestions.Add(tmpRandomQuestions[randomIndex]);
+			tmpRandomQuestions.RemoveAt(randomIndex);
 		}
 	}
 	
@@ -446,9 +446,9 @@ public class QuizManager : UnityEngine.MonoBehaviour {
 		refMan.selectionFunctions().deselectAll("placeholder");
 		//select all the answers
 		for (int i = 0;i < this.getCurrentQuestion().answers.Count;i++) {
-			answerObject = (UnityEngine.GameObject)((UnityEngine.GameObject)refMan.xmlFunctions().gameobjectIDHash[((String)this.getCurrentQuestion().answers[i])]);
+			answerObject = (UnityEngine.GameObject)refMan.xmlFunctions().gameobjectIDHash[this.getCurrentQuestion().answers[i]];
 			if (answerObject != null) {
-				refMan.visibilityFunctions().showObjectByID((String)this.getCurrentQuestion().answers[i]);
+				refMan.visibilityFunctions().showObjectByID(this.getCurrentQuestion().answers[i]);
 				refMan.selectionFunctions().selectObject(answerObject);
 			}
 		}
@@ -638,7 +638,6 @@ public class QuizManager : UnityEngine.MonoBehaviour {
 	
 	
 	public virtual void  showQuizThumbs(List<Quiz> quizviews, String imagePath, String title) {
-		bool trueStatement = true;
 		int quizviewThumbWidth = 0;
 		int quizviewThumbHeight = 0;
 		int bottomPad = 0;
@@ -682,7 +681,7 @@ public class QuizManager : UnityEngine.MonoBehaviour {
 			if (qvStart == 0) {
 				// While thumbnails are disabled, the arrow is drawn only as a Box and can't be
 				// pressed. The text button stays active.
-				if (refMan.guiMenu().shouldThumbsBeDisabled() == trueStatement) {
+				if (refMan.guiMenu().shouldThumbsBeDisabled()) {
 					UnityEngine.GUI.Box(new UnityEngine.Rect(UnityEngine.Screen.width - 30, (UnityEngine.Screen.height - 75) / 2, 30, 75), "", "quickviewsNext");
 					if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width - 120, 0, 100, (45 - 2)), "Go to Page 2 >", "topBarText")) {
 						qvStart = 36;
@@ -696,7 +695,7 @@ public class QuizManager : UnityEngine.MonoBehaviour {
 				qvEnd = 36;
 			}
 			else {
-				if (refMan.guiMenu().shouldThumbsBeDisabled() == trueStatement) {
+				if (refMan.guiMenu().shouldThumbsBeDisabled()) {
 					UnityEngine.GUI.Box(new UnityEngine.Rect(UnityEngine.Screen.width - 30, (UnityEngine.Screen.height - 75) / 2, 30, 75), "", "quickviewsPrev");
 					if (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width - 131, 0, 110, (45 - 2)), "< Back to Page 1", "topBarText")) {
 						qvStart = 0;
@@ -773,7 +772,7 @@ public class QuizManager : UnityEngine.MonoBehaviour {
 			if (refMan.guiMenu().areThumbsUnderMore(xPosition, yPosition, (int)thumbWidth, (int)thumbHeight)) {
 				UnityEngine.GUILayout.Box(new UnityEngine.GUIContent(((Quiz)(quizviews[thumbNumber])).shortName, iconImage), "quickviewsThumb", UnityEngine.GUILayout.Width(thumbWidth), UnityEngine.GUILayout.Height(thumbHeight));
 			}
-			else if (refMan.guiMenu().shouldThumbsBeDisabled() == trueStatement) {
+			else if (refMan.guiMenu().shouldThumbsBeDisabled()) {
 				UnityEngine.GUILayout.Box(new UnityEngine.GUIContent(((Quiz)(quizviews[thumbNumber])).shortName, iconImage), "quickviewsThumb", UnityEngine.GUILayout.Width(thumbWidth), UnityEngine.GUILayout.Height(thumbHeight));
 			}
 			else if (UnityEngine.GUILayout.Button(new UnityEngine.GUIContent(((Quiz)(quizviews[thumbNumber])).shortName, iconImage), "quickviewsThumb", UnityEngine.GUILayout.Width(thumbWidth), UnityEngine.GUILayout.Height(thumbHeight))) {

@@ -83,9 +83,9 @@ public class ReferenceManager : UnityEngine.MonoBehaviour {
 	
 	public virtual void  Awake() {
 		//telestrater object
-		UnityEngine.GameObject objectInspectionCameraGameObject = UnityEngine.GameObject.Find("Telestrater");
-		if (objectInspectionCameraGameObject != null) {
-			TelestraterManager thescript = (TelestraterManager)objectInspectionCameraGameObject.GetComponent("TelestraterManager");
+		UnityEngine.GameObject telestraterObject = UnityEngine.GameObject.Find("Telestrater");
+		if (telestraterObject != null) {
+			TelestraterManager thescript = (TelestraterManager)telestraterObject.GetComponent("TelestraterManager");
 			if (thescript != null) {
 				telestraterManagerReference = thescript;
 			}

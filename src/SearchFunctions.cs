@@ -46,8 +46,8 @@ public class SearchFunctions : MonoBehaviour
 	{
 		tokenSize = 3f;
 		tolerance = 1f;
-		procTime = (float).1;
-		procDelay = (float).1;
+		procTime = 0.1f;
+		procDelay = 0.1f;
 		searchesPerFrame = 150;
 		redoSearch = false;
 		lastSearchEndTime = -1;
@@ -67,8 +67,7 @@ public class SearchFunctions : MonoBehaviour
 		float currMax;
 		int maxPos;
 		float currSim;
-		bool searching = true;
-		if (searching == searchOn)
+		if (searchOn)
 		{
 			changedGender = false;
 			// At most searchesPerFrame entries are scored per frame so a large list does not stall
@@ -204,8 +203,6 @@ public class SearchFunctions : MonoBehaviour
 	
 	public virtual void  prepareAlphabeticalIndexes ()
 	{
-		SearchFunctions self;
-		self = this;
 		int patIdx;
 		string system;
 		ResultObject newResultObject;
@@ -213,7 +210,7 @@ public class SearchFunctions : MonoBehaviour
 		resultIndex = new ArrayList();
 		for (patIdx = 0; patIdx < textData.length; patIdx++)
 		{
-			system = self.findSystemName((textData[patIdx] as TextDataUnit).val);
+			system = findSystemName((textData[patIdx] as TextDataUnit).val);
 			// Every index entry gets similarity 1, so only the order in sortedIndexResults
 			// matters.
 			newResultObject = new ResultObject((textData[patIdx] as TextDataUnit).key, (textData[patIdx] as TextDataUnit).val, 1f, (textData[patIdx] as TextDataUnit).origStr, system);
@@ -252,14 +249,11 @@ public class SearchFunctions : MonoBehaviour
 	
 	void  searchData (float ti)
 	{
-		SearchFunctions self;
 		string systemString;
 		ResultObject curResultObject;
 		Array inputTokens;
 		float patternScore;
-		self = this;
-		systemString = string.Empty;
-		systemString = self.findSystemName((textData[(int)ti] as TextDataUnit).val);
+		systemString = findSystemName((textData[(int)ti] as TextDataUnit).val);
 		curResultObject = new ResultObject((textData[(int)ti] as TextDataUnit).key, (textData[(int)ti] as TextDataUnit).val, 0f, (textData[(int)ti] as TextDataUnit).origStr, systemString);
 		// An empty search term splits into one empty token, and IndexOf("") is 0, so every entry
 		// then scores as a prefix match.

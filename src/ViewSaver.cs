@@ -109,7 +109,7 @@ public class ViewSaver : MonoBehaviour {
 
  public IEnumerator loadViewsListThumbs (int start) {
   int numViews = int.Parse(PlayerPrefs.GetString (viewsNumberKey, "0"));
-  string maxLength = null;
+  string thumbName = null;
   string viewData = null;
   string localDataPackLocation = null;
   int viewIndex = 0;
@@ -126,7 +126,7 @@ public class ViewSaver : MonoBehaviour {
    if (viewData!=string.Empty) {
     var splitIndex = viewData.LastIndexOf("$");
     if (splitIndex > -1) {
-     maxLength = viewData.Substring(0,splitIndex);
+     thumbName = viewData.Substring(0,splitIndex);
      // viewList is indexed by the prefs slot number, so this assumes the list is in the same order
      // as the saved keys and at least as long as the saved count.
      if (viewList[viewIndex].thumb == null) {
@@ -134,16 +134,16 @@ public class ViewSaver : MonoBehaviour {
       // The thumbnail file name is the decimal code of each name character joined together, so
       // "Ab" becomes "6598". Different names can map to the same file, as "A" followed by "12"
       // gives the same digits as other sequences.
-      for (c=0;c<maxLength.Length;c++) d += (int)maxLength[c];
-      maxLength = d;
-      localDataPackLocation = "file://" + Application.persistentDataPath + "/" + maxLength + ".png";
+      for (c=0;c<thumbName.Length;c++) d += (int)thumbName[c];
+      thumbName = d;
+      localDataPackLocation = "file://" + Application.persistentDataPath + "/" + thumbName + ".png";
       localDataPackLocation = localDataPackLocation.Replace (" ", "%20"); //replace spaces with %20, just in case
       localDataPack = new WWW (localDataPackLocation);
       yield return localDataPack;
       // When the file is missing in persistentDataPath, a second fixed location relative to it is
       // tried, and whatever that load returns is stored, even a failed texture.
       if (localDataPack.texture == null || localDataPack.error != null) {
-       localDataPackLocation = "file://" + Application.persistentDataPath + "/../../com.selrafen.mac.vb.atlas/" + maxLength + ".png";
+       localDataPackLocation = "file://" + Application.persistentDataPath + "/../../com.selrafen.mac.vb.atlas/" + thumbName + ".png";
        localDataPackLocation = localDataPackLocation.Replace (" ", "%20"); //replace spaces with %20, just in case
        localDataPack = new WWW (localDataPackLocation);
        yield return localDataPack;
@@ -216,8 +216,8 @@ public class ViewSaver : MonoBehaviour {
   Texture2D result = new Texture2D(width,height,TextureFormat.RGB24,false);
   int texX;
   int texY;
-  int rowFactor;
-  int startIndex;
+  int sampleY;
+  int sampleX;
   System.Collections.Generic.List<Color> tempColorList;
   float totalR;
   float avgR;
@@ -238,12 +238,12 @@ public class ViewSaver : MonoBehaviour {
     for (int a=0;a <= numSamples;a++) {
      // Near the right or bottom edge the sample clamps back to the block origin rather than the
      // edge, so those pixels weigh the origin pixel more.
-     if (texX + a < tex.width) startIndex = texX + a;
-     else startIndex = texX;
+     if (texX + a < tex.width) sampleX = texX + a;
+     else sampleX = texX;
      for (int b=0;b <= numSamples;b++) {
-      if (texY + b < tex.height) rowFactor = texY + b;
-      else rowFactor = texY;
-      tempColorList.Add(tex.GetPixel(startIndex,rowFactor));
+      if (texY + b < tex.height) sampleY = texY + b;
+      else sampleY = texY;
+      tempColorList.Add(tex.GetPixel(sampleX,sampleY));
      }
     }
     for (int i=0;i<tempColorList.Count;i++) {
@@ -285,24 +285,24 @@ public class ViewSaver : MonoBehaviour {
   // The new view comes after every view in the list, also when some were deleted before it.
   for (int c=0;c<viewList.Count;c++) if (viewList[c].order > numViews) numViews = viewList[c].order;
   CustomView newViewSave = new CustomView(newName, timelineStr, numViews+1, mainScriptReference.gender);
-  string maxLength = string.Empty;
-  for (int k=0;k<newName.Length;k++)  maxLength  +=  (int)newName[k];
-  newName = maxLength;
-  bool saveScreenshot = false;
+  string fileName = string.Empty;
+  for (int k=0;k<newName.Length;k++)  fileName  +=  (int)newName[k];
+  newName = fileName;
+  bool isLandscape = false;
   if (Screen.orientation == ScreenOrientation.LandscapeLeft
    || Screen.orientation == ScreenOrientation.LandscapeRight
-   || guiMenuReference.testLandscape ) saveScreenshot = true;
+   || guiMenuReference.testLandscape ) isLandscape = true;
   float screenOutputWidth;
   // In landscape the capture square is sized from the screen height, otherwise from the width, so
   // it fits the shorter side.
-  if (saveScreenshot) screenOutputWidth = Screen.height;
+  if (isLandscape) screenOutputWidth = Screen.height;
   else screenOutputWidth = Screen.width;
   Rect tempCamRect = mainScriptReference.mainCamera.camera.rect;
   // The camera is squeezed into a centred square of half the viewport, divided by retinaFactor;
   // with retinaFactor 2 the rect is 0.25 wide starting at 0.375.
   float newCamRectWidth = 0.5f / guiMenuReference.retinaFactor;
   float newCamRectXY = 0.5f - newCamRectWidth/2;
-  bool camBackgroundIsWhite = false;
+  bool backgroundChanged = false;
   Color previousBackgroundColor = Color.white;
   // Wait one fixed step before changing the camera so addedTime and the altered rect belong to the
   // same capture.
@@ -314,13 +314,13 @@ public class ViewSaver : MonoBehaviour {
   if (mainScriptReference.mainCamera.camera.backgroundColor != Color.white) {
    previousBackgroundColor = mainScriptReference.mainCamera.camera.backgroundColor;
    mainScriptReference.mainCamera.camera.backgroundColor = Color.white;
-   camBackgroundIsWhite = true;
+   backgroundChanged = true;
   }
   // ReadPixels must run at end of frame, after the reduced camera rect has rendered.
   yield return new WaitForEndOfFrame();
   Texture2D screenshot = new Texture2D((int)(screenOutputWidth*newCamRectWidth),(int)(screenOutputWidth*newCamRectWidth),TextureFormat.RGB24,false);
   screenshot.ReadPixels(new Rect((newCamRectXY*Screen.width)+(newCamRectWidth*(Screen.width-screenOutputWidth)/2),(newCamRectXY*Screen.height)+(newCamRectWidth*(Screen.height-screenOutputWidth)/2),screenOutputWidth*newCamRectWidth,screenOutputWidth*newCamRectWidth),0,0);
-  if (camBackgroundIsWhite) mainScriptReference.mainCamera.camera.backgroundColor = previousBackgroundColor;
+  if (backgroundChanged) mainScriptReference.mainCamera.camera.backgroundColor = previousBackgroundColor;
   // The camera rect is restored right after the read, before the slower resize, so the view only
   // looks shrunk for one frame.
   mainScriptReference.mainCamera.camera.rect = tempCamRect;
@@ -408,9 +408,9 @@ public class ViewSaver : MonoBehaviour {
    return;
   }
   byte[] bytes = viewList[viewIndex].thumb.EncodeToPNG();
-  string maxLength = string.Empty;
-  for (int k=0;k<newName.Length;k++)  maxLength = maxLength + (int)newName[k];
-  newName = maxLength;
+  string fileName = string.Empty;
+  for (int k=0;k<newName.Length;k++)  fileName = fileName + (int)newName[k];
+  newName = fileName;
   string location = Application.persistentDataPath + "/" + newName + ".png";
   FileStream fileStream = new System.IO.FileStream(location,System.IO.FileMode.Create);
   BinaryWriter binaryWriter = new System.IO.BinaryWriter(fileStream);
@@ -466,11 +466,10 @@ public class ViewSaver : MonoBehaviour {
  }
 
  public bool checkGroupVisibility (GameObject gm) {
-  bool defaultRendererVisibility = true;
   bool finalresult = true;
   // True only when this object and every descendant with a renderer are disabled; an object with
   // no renderer and no children counts as hidden.
-  if (gm.renderer != null && gm.renderer.enabled == defaultRendererVisibility) finalresult = false;
+  if (gm.renderer != null && gm.renderer.enabled) finalresult = false;
   else if (gm.renderer == null) {
    foreach (Transform child in gm.transform){
     if (!checkGroupVisibility(child.gameObject)) finalresult = false;

@@ -35,9 +35,7 @@ public class mobileControlFunctions : MonoBehaviour {
 
 	public virtual void Awake()
 	{
-		GameObject mainCamera = null;
-		
-		mainCamera = GameObject.Find( "Main Camera" );
+		GameObject mainCamera = GameObject.Find( "Main Camera" );
 		
 		mainScriptReference = (Main_VB) GetComponent( "Main_VB" );
 		objectInspectionScript = (ObjectInspectionCamera) mainCamera.GetComponent( "ObjectInspectionCamera" );
@@ -93,7 +91,6 @@ public class mobileControlFunctions : MonoBehaviour {
 						{
 							// Group objects without their own renderer take their state from a
 							// child renderer; when there is none, the state counts as hidden.
-							childGroupRenderer = null;
 							childGroupRenderer = utilityFunctionsReference.findRendererInGroup( selectionFunctionsReference.lastSelectedObject );
 							if( childGroupRenderer != null )
 							{
@@ -142,8 +139,8 @@ public class mobileControlFunctions : MonoBehaviour {
 		                if( ( t1.phase == TouchPhase.Moved && t1.deltaPosition.sqrMagnitude > 2 ) || ( t2.phase == TouchPhase.Moved && t2.deltaPosition.sqrMagnitude > 2 ) )
 		                {
 							isDragging = false;
-		                    touch1 = (Vector3)t1.position;
-		                    touch2 = (Vector3)t2.position;
+		                    touch1 = t1.position;
+		                    touch2 = t2.position;
 		                    
 							//pinch zooming
 		                    if( isZooming == false )
