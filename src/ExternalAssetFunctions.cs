@@ -130,7 +130,7 @@ public class ExternalAssetFunctions : MonoBehaviour {
 		}
 		else {
 			if (www.error == null) {
-				storeXML = (string) www.text;
+				storeXML = www.text;
 			}
 
 			if ((storeXML != null) && (storeXML.IndexOf("404 Not Found") != -1)){
@@ -342,7 +342,7 @@ public class ExternalAssetFunctions : MonoBehaviour {
 			else {
 				
 				if (wwwadForAtlasTextureLandscape.error == null) {
-					adForAtlasTextureLandscape = (Texture2D) wwwadForAtlasTextureLandscape.texture;
+					adForAtlasTextureLandscape = wwwadForAtlasTextureLandscape.texture;
 				}
 				else {
 					adForAtlasTextureLandscape  = null;
@@ -355,7 +355,7 @@ public class ExternalAssetFunctions : MonoBehaviour {
 				}
 				
 				if (wwwadForAtlasTexturePortrait.error == null) {
-					adForAtlasTexturePortrait = (Texture2D) wwwadForAtlasTexturePortrait.texture;
+					adForAtlasTexturePortrait = wwwadForAtlasTexturePortrait.texture;
 				}
 				else {
 					adForAtlasTexturePortrait  = null;
@@ -367,7 +367,7 @@ public class ExternalAssetFunctions : MonoBehaviour {
 				}
 				
 				if (wwwadForAtlasLink.error == null) {
-					adForAtlasLink = (string) wwwadForAtlasLink.text;
+					adForAtlasLink = wwwadForAtlasLink.text;
 				}
 				else {
 					adForAtlasLink  = null;

@@ -74,7 +74,7 @@ public class GUIFunctions : MonoBehaviour {
 			foreach (Renderer rend in mainScriptReference.allRenderers) 
 			{
 				// Get the current alpha of the base renderer
-				tempOrigColor = (Color)rend.material.GetColor("_OrigColor");
+				tempOrigColor = rend.material.GetColor("_OrigColor");
 				tempOrigColor.a = rend.material.color.a;
 				
 				// See if the Clipped Object had its opacity changed ((partially) transparent)
@@ -144,7 +144,7 @@ public class GUIFunctions : MonoBehaviour {
 					// Covers a selected child whose parent is an exception object. The parent is
 					// shown too, so the child is not left inside a changed parent.
 					if (child.transform.parent==oldExceptionObject.transform) {
-						visibilityFunctionsReference.showObjectByID(string.Empty + utilityFunctionsReference.getID(oldExceptionObject));
+						visibilityFunctionsReference.showObjectByID(utilityFunctionsReference.getID(oldExceptionObject));
 					}
 				}
 					
@@ -156,7 +156,7 @@ public class GUIFunctions : MonoBehaviour {
 							if (child.transform==exceptionObjectList.exceptions[listCounter].transform){
 									
 								for(int listCounter2=0;listCounter2 < exceptionObjectList.exceptions.Count;listCounter2++) {
-									visibilityFunctionsReference.showObjectByID(string.Empty + utilityFunctionsReference.getID(exceptionObjectList.exceptions[listCounter2]));	
+									visibilityFunctionsReference.showObjectByID(utilityFunctionsReference.getID(exceptionObjectList.exceptions[listCounter2]));	
 								}
 							
 						}
@@ -208,7 +208,7 @@ public class GUIFunctions : MonoBehaviour {
 			{
 			
 				// Get the current alpha of the base renderer
-				tempOrigColor = (Color)rend.material.GetColor("_OrigColor");
+				tempOrigColor = rend.material.GetColor("_OrigColor");
 				tempOrigColor.a = rend.material.color.a;
 				
 				// See if the Clipped Object had its opacity changed ((partially) transparent)
@@ -253,7 +253,7 @@ public class GUIFunctions : MonoBehaviour {
 				foreach (GameObject oldExceptionObject in mainScriptReference.exceptionObjects){
 					
 					if (child.transform.parent==oldExceptionObject.transform) {
-						visibilityFunctionsReference.showObjectByID(string.Empty + utilityFunctionsReference.getID(oldExceptionObject));
+						visibilityFunctionsReference.showObjectByID(utilityFunctionsReference.getID(oldExceptionObject));
 					}
 				}
 					
@@ -263,7 +263,7 @@ public class GUIFunctions : MonoBehaviour {
 						if (child.transform==exceptionObjectList.exceptions[listCounter].transform){
 								
 							for(int listCounter2=0;listCounter2 < exceptionObjectList.exceptions.Count;listCounter2++) {
-								visibilityFunctionsReference.showObjectByID(string.Empty + utilityFunctionsReference.getID(exceptionObjectList.exceptions[listCounter2]));	
+								visibilityFunctionsReference.showObjectByID(utilityFunctionsReference.getID(exceptionObjectList.exceptions[listCounter2]));	
 							}
 							
 						}
@@ -296,7 +296,7 @@ public class GUIFunctions : MonoBehaviour {
 		{
 		
 			// Get the current alpha of the base renderer
-			tempOrigColor = (Color)rend.material.GetColor("_OrigColor");
+			tempOrigColor = rend.material.GetColor("_OrigColor");
 			tempOrigColor.a = rend.material.color.a;
 			
 			rend.enabled = true;
@@ -334,7 +334,7 @@ public class GUIFunctions : MonoBehaviour {
 			
 			Hashtable currentHidden = (Hashtable)timelineManagerFunctionsReference.disabledObjects[timelineManagerFunctionsReference.lastExecutedFrame];
 			foreach (string hiddenObject in currentHidden.Keys) {
-				visibilityFunctionsReference.hideObjectByID(string.Empty + hiddenObject);
+				visibilityFunctionsReference.hideObjectByID(hiddenObject);
 				timelineManagerFunctionsReference.visibilityHash.Remove(hiddenObject);
 			}
 		}
@@ -347,7 +347,7 @@ public class GUIFunctions : MonoBehaviour {
 			foreach (GameObject oldExceptionObject in mainScriptReference.exceptionObjects){
 				
 				if (child.transform.parent==oldExceptionObject.transform) {
-					visibilityFunctionsReference.showObjectByID(string.Empty + utilityFunctionsReference.getID(oldExceptionObject));
+					visibilityFunctionsReference.showObjectByID(utilityFunctionsReference.getID(oldExceptionObject));
 				}
 			}
 				
@@ -357,7 +357,7 @@ public class GUIFunctions : MonoBehaviour {
 						if (child.transform==exceptionObjectList.exceptions[listCounter].transform){
 								
 							for(int listCounter2=0;listCounter2 < exceptionObjectList.exceptions.Count;listCounter2++) {
-								visibilityFunctionsReference.showObjectByID(string.Empty + utilityFunctionsReference.getID(exceptionObjectList.exceptions[listCounter2]));	
+								visibilityFunctionsReference.showObjectByID(utilityFunctionsReference.getID(exceptionObjectList.exceptions[listCounter2]));	
 							}
 							
 						}
@@ -412,7 +412,7 @@ public class GUIFunctions : MonoBehaviour {
 			
 			Hashtable currentHidden = (Hashtable)timelineManagerFunctionsReference.disabledObjects[timelineManagerFunctionsReference.lastExecutedFrame];
 			foreach (string hiddenObject in currentHidden.Keys) {
-				visibilityFunctionsReference.hideObjectByID(string.Empty + hiddenObject);
+				visibilityFunctionsReference.hideObjectByID(hiddenObject);
 				timelineManagerFunctionsReference.visibilityHash.Remove(hiddenObject);
 			}
 		}
@@ -495,7 +495,7 @@ public class GUIFunctions : MonoBehaviour {
 			foreach (GameObject oldExceptionObject in mainScriptReference.exceptionObjects){
 		
 				if (tempObject.transform.parent==oldExceptionObject.transform) {
-					visibilityFunctionsReference.hideObjectByID(string.Empty + utilityFunctionsReference.getID(oldExceptionObject));
+					visibilityFunctionsReference.hideObjectByID(utilityFunctionsReference.getID(oldExceptionObject));
 				}
 			}
 			
@@ -504,7 +504,7 @@ public class GUIFunctions : MonoBehaviour {
 				for(int listCounter=0;listCounter < exceptionObjectList.exceptions.Count;listCounter++) {
 						if (tempObject.transform==exceptionObjectList.exceptions[listCounter].transform){
 							for(int listCounter2=0;listCounter2 < exceptionObjectList.exceptions.Count;listCounter2++) {
-								visibilityFunctionsReference.hideObjectByID(string.Empty + utilityFunctionsReference.getID(exceptionObjectList.exceptions[listCounter2]));	
+								visibilityFunctionsReference.hideObjectByID(utilityFunctionsReference.getID(exceptionObjectList.exceptions[listCounter2]));	
 							}
 						}
 					}
@@ -555,7 +555,7 @@ public class GUIFunctions : MonoBehaviour {
 			foreach (GameObject oldExceptionObject in mainScriptReference.exceptionObjects){
 
 				if (tempObject.transform.parent==oldExceptionObject.transform) {
-					visibilityFunctionsReference.showObjectByID(string.Empty + utilityFunctionsReference.getID(oldExceptionObject));
+					visibilityFunctionsReference.showObjectByID(utilityFunctionsReference.getID(oldExceptionObject));
 				}
 			}
 			
@@ -564,7 +564,7 @@ public class GUIFunctions : MonoBehaviour {
 				for(int listCounter=0;listCounter < exceptionObjectList.exceptions.Count;listCounter++) {
 						if (tempObject.transform==exceptionObjectList.exceptions[listCounter].transform){
 							for(int listCounter2=0;listCounter2 < exceptionObjectList.exceptions.Count;listCounter2++) {
-								visibilityFunctionsReference.showObjectByID(string.Empty + utilityFunctionsReference.getID(exceptionObjectList.exceptions[listCounter2]));	
+								visibilityFunctionsReference.showObjectByID(utilityFunctionsReference.getID(exceptionObjectList.exceptions[listCounter2]));	
 							}
 						}
 					}
@@ -612,7 +612,7 @@ public class GUIFunctions : MonoBehaviour {
 			foreach (GameObject oldExceptionObject in mainScriptReference.exceptionObjects){
 					
 				if (tempObject.transform.parent==oldExceptionObject.transform) {
-					visibilityFunctionsReference.transparentObjectByID(string.Empty + utilityFunctionsReference.getID(oldExceptionObject));
+					visibilityFunctionsReference.transparentObjectByID(utilityFunctionsReference.getID(oldExceptionObject));
 					
 				}
 			}
@@ -623,7 +623,7 @@ public class GUIFunctions : MonoBehaviour {
 						if (tempObject.transform==exceptionObjectList.exceptions[listCounter].transform){
 						for(int listCounter2=0;listCounter2 < exceptionObjectList.exceptions.Count;listCounter2++) {
 								
-							visibilityFunctionsReference.transparentObjectByID(string.Empty + utilityFunctionsReference.getID(exceptionObjectList.exceptions[listCounter2]));
+							visibilityFunctionsReference.transparentObjectByID(utilityFunctionsReference.getID(exceptionObjectList.exceptions[listCounter2]));
 								
 							}
 					}
@@ -678,7 +678,7 @@ public class GUIFunctions : MonoBehaviour {
 					
 				if (tempObject.transform.parent==oldExceptionObject.transform) {
 					
-					visibilityFunctionsReference.showObjectByID(string.Empty + utilityFunctionsReference.getID(oldExceptionObject));
+					visibilityFunctionsReference.showObjectByID(utilityFunctionsReference.getID(oldExceptionObject));
 					
 				}
 			}
@@ -689,7 +689,7 @@ public class GUIFunctions : MonoBehaviour {
 					if (tempObject.transform==exceptionObjectList.exceptions[listCounter].transform){
 								
 						for(int listCounter2=0;listCounter2 < exceptionObjectList.exceptions.Count;listCounter2++) {
-							visibilityFunctionsReference.showObjectByID(string.Empty + utilityFunctionsReference.getID(exceptionObjectList.exceptions[listCounter2]));	
+							visibilityFunctionsReference.showObjectByID(utilityFunctionsReference.getID(exceptionObjectList.exceptions[listCounter2]));	
 						}
 					}
 				}

@@ -297,7 +297,7 @@ public class QuizManager : UnityEngine.MonoBehaviour {
 	
 	// start quiz functions
 	public virtual void  startQuiz(int i, List<Quiz> quizviews) {
-		startQuiz((Quiz)quizviews[i]);
+		startQuiz(quizviews[i]);
 	}
 	
 	/// <summary>
@@ -419,7 +419,7 @@ public class QuizManager : UnityEngine.MonoBehaviour {
 		// Each question is copied into a new QuizQuestion with the same prompt and answers list.
 		// Shuffling and removing therefore never reorder or empty chosenQuiz.questions, which
 		// advanceQuestion still counts against.
-		foreach (QuizQuestion chooseFrom in ((List<QuizQuestion>)chosenQuiz.questions)) {
+		foreach (QuizQuestion chooseFrom in chosenQuiz.questions) {
 			tmpRandomQuestions.Add(new QuizQuestion(chooseFrom.prompt, chooseFrom.answers));
 		}
 		
@@ -770,12 +770,12 @@ public class QuizManager : UnityEngine.MonoBehaviour {
 			// Thumbnails that are covered or disabled are drawn as Box, so they show but can't be
 			// clicked.
 			if (refMan.guiMenu().areThumbsUnderMore(xPosition, yPosition, (int)thumbWidth, (int)thumbHeight)) {
-				UnityEngine.GUILayout.Box(new UnityEngine.GUIContent(((Quiz)(quizviews[thumbNumber])).shortName, iconImage), "quickviewsThumb", UnityEngine.GUILayout.Width(thumbWidth), UnityEngine.GUILayout.Height(thumbHeight));
+				UnityEngine.GUILayout.Box(new UnityEngine.GUIContent(quizviews[thumbNumber].shortName, iconImage), "quickviewsThumb", UnityEngine.GUILayout.Width(thumbWidth), UnityEngine.GUILayout.Height(thumbHeight));
 			}
 			else if (refMan.guiMenu().shouldThumbsBeDisabled()) {
-				UnityEngine.GUILayout.Box(new UnityEngine.GUIContent(((Quiz)(quizviews[thumbNumber])).shortName, iconImage), "quickviewsThumb", UnityEngine.GUILayout.Width(thumbWidth), UnityEngine.GUILayout.Height(thumbHeight));
+				UnityEngine.GUILayout.Box(new UnityEngine.GUIContent(quizviews[thumbNumber].shortName, iconImage), "quickviewsThumb", UnityEngine.GUILayout.Width(thumbWidth), UnityEngine.GUILayout.Height(thumbHeight));
 			}
-			else if (UnityEngine.GUILayout.Button(new UnityEngine.GUIContent(((Quiz)(quizviews[thumbNumber])).shortName, iconImage), "quickviewsThumb", UnityEngine.GUILayout.Width(thumbWidth), UnityEngine.GUILayout.Height(thumbHeight))) {
+			else if (UnityEngine.GUILayout.Button(new UnityEngine.GUIContent(quizviews[thumbNumber].shortName, iconImage), "quickviewsThumb", UnityEngine.GUILayout.Width(thumbWidth), UnityEngine.GUILayout.Height(thumbHeight))) {
 				String selectedSubject = refMan.guiMenu().quickviewsSelection;
 				
 				// A quiz whose gender isn't "male" is treated as female. If the loaded body

@@ -101,7 +101,7 @@ public class SearchFunctions : MonoBehaviour
 							maxPos = j;
 						}
 					}
-					finalResult.Push((object)resultArray[maxPos]);
+					finalResult.Push(resultArray[maxPos]);
 					resultArray.RemoveAt(maxPos);
 				}
 				lastResult = finalResult;
@@ -136,7 +136,7 @@ public class SearchFunctions : MonoBehaviour
 		key = key.Replace("[", "(");
 		key = key.Replace("]", ")");
 		// The lowercased key is used for matching and the cleaned, original-case key for display.
-		textData.push((object)new TextDataUnit(key.ToLower(), val, key));
+		textData.push(new TextDataUnit(key.ToLower(), val, key));
 	}
 	
 	public virtual void  search (string str)
@@ -152,7 +152,7 @@ public class SearchFunctions : MonoBehaviour
 			str = str.Substring(1, str.Length - 1);
 		}
 		searchTerm = str.ToLower();
-		Array tokenizedSearch = (Array)searchTerm.Split(" "[0]);
+		Array tokenizedSearch = (Array)searchTerm.Split(' ');
 		string acceptedSearchTerm = string.Empty;
 		for (int i = 0; i < tokenizedSearch.length; i++)
 		{
@@ -190,11 +190,11 @@ public class SearchFunctions : MonoBehaviour
 			// added.
 			if (mainScriptReference.gender == "female" && !isObjectMale(tempObject.val))
 			{
-				returnArray.Add((object)tempObject);
+				returnArray.Add(tempObject);
 			}
 			else if (mainScriptReference.gender == "male" && !isObjectFemale(tempObject.val))
 			{
-				returnArray.Add((object)tempObject);
+				returnArray.Add(tempObject);
 			}
 		}
 		lastResult = (Array)returnArray.ToArray();
@@ -214,7 +214,7 @@ public class SearchFunctions : MonoBehaviour
 			// Every index entry gets similarity 1, so only the order in sortedIndexResults
 			// matters.
 			newResultObject = new ResultObject((textData[patIdx] as TextDataUnit).key, (textData[patIdx] as TextDataUnit).val, 1f, (textData[patIdx] as TextDataUnit).origStr, system);
-			resultIndex.Add((object)newResultObject);
+			resultIndex.Add(newResultObject);
 		}
 		resultIndex.Sort(new resultObjectComparer());
 		sortedIndexResults = resultIndex;
@@ -236,14 +236,14 @@ public class SearchFunctions : MonoBehaviour
 		GameObject curGO;
 		GameObject curSystem;
 		string retval;
-		curGO = (xmlFunctionsReference.gameobjectIDHash[(object)objId] as GameObject);
+		curGO = (xmlFunctionsReference.gameobjectIDHash[objId] as GameObject);
 		curSystem = utilityFunctionsReference.findSystem(curGO);
 		retval = curSystem.name;
 		if (curSystem.name.IndexOf(" ") != -1)
 		{
 			retval = curSystem.name.Substring(0, curSystem.name.IndexOf(" "));
 		}
-		retval = (systemLoadingBarReference.uiTextHash[(object)retval.ToLower()] as string);
+		retval = (systemLoadingBarReference.uiTextHash[retval.ToLower()] as string);
 		return retval;
 	}
 	
@@ -257,7 +257,7 @@ public class SearchFunctions : MonoBehaviour
 		curResultObject = new ResultObject((textData[(int)ti] as TextDataUnit).key, (textData[(int)ti] as TextDataUnit).val, 0f, (textData[(int)ti] as TextDataUnit).origStr, systemString);
 		// An empty search term splits into one empty token, and IndexOf("") is 0, so every entry
 		// then scores as a prefix match.
-		inputTokens = (Array)searchTerm.Split(" "[0]);
+		inputTokens = (Array)searchTerm.Split(' ');
 		patternScore = 0f;
 		float averageScore;
 		// An empty key (a name that began with "#") scores nothing: there is no length to divide by.
@@ -288,16 +288,16 @@ public class SearchFunctions : MonoBehaviour
 		}
 		if (!(patternScore <= 0))
 		{
-			Debug.Log((object)("Object: Key: " + curResultObject.key + ", Val: " + curResultObject.val));
+			Debug.Log("Object: Key: " + curResultObject.key + ", Val: " + curResultObject.val);
 			if (mainScriptReference.gender == "female" && !isObjectMale(curResultObject.val))
 			{
-				Debug.Log((object)"Is not Male.");
-				resultArray.push((object)curResultObject);
+				Debug.Log("Is not Male.");
+				resultArray.push(curResultObject);
 			}
 			else if (mainScriptReference.gender == "male" && !isObjectFemale(curResultObject.val))
 			{
-				Debug.Log((object)"Is not Female.");
-				resultArray.push((object)curResultObject);
+				Debug.Log("Is not Female.");
+				resultArray.push(curResultObject);
 			}
 		}
 	}
@@ -307,7 +307,7 @@ public class SearchFunctions : MonoBehaviour
 		bool retval;
 		GameObject curObj;
 		retval = false;
-		curObj = (xmlFunctionsReference.gameobjectIDHash[(object)objID] as GameObject);
+		curObj = (xmlFunctionsReference.gameobjectIDHash[objID] as GameObject);
 		// Layer 11 marks female-only parts and layer 10 male-only parts; an unknown id counts as
 		// neither.
 		if (curObj != null && curObj.layer == 11)
@@ -322,7 +322,7 @@ public class SearchFunctions : MonoBehaviour
 		bool retval;
 		GameObject curObj;
 		retval = false;
-		curObj = (xmlFunctionsReference.gameobjectIDHash[(object)objID] as GameObject);
+		curObj = (xmlFunctionsReference.gameobjectIDHash[objID] as GameObject);
 		if (curObj != null && curObj.layer == 10)
 		{
 			retval = true;
