@@ -494,9 +494,9 @@ public partial class guiMenu : MonoBehaviour {
             if(Input.touchCount == 1 && Input.GetTouch(0).phase == TouchPhase.Began) {
                 float y = Input.GetTouch(0).position.y;
                 // The band checked is in bottom-up touch coordinates: the bottom bar height from
-                // the bottom, and the top bar height from the top of the screen.
-                if(ppOrientation < 2 && (y <= bottomBarHeight || y >= Screen.height - topBarHeight) //in portrait mode, you can't touch in regions above and below the "video game"
-                            || (ppOrientation >= 2 && (y <= bottomBarHeight || y >= Screen.height - topBarHeight))) { //in landscape mode, you can't touch in regions above and below the "video game"
+                // the bottom, and the top bar height from the top of the screen, in either
+                // orientation.
+                if(y <= bottomBarHeight || y >= Screen.height - topBarHeight) { //you can't touch in regions above and below the "video game"
                     touchingGUI = true;
                 }
                 touchPos = Input.GetTouch(0).position;
